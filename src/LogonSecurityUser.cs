@@ -27,8 +27,8 @@ namespace QuataTro.Config
 
     public LogonSecurityUser(LogonSecurity security) 
     {
-      m_Resources = new LogonSecurityHmiResourceList(m_LogonSecurity);
       m_LogonSecurity = security;
+      m_Resources = new LogonSecurityHmiResourceList(m_LogonSecurity);
     }
 
     #endregion
@@ -358,8 +358,8 @@ namespace QuataTro.Config
       changeEffect = ChangeEffectLevel.NoChange;
       bool replaced = false;
       IUndoRecord currentundoRecord = new UndoRecord_PropertyChange(this, "");
-      string newVal = null;
-      if (SearchResults.ReplaceString(iName, ref newVal, toBeReplaced, toReplaceWith, howTo, options))
+      string newVal;
+      if (SearchResults.ReplaceString(iName, out newVal, toBeReplaced, toReplaceWith, howTo, options))
       {
         ((UndoRecord_PropertyChange)currentundoRecord).AddChangedValue("Name", iName, newVal,
           GetPropertyModifiableInfo("Name", false).ChangeLevel);

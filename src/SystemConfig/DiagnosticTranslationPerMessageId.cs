@@ -1,16 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-using BelroRio.Coco;
 
 using QuataTro;
-using QuataTro.Config.Configurer;
-using QuataTro.Script;
-using QuataTro.Core;
 using QuataTro.Util;
-using TorbeRia;
-using QuataTro.Auxiliary;
-using QuataTro.Config.PeAgent;
 using QuataTro.Automation;
 
 

@@ -1,15 +1,8 @@
 using System;
 using System.Collections.Generic;
 
-using BelroRio.Coco;
 using QuataTro;
-using QuataTro.Config.Configurer;
-using QuataTro.Script;
-using QuataTro.Core;
 using QuataTro.Util;
-using TorbeRia;
-using QuataTro.Auxiliary;
-using QuataTro.Config.PeAgent;
 using QuataTro.Automation;
 
 

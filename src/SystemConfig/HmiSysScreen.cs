@@ -3,9 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Xml;
 
-using Log = TorbeRia.Log;
-using BelroRio.Coco;
-using QuataTro.Config.PeAgent;
 using QuataTro;
 using QuataTro.Automation;
 

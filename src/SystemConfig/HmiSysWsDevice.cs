@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Log = TorbeRia.Log;
-using BelroRio.Coco;
-using QuataTro.Config.PeAgent;
 using QuataTro;
 using QuataTro.Automation;
 

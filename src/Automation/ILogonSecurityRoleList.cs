@@ -1,0 +1,38 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Util;
+using QuataTro.Config;
+using QuataTro.InternalInterfaces;
+using QuataTro.DocumentView;
+using EgdCfgClientLibrary;
+using GeIndsysNetworkCoe.EgdConfig;
+using QuataTro.WorkstationST;
+using QuataTro.Sdi;
+
+namespace QuataTro.Automation
+{
+  /// <summary>
+  /// ILogonSecurityRoleList
+  /// </summary>
+  public interface ILogonSecurityRoleList : IEnumerable<ILogonSecurityRole>
+  {
+    ILogonSecurityRole this[string name] { get; }
+
+    string[] RoleNames { get; }
+
+    ILogonSecurityRole Add(string name);
+
+    void Add(ILogonSecurityRole role);
+
+    void Remove(ILogonSecurityRole role);
+
+    void Remove(string roleName);
+  }
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Automation;
+using QuataTro.Util;
+using QuataTro.Config;
+using QuataTro.DocumentView;
+using EgdCfgClientLibrary;
+using GeIndsysNetworkCoe.EgdConfig;
+using QuataTro.WorkstationST;
+using QuataTro.Sdi;
+
+namespace QuataTro.InternalInterfaces
+{
+  /// <summary>
+  /// IDeviceInternal
+  /// </summary>
+  public interface IDeviceInternal : IDevice
+  {
+    new ISystem TheSystem { set; }
+
+    new string Name { set; }
+
+    string ProductVersion { set; }
+
+    new string ProductSubType { set; }
+
+    void InitializeNewlyCreatedDevice();
+  }
+}

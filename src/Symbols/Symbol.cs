@@ -1,0 +1,39 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Automation;
+using QuataTro.Util;
+using QuataTro.Config;
+using QuataTro.InternalInterfaces;
+using QuataTro.DocumentView;
+using EgdCfgClientLibrary;
+using GeIndsysNetworkCoe.EgdConfig;
+using QuataTro.WorkstationST;
+using QuataTro.Sdi;
+
+namespace QuataTro.Config.Symbols
+{
+  /// <summary>
+  /// Symbol
+  /// </summary>
+  public static class Symbol
+  {
+    public static CultureInfo PrimaryLanguage 
+    {
+      get { throw new NotImplementedException("TODO"); }
+      set { throw new NotImplementedException("TODO"); }
+    }
+
+    public static CultureInfo AlternateLanguage 
+    {
+      get { throw new NotImplementedException("TODO"); }
+      set { throw new NotImplementedException("TODO"); }
+    }
+  }
+}

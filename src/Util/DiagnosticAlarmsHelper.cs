@@ -1,0 +1,47 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Automation;
+using QuataTro.Config;
+using QuataTro.InternalInterfaces;
+using QuataTro.DocumentView;
+using EgdCfgClientLibrary;
+using GeIndsysNetworkCoe.EgdConfig;
+using QuataTro.WorkstationST;
+using QuataTro.Sdi;
+
+namespace QuataTro.Util
+{
+  /// <summary>
+  /// DiagnosticAlarmsHelper
+  /// </summary>
+  public class DiagnosticAlarmsHelper
+  {
+    /// <summary>
+    /// DiagRecord
+    /// </summary>
+    public class DiagRecord
+    {
+      public int MsgId 
+      {
+        get { throw new NotImplementedException("TODO"); }
+      }
+
+      public string Description 
+      {
+        get { throw new NotImplementedException("TODO"); }
+      }
+    }
+
+    public IDictionary<string, DiagnosticAlarmsHelper.DiagRecord[]> FindDiags()
+    {
+      throw new NotImplementedException("TODO");
+    }
+  }
+}

@@ -1,0 +1,76 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Automation;
+using QuataTro.Config;
+using QuataTro.InternalInterfaces;
+using QuataTro.DocumentView;
+using EgdCfgClientLibrary;
+using GeIndsysNetworkCoe.EgdConfig;
+using QuataTro.WorkstationST;
+using QuataTro.Sdi;
+
+namespace QuataTro.Util
+{
+  /// <summary>
+  /// InstallInfo
+  /// </summary>
+  public static class InstallInfo
+  {
+    /// <summary>
+    /// VersionIsSupportedCallbackDelegate
+    /// </summary>
+    public delegate bool VersionIsSupportedCallbackDelegate(string version);
+
+    public static string[] Versions(string componentType)
+    {
+      throw new NotImplementedException("TODO");
+    }
+
+    public static string[] Versions(string componentType, string unknown, InstallInfo.VersionIsSupportedCallbackDelegate isSupported)
+    {
+      throw new NotImplementedException("TODO");
+    }
+
+    public static string[] SubTypeVersions(string componentType, string subType)
+    {
+      throw new NotImplementedException("TODO");
+    }
+
+    public static string EX2100STDirectory 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+
+    public static string LS2100Directory 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+
+    public static string PowerConversionDirectory 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+
+    public static string EX2100eDirectory 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+
+    public static string LS2100eDirectory 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+
+    public static string MarkStatDirectory 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+  }
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Automation;
+using QuataTro.Config;
+using QuataTro.InternalInterfaces;
+using QuataTro.DocumentView;
+using EgdCfgClientLibrary;
+using GeIndsysNetworkCoe.EgdConfig;
+using QuataTro.WorkstationST;
+using QuataTro.Sdi;
+
+namespace QuataTro.Util
+{
+  /// <summary>
+  /// StringSelectConverterWithGetChoiceHandler
+  /// </summary>
+  public class StringSelectConverterWithGetChoiceHandler : TypeConverter
+  {
+    /// <summary>
+    /// GetChoiceHandler
+    /// </summary>
+    public delegate string[] GetChoiceHandler();
+
+    public StringSelectConverterWithGetChoiceHandler(StringSelectConverterWithGetChoiceHandler.GetChoiceHandler getChoices, bool unknownFlag)
+    {
+      // TODO
+    }
+  }
+}

@@ -1,0 +1,39 @@
+// Stand-in: TODO
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Automation;
+using QuataTro.Util;
+using QuataTro.Config;
+using QuataTro.InternalInterfaces;
+using QuataTro.DocumentView;
+using GeIndsysNetworkCoe.EgdConfig;
+using QuataTro.WorkstationST;
+using QuataTro.Sdi;
+
+namespace EgdCfgClientLibrary
+{
+  /// <summary>
+  /// EgdConfigDocType
+  /// </summary>
+  public enum EgdConfigDocType
+  {
+    eConfigSummary,
+    eConsumedData,
+    eCreateSummary,
+    eGeSymbolTable,
+    eGuiDevice,
+    eMasterSymbolTable,
+    eProducedData,
+    eProfile,
+    eSymbolTable,
+    GuiDevice = eGuiDevice,
+    MasterSymbolTable = eMasterSymbolTable,
+  }
+}

@@ -1,0 +1,35 @@
+// Stand-in: TODO
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Automation;
+using QuataTro.Util;
+using QuataTro.Config;
+using QuataTro.InternalInterfaces;
+using QuataTro.DocumentView;
+using GeIndsysNetworkCoe.EgdConfig;
+using QuataTro.WorkstationST;
+using QuataTro.Sdi;
+
+namespace EgdCfgClientLibrary
+{
+  /// <summary>
+  /// IEgdTimeSpec
+  /// </summary>
+  public interface IEgdTimeSpec
+  {
+    uint Seconds { get; }
+
+    uint Nanoseconds { get; }
+
+    void SetToCurrentTime();
+
+    void SetTime(IEgdTimeSpec time);
+  }
+}

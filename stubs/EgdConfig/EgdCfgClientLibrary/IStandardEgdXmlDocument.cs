@@ -1,0 +1,33 @@
+// Stand-in: TODO
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Automation;
+using QuataTro.Util;
+using QuataTro.Config;
+using QuataTro.InternalInterfaces;
+using QuataTro.DocumentView;
+using GeIndsysNetworkCoe.EgdConfig;
+using QuataTro.WorkstationST;
+using QuataTro.Sdi;
+
+namespace EgdCfgClientLibrary
+{
+  /// <summary>
+  /// IStandardEgdXmlDocument
+  /// </summary>
+  public interface IStandardEgdXmlDocument
+  {
+    uint ProducerId { get; }
+
+    IEgdTimeSpec ConfigTime { get; }
+
+    EgdConfigDocType DocType { get; }
+  }
+}

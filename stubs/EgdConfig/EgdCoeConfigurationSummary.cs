@@ -1,0 +1,58 @@
+// Stand-in: TODO
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Automation;
+using QuataTro.Util;
+using QuataTro.Config;
+using QuataTro.InternalInterfaces;
+using QuataTro.DocumentView;
+using EgdCfgClientLibrary;
+using QuataTro.WorkstationST;
+using QuataTro.Sdi;
+
+namespace GeIndsysNetworkCoe.EgdConfig
+{
+  /// <summary>
+  /// EgdCoeConfigurationSummary
+  /// </summary>
+  public class EgdCoeConfigurationSummary : IEgdConfigurationSummary
+  {
+    /// <summary>
+    /// NodeSummaryCollection
+    /// </summary>
+    public class NodeSummaryCollection
+    {
+      public bool AllowDuplicateProducerIds 
+      {
+        set { throw new NotImplementedException("TODO"); }
+      }
+    }
+
+    public IEgdNodeSummaryCollection NodeSummaries 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+
+    public uint ProducerId 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+
+    public IEgdTimeSpec ConfigTime 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+
+    public EgdConfigDocType DocType 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+  }
+}

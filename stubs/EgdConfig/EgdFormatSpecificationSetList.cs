@@ -1,0 +1,42 @@
+// Stand-in: TODO
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Automation;
+using QuataTro.Util;
+using QuataTro.Config;
+using QuataTro.InternalInterfaces;
+using QuataTro.DocumentView;
+using EgdCfgClientLibrary;
+using QuataTro.WorkstationST;
+using QuataTro.Sdi;
+
+namespace GeIndsysNetworkCoe.EgdConfig
+{
+  /// <summary>
+  /// EgdFormatSpecificationSetList
+  /// </summary>
+  public class EgdFormatSpecificationSetList : IEgdFormatSpecificationSetList
+  {
+    public EgdConfigExtensionCollection ConfigExtensions 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+
+    public IEgdFormatSpecificationSet Add(string description)
+    {
+      throw new NotImplementedException("TODO");
+    }
+
+    public void Copy(IEgdFormatSpecificationSetList source)
+    {
+      throw new NotImplementedException("TODO");
+    }
+  }
+}

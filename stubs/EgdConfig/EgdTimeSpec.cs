@@ -1,0 +1,57 @@
+// Stand-in: TODO
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Automation;
+using QuataTro.Util;
+using QuataTro.Config;
+using QuataTro.InternalInterfaces;
+using QuataTro.DocumentView;
+using EgdCfgClientLibrary;
+using QuataTro.WorkstationST;
+using QuataTro.Sdi;
+
+namespace GeIndsysNetworkCoe.EgdConfig
+{
+  /// <summary>
+  /// EgdTimeSpec
+  /// </summary>
+  public class EgdTimeSpec : IEgdTimeSpec
+  {
+    public EgdTimeSpec(DateTime time)
+    {
+      // TODO
+    }
+
+    public EgdTimeSpec(IEgdTimeSpec time)
+    {
+      // TODO
+    }
+
+    public uint Seconds 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+
+    public uint Nanoseconds 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+
+    public void SetToCurrentTime()
+    {
+      throw new NotImplementedException("TODO");
+    }
+
+    public void SetTime(IEgdTimeSpec time)
+    {
+      throw new NotImplementedException("TODO");
+    }
+  }
+}

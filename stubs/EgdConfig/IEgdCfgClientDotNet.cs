@@ -1,0 +1,41 @@
+// Stand-in: TODO
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Automation;
+using QuataTro.Util;
+using QuataTro.Config;
+using QuataTro.InternalInterfaces;
+using QuataTro.DocumentView;
+using EgdCfgClientLibrary;
+using QuataTro.WorkstationST;
+using QuataTro.Sdi;
+
+namespace GeIndsysNetworkCoe.EgdConfig
+{
+  /// <summary>
+  /// IEgdCfgClientDotNet
+  /// </summary>
+  public interface IEgdCfgClientDotNet
+  {
+    IEgdRepositoryProperties GetRepositoryProperties();
+
+    bool IsError();
+
+    bool Active { set; }
+
+    EgdHttpClient Server { get; }
+
+    bool MirrorServer { get; set; }
+
+    void PutObject(IStandardEgdXmlDocument docObj, EgdConfigDocType docType, uint producerId, bool overwrite);
+
+    ConfigError LastError { get; }
+  }
+}

@@ -1,0 +1,42 @@
+// Stand-in: TODO
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Automation;
+using QuataTro.Config;
+using QuataTro.InternalInterfaces;
+using QuataTro.DocumentView;
+using EgdCfgClientLibrary;
+using GeIndsysNetworkCoe.EgdConfig;
+using QuataTro.WorkstationST;
+using QuataTro.Sdi;
+
+namespace QuataTro.Util
+{
+  /// <summary>
+  /// LogonSecurityClient
+  /// </summary>
+  public class LogonSecurityClient : ILogonSecurityClient
+  {
+    public LogonSecurityClient(bool unknown1, bool unknown2, bool unknown3, bool unknown4)
+    {
+      // TODO
+    }
+
+    public LogonSecurityClientInternal.UsersAndRolesObjectHandler UsersAndRolesCallBack 
+    {
+      set { throw new NotImplementedException("TODO"); }
+    }
+
+    public string DesiredSystemName 
+    {
+      set { throw new NotImplementedException("TODO"); }
+    }
+  }
+}

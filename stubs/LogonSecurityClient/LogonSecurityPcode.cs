@@ -1,0 +1,47 @@
+// Stand-in: TODO
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Automation;
+using QuataTro.Config;
+using QuataTro.InternalInterfaces;
+using QuataTro.DocumentView;
+using EgdCfgClientLibrary;
+using GeIndsysNetworkCoe.EgdConfig;
+using QuataTro.WorkstationST;
+using QuataTro.Sdi;
+
+namespace QuataTro.Util
+{
+  /// <summary>
+  /// LogonSecurityPcode
+  /// </summary>
+  public class LogonSecurityPcode
+  {
+    public LogonSecurityPcodeUserList Users 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+
+    public LogonSecurityPcodeRoleList Roles 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+
+    public int UserLogupTimoutInterval 
+    {
+      set { throw new NotImplementedException("TODO"); }
+    }
+
+    public string SystemName 
+    {
+      set { throw new NotImplementedException("TODO"); }
+    }
+  }
+}

@@ -1,0 +1,37 @@
+// Stand-in: TODO
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Automation;
+using QuataTro.Config;
+using QuataTro.InternalInterfaces;
+using QuataTro.DocumentView;
+using EgdCfgClientLibrary;
+using GeIndsysNetworkCoe.EgdConfig;
+using QuataTro.WorkstationST;
+using QuataTro.Sdi;
+
+namespace QuataTro.Util
+{
+  /// <summary>
+  /// LogonSecurityPcodeUserList
+  /// </summary>
+  public class LogonSecurityPcodeUserList
+  {
+    public void Clear()
+    {
+      throw new NotImplementedException("TODO");
+    }
+
+    public LogonSecurityPcodeUser Add(string userName)
+    {
+      throw new NotImplementedException("TODO");
+    }
+  }
+}

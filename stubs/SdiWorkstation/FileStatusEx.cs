@@ -1,0 +1,37 @@
+// Stand-in: TODO
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
+using QuataTro.Automation;
+using QuataTro.Util;
+using QuataTro.Config;
+using QuataTro.InternalInterfaces;
+using QuataTro.DocumentView;
+using EgdCfgClientLibrary;
+using GeIndsysNetworkCoe.EgdConfig;
+using QuataTro.WorkstationST;
+
+namespace QuataTro.Sdi
+{
+  /// <summary>
+  /// FileStatusEx
+  /// </summary>
+  public class FileStatusEx
+  {
+    public uint FileSize 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+
+    public bool ReadOnly 
+    {
+      get { throw new NotImplementedException("TODO"); }
+    }
+  }
+}
