@@ -1,31 +1,25 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
 using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Config
 {
   /// <summary>
-  /// RootProtection
+  /// The protection of a whole system.
   /// </summary>
   public class RootProtection : Protection
   {
+    private readonly ISystem m_System;
+
     public RootProtection(ISystem system)
     {
-      // TODO
+      m_System = system;
+    }
+
+    /// <summary>
+    /// The system protected.
+    /// </summary>
+    public ISystem System
+    {
+      get { return m_System; }
     }
   }
 }

@@ -19,13 +19,17 @@ using QuataTro.Sdi;
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// AccessRight
+  /// A right that Protection grants or refuses.
   /// </summary>
   public enum AccessRight
   {
-    Configuration,
-    FullWrite,
+    /// <summary>Writing values.</summary>
     Write,
+    /// <summary>Writing everything, users and roles included.</summary>
+    FullWrite,
+    /// <summary>Changing the configuration's layout.</summary>
+    Configuration,
+    /// <summary>Adding, deleting and changing the system's components.</summary>
     xImplementation,
   }
 }

@@ -19,20 +19,20 @@ using QuataTro.Sdi;
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// ChangeEffectLevel
+  /// What a change brings about, in rising order of weight.
   /// </summary>
   public enum ChangeEffectLevel
   {
-    AffectsProductExports,
-    ChangesNothing,
-    ClearMatches,
-    ForceRestart,
-    High,
-    Layout,
-    NoChange,
-    NoEffect,
     None,
-    ReloadRequired,
+    NoChange = None,
+    NoEffect = None,
+    ChangesNothing = None,
+    ClearMatches,
+    Layout,
+    AffectsProductExports,
     SaveAs,
+    ReloadRequired,
+    High,
+    ForceRestart,
   }
 }

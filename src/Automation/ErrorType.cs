@@ -19,15 +19,16 @@ using QuataTro.Sdi;
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// ErrorType
+  /// The weight of a report made to an IErrorContext.
   /// </summary>
   public enum ErrorType
   {
-    ConfigError,
     Error,
-    Informational,
+    /// <summary>An error in the configuration itself; counted as an error.</summary>
+    ConfigError,
     Warning,
-    eError,
-    eStatus,
+    Informational,
+    eError = Error,
+    eStatus = Informational,
   }
 }

@@ -1,31 +1,16 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// GEFatalException
+  /// An error after which the tool cannot go on.
   /// </summary>
+  [Serializable]
   public class GEFatalException : Exception
   {
     public GEFatalException(string message)
+      : base(message)
     {
-      // TODO
     }
   }
 }

@@ -19,19 +19,23 @@ using QuataTro.Sdi;
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// GroupType
+  /// What a group holds; the names in one line are one kind written two ways.
   /// </summary>
   public enum GroupType
   {
-    Component,
-    Device,
-    Devices,
-    Job,
-    Library,
-    LibraryContainer,
+    /// <summary>A group the user made in the system.</summary>
     System,
+    User = System,
+    Job = System,
+    /// <summary>A group holding devices.</summary>
+    Device,
+    Devices = Device,
+    /// <summary>A group holding tools.</summary>
     Tool,
-    Tools,
-    User,
+    Tools = Tool,
+    Component = Tool,
+    /// <summary>A group holding library containers.</summary>
+    Library,
+    LibraryContainer = Library,
   }
 }

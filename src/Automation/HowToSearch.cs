@@ -19,10 +19,13 @@ using QuataTro.Sdi;
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// HowToSearch
+  /// How a searched text must stand in a text to match.
   /// </summary>
   public enum HowToSearch
   {
-
+    /// <summary>The text holds the searched text anywhere.</summary>
+    Contains,
+    /// <summary>The text holds the searched text as a whole word.</summary>
+    WholeWord,
   }
 }

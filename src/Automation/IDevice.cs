@@ -28,7 +28,5 @@ namespace QuataTro.Automation
     string ProductSubType { get; }
 
     IEgdConfig EgdConfig { get; }
-
-    void ImportXmlAttributes(IXmlTextReaderEx reader);
   }
 }

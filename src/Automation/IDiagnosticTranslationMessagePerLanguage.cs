@@ -21,7 +21,7 @@ namespace QuataTro.Automation
   /// <summary>
   /// IDiagnosticTranslationMessagePerLanguage
   /// </summary>
-  public interface IDiagnosticTranslationMessagePerLanguage
+  public interface IDiagnosticTranslationMessagePerLanguage : IXmlSerialize
   {
     string MessageText { get; set; }
   }

@@ -21,7 +21,7 @@ namespace QuataTro.Automation
   /// <summary>
   /// IDiagnosticTranslationPerMessageId
   /// </summary>
-  public interface IDiagnosticTranslationPerMessageId : ILocatable
+  public interface IDiagnosticTranslationPerMessageId : ILocatable, IXmlSerialize, IModifiable
   {
     Dictionary<string, IDiagnosticTranslationMessagePerLanguage> TranslationPerLanguageDict { get; }
 

@@ -21,7 +21,7 @@ namespace QuataTro.Automation
   /// <summary>
   /// IDiagnosticTranslationsList
   /// </summary>
-  public interface IDiagnosticTranslationsList : ILocatable
+  public interface IDiagnosticTranslationsList : ILocatable, IXmlSerialize
   {
     ISystem System { get; }
 

@@ -21,7 +21,7 @@ namespace QuataTro.Automation
   /// <summary>
   /// IDiagnosticTranslationsPerType
   /// </summary>
-  public interface IDiagnosticTranslationsPerType : ILocatable
+  public interface IDiagnosticTranslationsPerType : ILocatable, IXmlSerialize
   {
     Dictionary<int, IDiagnosticTranslationPerMessageId> TranslationPerMessageIdDict { get; }
 

@@ -21,7 +21,7 @@ namespace QuataTro.Automation
   /// <summary>
   /// IGroup
   /// </summary>
-  public interface IGroup : ILocatable
+  public interface IGroup : ILocatable, IXmlSerialize
   {
     string Name { get; }
 

@@ -21,7 +21,7 @@ namespace QuataTro.Automation
   /// <summary>
   /// IHmiConfig
   /// </summary>
-  public interface IHmiConfig
+  public interface IHmiConfig : IXmlSerialize
   {
     bool Enabled { get; }
   }

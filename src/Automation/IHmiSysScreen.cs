@@ -21,7 +21,7 @@ namespace QuataTro.Automation
   /// <summary>
   /// IHmiSysScreen
   /// </summary>
-  public interface IHmiSysScreen
+  public interface IHmiSysScreen : IXmlSerialize
   {
     string Name { get; }
 

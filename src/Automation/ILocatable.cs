@@ -30,5 +30,7 @@ namespace QuataTro.Automation
     ILocatable Find(Locator loc, int index);
 
     bool Search(string searchText, HowToSearch howTo, SearchOptions options, SearchResults results);
+
+    bool Replace(string toBeReplaced, string toReplaceWith, HowToSearch howTo, SearchOptions options, SearchResults results, out IUndoRecord undoRecord, out ChangeEffectLevel changeEffect);
   }
 }

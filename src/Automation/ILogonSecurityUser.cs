@@ -21,7 +21,7 @@ namespace QuataTro.Automation
   /// <summary>
   /// ILogonSecurityUser
   /// </summary>
-  public interface ILogonSecurityUser : ILocatable
+  public interface ILogonSecurityUser : ILocatable, IXmlSerialize, IModifiable
   {
     string Name { get; set; }
 

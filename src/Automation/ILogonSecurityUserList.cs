@@ -21,7 +21,7 @@ namespace QuataTro.Automation
   /// <summary>
   /// ILogonSecurityUserList
   /// </summary>
-  public interface ILogonSecurityUserList : ICollection
+  public interface ILogonSecurityUserList : ICollection, IXmlSerialize
   {
     ILogonSecurityUser Add(string userName);
 

@@ -1,28 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
-
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// IModifiable
+  /// An object whose properties say whether, and by whom, they may be changed.
   /// </summary>
   public interface IModifiable
   {
-
+    /// <summary>
+    /// The modify information of a property, or null when the property has none. With
+    /// authorizeModify the caller's access rights are taken into account.
+    /// </summary>
+    PropertyModifiableInfo GetPropertyModifiableInfo(string propName, bool authorizeModify);
   }
 }

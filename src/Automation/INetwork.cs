@@ -21,7 +21,7 @@ namespace QuataTro.Automation
   /// <summary>
   /// INetwork
   /// </summary>
-  public interface INetwork
+  public interface INetwork : IXmlSerialize
   {
     string Name { get; }
 

@@ -21,7 +21,7 @@ namespace QuataTro.Automation
   /// <summary>
   /// ISystem
   /// </summary>
-  public interface ISystem : ISystemComponent
+  public interface ISystem : ISystemComponent, IModifiable
   {
     CultureInfo PrimaryLanguage { get; }
 
@@ -56,5 +56,7 @@ namespace QuataTro.Automation
     ITool OpenTool(string toolName, IErrorContext errorContext);
 
     ILibraryContainer OpenLibrary(string libraryName, IErrorContext errorContext);
+
+    void Modified();
   }
 }

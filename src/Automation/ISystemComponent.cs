@@ -21,7 +21,7 @@ namespace QuataTro.Automation
   /// <summary>
   /// ISystemComponent
   /// </summary>
-  public interface ISystemComponent : ILocatable, IDisposable
+  public interface ISystemComponent : ILocatable, IXmlSerialize, IDisposable
   {
     string Name { get; }
 

@@ -1,25 +1,9 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// IXmlTextWriterEx
+  /// Writes an XML document element by element for the objects kept in it.
   /// </summary>
   public interface IXmlTextWriterEx
   {
@@ -29,6 +13,9 @@ namespace QuataTro.Automation
 
     void WriteAttributeString(string name, string value);
 
+    /// <summary>
+    /// Writes an attribute of the open element; a null value writes nothing.
+    /// </summary>
     void WriteAttr(string name, string value);
 
     void WriteAttr(string name, int value);
@@ -39,12 +26,26 @@ namespace QuataTro.Automation
 
     void WriteAttr(string name, DateTime value);
 
+    /// <summary>
+    /// Writes an enum value by its member name.
+    /// </summary>
     void WriteAttr(string name, Enum value);
 
-    void Export(object xmlSerializable);
+    /// <summary>
+    /// Writes the object's attributes and child elements into the open element.
+    /// </summary>
+    void Export(IXmlSerialize xmlSerializable);
 
-    void Export(object xmlSerializable, string elementName);
+    /// <summary>
+    /// Writes the object as an element of the given name; an element that would be empty is left
+    /// out.
+    /// </summary>
+    void Export(IXmlSerialize xmlSerializable, string elementName);
 
-    void Export(object xmlSerializable, string elementName, bool unknownFlag);
+    /// <summary>
+    /// Writes the object as an element of the given name; with alwaysWrite the element is written
+    /// even when empty.
+    /// </summary>
+    void Export(IXmlSerialize xmlSerializable, string elementName, bool alwaysWrite);
   }
 }

@@ -1,71 +1,138 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// Locator
+  /// The path of an item down the system tree: one ID a level, each ID written "Type:Name".
   /// </summary>
   public class Locator
   {
+    #region private data
+
+    private readonly List<string> m_IDs = new List<string>();
+
+    #endregion
+
+    #region C'tors
+
     public Locator()
     {
-      // TODO
     }
 
     public Locator(string locatorId)
     {
-      // TODO
+      m_IDs.Add(locatorId);
     }
 
+    #endregion
+
+    #region properties
+
+    /// <summary>
+    /// The ID at the given level.
+    /// </summary>
+    public string this[int index]
+    {
+      get { return m_IDs[index]; }
+    }
+
+    /// <summary>
+    /// The number of levels.
+    /// </summary>
+    public int Count
+    {
+      get { return m_IDs.Count; }
+    }
+
+    /// <summary>
+    /// The locator itself.
+    /// </summary>
+    public Locator Location
+    {
+      get { return this; }
+    }
+
+    #endregion
+
+    #region methods
+
+    /// <summary>
+    /// A new locator one level deeper; this one is left as it is.
+    /// </summary>
     public Locator Add(string locatorId)
     {
-      throw new NotImplementedException("TODO");
+      Locator loc = new Locator();
+      loc.m_IDs.AddRange(m_IDs);
+      loc.m_IDs.Add(locatorId);
+      return loc;
     }
 
-    public string this[int index] 
-    {
-      get { throw new NotImplementedException("TODO"); }
-    }
-
-    public Locator Location 
-    {
-      get { throw new NotImplementedException("TODO"); }
-    }
-
+    /// <summary>
+    /// True when the given locator lies inside this one: this locator's IDs begin it.
+    /// </summary>
     public bool Contains(Locator locator)
     {
-      throw new NotImplementedException("TODO");
+      if (locator == null || locator.Count < Count)
+      {
+        return false;
+      }
+      for (int i = 0; i < Count; i++)
+      {
+        if (m_IDs[i] != locator.m_IDs[i])
+        {
+          return false;
+        }
+      }
+      return true;
     }
 
-    public int Count 
-    {
-      get { throw new NotImplementedException("TODO"); }
-    }
-
+    /// <summary>
+    /// The type part of the ID at the given level (before the first colon).
+    /// </summary>
     public string IDTypeName(int index)
     {
-      throw new NotImplementedException("TODO");
+      string id = m_IDs[index];
+      int colon = id.IndexOf(':');
+      return colon < 0 ? id : id.Substring(0, colon);
     }
 
+    /// <summary>
+    /// The name part of the ID at the given level (after the first colon).
+    /// </summary>
     public string IDInstanceName(int index)
     {
-      throw new NotImplementedException("TODO");
+      string id = m_IDs[index];
+      int colon = id.IndexOf(':');
+      return colon < 0 ? string.Empty : id.Substring(colon + 1);
     }
+
+    public override bool Equals(object obj)
+    {
+      Locator other = obj as Locator;
+      return !object.ReferenceEquals(other, null) && other.Count == Count && Contains(other);
+    }
+
+    public override int GetHashCode()
+    {
+      return string.Join("/", m_IDs.ToArray()).GetHashCode();
+    }
+
+    public override string ToString()
+    {
+      return string.Join("/", m_IDs.ToArray());
+    }
+
+    public static bool operator ==(Locator a, Locator b)
+    {
+      return object.ReferenceEquals(a, null) ? object.ReferenceEquals(b, null) : a.Equals(b);
+    }
+
+    public static bool operator !=(Locator a, Locator b)
+    {
+      return !(a == b);
+    }
+
+    #endregion
   }
 }

@@ -19,23 +19,26 @@ using QuataTro.Sdi;
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// Modifiable
+  /// Whether a property may be changed.
   /// </summary>
   public enum Modifiable
   {
-    AllowedWhenOfflineNoUndo,
-    CannotModify,
-    IfModifyEnabled,
-    IsAuthorized,
-    IsForcedReadOnly,
-    IsInteractive,
+    /// <summary>Modifiable.</summary>
     Modifiable,
-    Never,
+    Yes,
+    IsAuthorized,
+    AllowedWhenOfflineNoUndo,
+    /// <summary>Modifiable by a caller with the property's access right.</summary>
+    ReadWrite,
+    IsInteractive,
+    YesWithCaveats,
+    IfModifyEnabled,
+    /// <summary>Not modifiable.</summary>
+    ReadOnly,
+    IsForcedReadOnly,
+    CannotModify,
     No,
     Not,
-    ReadOnly,
-    ReadWrite,
-    Yes,
-    YesWithCaveats,
+    Never,
   }
 }

@@ -19,10 +19,13 @@ using QuataTro.Sdi;
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// NetworkScope
+  /// Where a network reaches.
   /// </summary>
   public enum NetworkScope
   {
+    /// <summary>The plant data highway, that the workstations share.</summary>
     Plant,
+    /// <summary>A unit's own network, between its controllers.</summary>
+    Unit,
   }
 }

@@ -1,31 +1,26 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// PrimaryInterfaceAttribute
+  /// Names the interface through which callers use a class.
   /// </summary>
+  [AttributeUsage(AttributeTargets.Class)]
   public class PrimaryInterfaceAttribute : Attribute
   {
+    private readonly Type m_PrimaryInterface;
+
     public PrimaryInterfaceAttribute(Type primaryInterface)
     {
-      // TODO
+      m_PrimaryInterface = primaryInterface;
+    }
+
+    /// <summary>
+    /// The interface callers use.
+    /// </summary>
+    public Type PrimaryInterface
+    {
+      get { return m_PrimaryInterface; }
     }
   }
 }

@@ -1,36 +1,32 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// PropertyModifiableInfoList
+  /// The modify information of a class's properties, by property name.
   /// </summary>
   public class PropertyModifiableInfoList
   {
+    private readonly Dictionary<string, PropertyModifiableInfo> m_Infos = new Dictionary<string, PropertyModifiableInfo>();
+
+    /// <summary>
+    /// Adds or replaces the information of one property.
+    /// </summary>
     public void Add(PropertyModifiableInfo info)
     {
-      throw new NotImplementedException("TODO");
+      m_Infos[info.PropName] = info;
     }
 
-    public PropertyModifiableInfo this[string propName] 
+    /// <summary>
+    /// The information of the property, or null when it has none.
+    /// </summary>
+    public PropertyModifiableInfo this[string propName]
     {
-      get { throw new NotImplementedException("TODO"); }
+      get
+      {
+        PropertyModifiableInfo info;
+        return propName != null && m_Infos.TryGetValue(propName, out info) ? info : null;
+      }
     }
   }
 }

@@ -19,10 +19,15 @@ using QuataTro.Sdi;
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// SearchOptions
+  /// Options of a search.
   /// </summary>
+  [Flags]
   public enum SearchOptions
   {
-    AllowEditBeforeReplacement,
+    None = 0,
+    /// <summary>Upper and lower case must match.</summary>
+    MatchCase = 1,
+    /// <summary>The item may be edited before it is replaced.</summary>
+    AllowEditBeforeReplacement = 2,
   }
 }

@@ -1,51 +1,106 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+using System.Text.RegularExpressions;
 
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// SearchResults
+  /// The items a search found, and the text matching that searches and replaces go through.
   /// </summary>
-  public class SearchResults
+  public class SearchResults : IEnumerable
   {
+    #region private data
+
+    private readonly List<ILocatable> m_Found = new List<ILocatable>();
+
+    #endregion
+
+    #region properties
+
+    /// <summary>
+    /// The number of items found.
+    /// </summary>
+    public int Count
+    {
+      get { return m_Found.Count; }
+    }
+
+    /// <summary>
+    /// The item found at the given place.
+    /// </summary>
+    public ILocatable this[int index]
+    {
+      get { return m_Found[index]; }
+    }
+
+    #endregion
+
+    #region methods
+
+    /// <summary>
+    /// Adds a found item.
+    /// </summary>
     public void Add(ILocatable found)
     {
-      throw new NotImplementedException("TODO");
+      m_Found.Add(found);
     }
 
+    public IEnumerator GetEnumerator()
+    {
+      return m_Found.GetEnumerator();
+    }
+
+    /// <summary>
+    /// True when the text holds the searched text as howTo asks; case counts only with
+    /// SearchOptions.MatchCase.
+    /// </summary>
     public static bool SearchString(string searchText, string text, HowToSearch howTo, SearchOptions options)
     {
-      throw new NotImplementedException("TODO");
+      return SearchString(searchText, text, howTo, options, false);
     }
 
-    public static bool SearchString(string searchText, string text, HowToSearch howTo, SearchOptions options, bool unknownFlag)
+    /// <summary>
+    /// As the other overload; with ignoreCase the case never counts, as for names.
+    /// </summary>
+    public static bool SearchString(string searchText, string text, HowToSearch howTo, SearchOptions options, bool ignoreCase)
     {
-      throw new NotImplementedException("TODO");
+      if (string.IsNullOrEmpty(searchText) || text == null)
+      {
+        return false;
+      }
+      return MakeRegex(searchText, howTo, options, ignoreCase).IsMatch(text);
     }
 
+    /// <summary>
+    /// Replaces every match of toBeReplaced in text. Returns false, with newText equal to text,
+    /// when nothing matched.
+    /// </summary>
     public static bool ReplaceString(string text, out string newText, string toBeReplaced, string toReplaceWith, HowToSearch howTo, SearchOptions options)
     {
-      throw new NotImplementedException("TODO");
+      newText = text;
+      if (!SearchString(toBeReplaced, text, howTo, options))
+      {
+        return false;
+      }
+      newText = MakeRegex(toBeReplaced, howTo, options, false).Replace(text, (toReplaceWith ?? string.Empty).Replace("$", "$$"));
+      return true;
     }
 
-    public static bool ReplaceString(string text, ref string newText, string toBeReplaced, string toReplaceWith, HowToSearch howTo, SearchOptions options, bool refOverloadDisambiguator = false)
+    private static Regex MakeRegex(string searchText, HowToSearch howTo, SearchOptions options, bool ignoreCase)
     {
-      throw new NotImplementedException("TODO");
+      string pattern = Regex.Escape(searchText);
+      if (howTo == HowToSearch.WholeWord)
+      {
+        pattern = @"(?<!\w)" + pattern + @"(?!\w)";
+      }
+      RegexOptions regexOptions = RegexOptions.CultureInvariant;
+      if (ignoreCase || (options & SearchOptions.MatchCase) == 0)
+      {
+        regexOptions |= RegexOptions.IgnoreCase;
+      }
+      return new Regex(pattern, regexOptions);
     }
+
+    #endregion
   }
 }

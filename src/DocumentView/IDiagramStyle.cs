@@ -21,7 +21,7 @@ namespace QuataTro.DocumentView
   /// <summary>
   /// IDiagramStyle
   /// </summary>
-  public interface IDiagramStyle
+  public interface IDiagramStyle : IXmlSerialize
   {
 
   }

@@ -1,73 +1,125 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
 using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Config.SystemConfig
 {
   /// <summary>
-  /// Network
+  /// A network of the system, kept in the system's .tcw.
   /// </summary>
   public class Network : INetwork
   {
+    #region private data
+
+    private ISystem m_System;
+    private string m_Name;
+    private NetworkScope m_Scope = NetworkScope.Plant;
+    private string m_Description = "";
+    private string m_GatewayIPAddress = "";
+    private string m_SubnetMask = "";
+    private string m_Media = "";
+    private string m_Transport = "";
+
+    #endregion
+
+    #region C'tors
+
     public Network(ISystem system)
     {
-      // TODO
+      m_System = system;
     }
 
     public Network(ISystem system, string name)
+      : this(system)
     {
-      // TODO
+      m_Name = name;
     }
 
-    public string Name 
+    #endregion
+
+    #region INetwork Members
+
+    public string Name
     {
-      get { throw new NotImplementedException("TODO"); }
-      set { throw new NotImplementedException("TODO"); }
+      get { return m_Name; }
+      set { m_Name = value; }
     }
 
-    public NetworkScope Scope 
+    public NetworkScope Scope
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_Scope; }
+      set { m_Scope = value; }
     }
 
-    public string Description 
+    public string Description
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_Description; }
+      set { m_Description = value; }
     }
 
-    public string GatewayIPAddress 
+    public string GatewayIPAddress
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_GatewayIPAddress; }
+      set { m_GatewayIPAddress = value; }
     }
 
-    public string SubnetMask 
+    public string SubnetMask
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_SubnetMask; }
+      set { m_SubnetMask = value; }
     }
 
-    public string Media 
+    public string Media
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_Media; }
+      set { m_Media = value; }
     }
 
-    public string Transport 
+    public string Transport
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_Transport; }
+      set { m_Transport = value; }
     }
+
+    #endregion
+
+    #region IXmlSerialize Members
+
+    public void ImportXmlAttributes(IXmlTextReaderEx reader)
+    {
+      m_Name = reader.AttrToString("name");
+      if (reader.HasAttribute("scope"))
+        m_Scope = (NetworkScope)reader.AttrToObj(typeof(NetworkScope));
+      if (reader.HasAttribute("desc"))
+        m_Description = reader.AttrToString();
+      if (reader.HasAttribute("gateway"))
+        m_GatewayIPAddress = reader.AttrToString();
+      if (reader.HasAttribute("subnetMask"))
+        m_SubnetMask = reader.AttrToString();
+      if (reader.HasAttribute("media"))
+        m_Media = reader.AttrToString();
+      if (reader.HasAttribute("transport"))
+        m_Transport = reader.AttrToString();
+    }
+
+    public bool ImportXmlElement(IXmlTextReaderEx reader)
+    {
+      return false;
+    }
+
+    public void ExportXmlAttributes(IXmlTextWriterEx writer)
+    {
+      writer.WriteAttr("name", m_Name);
+      writer.WriteAttr("scope", m_Scope);
+      writer.WriteAttr("desc", m_Description);
+      writer.WriteAttr("gateway", m_GatewayIPAddress);
+      writer.WriteAttr("subnetMask", m_SubnetMask);
+      writer.WriteAttr("media", m_Media);
+      writer.WriteAttr("transport", m_Transport);
+    }
+
+    public void ExportXmlElements(IXmlTextWriterEx writer)
+    {
+    }
+
+    #endregion
   }
 }

@@ -1,47 +1,38 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
 using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Config.SystemConfig
 {
   /// <summary>
-  /// NetworkList
+  /// The networks of the system, looked up by name whatever its case.
   /// </summary>
   public class NetworkList : INetworkList
   {
+    private readonly List<Network> m_Networks = new List<Network>();
+
     public void Add(Network network)
     {
-      throw new NotImplementedException("TODO");
+      m_Networks.Add(network);
     }
 
-    public INetwork this[string name] 
+    /// <summary>
+    /// The network of that name, or null.
+    /// </summary>
+    public INetwork this[string name]
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_Networks.Find(delegate(Network n) { return string.Equals(n.Name, name, StringComparison.OrdinalIgnoreCase); }); }
     }
 
     public void Remove(string name)
     {
-      throw new NotImplementedException("TODO");
+      m_Networks.RemoveAll(delegate(Network n) { return string.Equals(n.Name, name, StringComparison.OrdinalIgnoreCase); });
     }
 
     public IEnumerator GetEnumerator()
     {
-      throw new NotImplementedException("TODO");
+      return m_Networks.GetEnumerator();
     }
   }
 }

@@ -1,36 +1,25 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+using System.Diagnostics;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// CodeTimer
+  /// Times a piece of code from its creation to its Dispose and traces the time taken.
   /// </summary>
-  public class CodeTimer
+  public class CodeTimer : IDisposable
   {
+    private readonly string m_Name;
+    private readonly Stopwatch m_Watch = Stopwatch.StartNew();
+
     public CodeTimer(string name)
     {
-      // TODO
+      m_Name = name;
     }
 
     public void Dispose()
     {
-      throw new NotImplementedException("TODO");
+      m_Watch.Stop();
+      GeTrace.WriteLine(m_Name + ": " + m_Watch.ElapsedMilliseconds + " ms");
     }
   }
 }

@@ -1,56 +1,122 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
 using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// ErrorContext
+  /// Collects the reports of an operation and counts its errors and warnings.
   /// </summary>
   public class ErrorContext : IErrorContext
   {
+    #region Report
+
+    /// <summary>
+    /// One report: where, how heavy, what.
+    /// </summary>
+    public class Report
+    {
+      private readonly Locator m_Location;
+      private readonly ErrorType m_Type;
+      private readonly string m_Message;
+      private readonly Exception m_Exception;
+
+      public Report(Locator location, ErrorType type, string message, Exception exception)
+      {
+        m_Location = location;
+        m_Type = type;
+        m_Message = message;
+        m_Exception = exception;
+      }
+
+      public Locator Location
+      {
+        get { return m_Location; }
+      }
+
+      public ErrorType Type
+      {
+        get { return m_Type; }
+      }
+
+      public string Message
+      {
+        get { return m_Message; }
+      }
+
+      public Exception Exception
+      {
+        get { return m_Exception; }
+      }
+    }
+
+    #endregion
+
+    #region private data
+
+    private readonly List<Report> m_Reports = new List<Report>();
+    private int m_Errors;
+    private int m_Warnings;
+
+    #endregion
+
+    #region properties
+
+    /// <summary>
+    /// The reports in the order they were made.
+    /// </summary>
+    public IList<Report> Reports
+    {
+      get { return m_Reports.AsReadOnly(); }
+    }
+
+    public int Errors
+    {
+      get { return m_Errors; }
+    }
+
+    public int Warnings
+    {
+      get { return m_Warnings; }
+    }
+
+    #endregion
+
+    #region IErrorContext Members
+
     public void ReportError(ILocatable source, ErrorType type, string message)
     {
-      throw new NotImplementedException("TODO");
+      Add(new Report(source == null ? null : source.Location, type, message, null));
     }
 
     public void ReportError(Locator location, ErrorType type, string message)
     {
-      throw new NotImplementedException("TODO");
+      Add(new Report(location, type, message, null));
     }
 
     public void ReportError(Locator location, ErrorType type, Exception exception)
     {
-      throw new NotImplementedException("TODO");
+      Add(new Report(location, type, exception.Message, exception));
     }
 
     public void ReportError(Locator location, ErrorType type, Exception exception, string message)
     {
-      throw new NotImplementedException("TODO");
+      Add(new Report(location, type, message, exception));
     }
 
-    public int Errors 
-    {
-      get { throw new NotImplementedException("TODO"); }
-    }
+    #endregion
 
-    public int Warnings 
+    private void Add(Report report)
     {
-      get { throw new NotImplementedException("TODO"); }
+      m_Reports.Add(report);
+      if (report.Type == ErrorType.Error || report.Type == ErrorType.ConfigError)
+      {
+        m_Errors++;
+      }
+      else if (report.Type == ErrorType.Warning)
+      {
+        m_Warnings++;
+      }
     }
   }
 }

@@ -1,46 +1,36 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+using System.Diagnostics;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// GeTrace
+  /// The library's trace output, switched by the "GeTrace" trace switch of the application's
+  /// configuration.
   /// </summary>
   public static class GeTrace
   {
-    public static bool TraceError 
+    private static readonly TraceSwitch s_Switch = new TraceSwitch("GeTrace", "Configuration tool trace", "Warning");
+
+    public static bool TraceError
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return s_Switch.TraceError; }
     }
 
-    public static bool TraceWarning 
+    public static bool TraceWarning
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return s_Switch.TraceWarning; }
     }
 
     public static void WriteLine(string message)
     {
-      throw new NotImplementedException("TODO");
+      Trace.WriteLine(message, "GeTrace");
     }
 
     public static void WriteLineIf(bool condition, string message)
     {
-      throw new NotImplementedException("TODO");
+      if (condition)
+      {
+        WriteLine(message);
+      }
     }
   }
 }

@@ -1,36 +1,95 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
 using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// UndoRecord_PropertyChange
+  /// The undo record of property changes made to one object: each changed property with its old
+  /// and new value.
   /// </summary>
   public class UndoRecord_PropertyChange : IUndoRecord
   {
-    public UndoRecord_PropertyChange(object target, string unknown)
+    #region ChangedValue
+
+    /// <summary>
+    /// One changed property.
+    /// </summary>
+    public class ChangedValue
     {
-      // TODO
+      private readonly string m_PropertyName;
+      private readonly object m_OldValue;
+      private readonly object m_NewValue;
+      private readonly ChangeEffectLevel m_ChangeLevel;
+
+      public ChangedValue(string propertyName, object oldValue, object newValue, ChangeEffectLevel changeLevel)
+      {
+        m_PropertyName = propertyName;
+        m_OldValue = oldValue;
+        m_NewValue = newValue;
+        m_ChangeLevel = changeLevel;
+      }
+
+      public string PropertyName
+      {
+        get { return m_PropertyName; }
+      }
+
+      public object OldValue
+      {
+        get { return m_OldValue; }
+      }
+
+      public object NewValue
+      {
+        get { return m_NewValue; }
+      }
+
+      public ChangeEffectLevel ChangeLevel
+      {
+        get { return m_ChangeLevel; }
+      }
+    }
+
+    #endregion
+
+    #region private data
+
+    private readonly object m_Target;
+    private readonly string m_Description;
+    private readonly List<ChangedValue> m_Changes = new List<ChangedValue>();
+
+    #endregion
+
+    public UndoRecord_PropertyChange(object target, string description)
+    {
+      m_Target = target;
+      m_Description = description;
+    }
+
+    /// <summary>
+    /// The object whose properties changed.
+    /// </summary>
+    public object Target
+    {
+      get { return m_Target; }
+    }
+
+    public string Description
+    {
+      get { return m_Description; }
+    }
+
+    /// <summary>
+    /// The changes in the order they were made.
+    /// </summary>
+    public IList<ChangedValue> Changes
+    {
+      get { return m_Changes.AsReadOnly(); }
     }
 
     public void AddChangedValue(string propertyName, object oldValue, object newValue, ChangeEffectLevel changeLevel)
     {
-      throw new NotImplementedException("TODO");
+      m_Changes.Add(new ChangedValue(propertyName, oldValue, newValue, changeLevel));
     }
   }
 }

@@ -1,36 +1,55 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
 using System.IO;
-using System.Net;
-using System.Text;
+using System.Xml;
 using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// XmlDocReader
+  /// Reads an object from the XML document it was written to by XmlDocWriter.
   /// </summary>
   public static class XmlDocReader
   {
-    public static object ReadFile(string fileName, object unknownAlwaysNull, object xmlSerializable)
+    /// <summary>
+    /// Reads the file into the object and returns it; null when the file is missing or its root
+    /// element is not the object's.
+    /// </summary>
+    public static object ReadFile(string fileName, IErrorContext errorContext, object xmlSerializable)
     {
-      throw new NotImplementedException("TODO");
+      if (!File.Exists(fileName))
+      {
+        return null;
+      }
+      XmlDocument document = new XmlDocument();
+      document.Load(fileName);
+      return Read(new XmlTextReaderEx2(document, errorContext), (IXmlSerialize)xmlSerializable);
     }
 
-    public static void ReadString(string xml, object unknownAlwaysNull, object xmlSerializable)
+    /// <summary>
+    /// Reads a document held in a string into the object.
+    /// </summary>
+    public static void ReadString(string xml, IErrorContext errorContext, IXmlSerialize xmlSerializable)
     {
-      throw new NotImplementedException("TODO");
+      XmlDocument document = new XmlDocument();
+      document.LoadXml(xml);
+      Read(new XmlTextReaderEx2(document, errorContext), xmlSerializable);
+    }
+
+    /// <summary>
+    /// Moves the reader to the root element and reads it into the object; null when the root
+    /// element is not the object's.
+    /// </summary>
+    internal static object Read(XmlTextReaderEx2 reader, IXmlSerialize xmlSerializable)
+    {
+      string expected = XmlTextWriterEx.ElementNameOf(xmlSerializable);
+      string root = reader.FirstChild();
+      if (root != expected)
+      {
+        reader.ReportIncorrectClassType(root, expected, xmlSerializable.GetType());
+        return null;
+      }
+      reader.Import(xmlSerializable);
+      reader.Close();
+      return xmlSerializable;
     }
   }
 }

@@ -1,46 +1,95 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
 using System.IO;
-using System.Net;
+using System.Security.Cryptography;
 using System.Text;
+using System.Xml;
 using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// XmlDocWriter
+  /// Writes an object as an XML document (read back by XmlDocReader), and enciphers texts kept in
+  /// documents.
   /// </summary>
   public static class XmlDocWriter
   {
-    public static string WriteToString(object xmlSerializable)
+    /// <summary>
+    /// The library's own key for texts enciphered without a password.
+    /// </summary>
+    private static readonly byte[] s_LibraryKey = SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes("QuataTro.Util.XmlDocWriter/SystemConfig document key"));
+
+    /// <summary>
+    /// The object's document as a string.
+    /// </summary>
+    public static string WriteToString(IXmlSerialize xmlSerializable)
     {
-      throw new NotImplementedException("TODO");
+      return new XmlTextWriterEx(xmlSerializable).Document.OuterXml;
     }
 
-    public static void WriteToFile(object xmlSerializable, string fileName, XmlOptions options)
+    /// <summary>
+    /// Writes the object's document to the file.
+    /// </summary>
+    public static void WriteToFile(IXmlSerialize xmlSerializable, string fileName, XmlOptions options)
     {
-      throw new NotImplementedException("TODO");
+      XmlWriterSettings settings = new XmlWriterSettings();
+      settings.Indent = true;
+      settings.Encoding = new UTF8Encoding(false);
+      using (XmlWriter writer = XmlWriter.Create(fileName, settings))
+      {
+        new XmlTextWriterEx(xmlSerializable).Document.Save(writer);
+      }
     }
 
-    public static string CryptString(string text, bool unknownFlag)
+    /// <summary>
+    /// Enciphers the text (AES, a new IV each time) and returns it in base64. passwordCrypt asks
+    /// for a key made from a user's password, which this library does not keep; false uses the
+    /// library's own key.
+    /// </summary>
+    public static string CryptString(string text, bool passwordCrypt)
     {
-      throw new NotImplementedException("TODO");
+      using (Aes aes = CreateCipher(passwordCrypt))
+      {
+        aes.GenerateIV();
+        using (ICryptoTransform encryptor = aes.CreateEncryptor())
+        {
+          byte[] plain = Encoding.UTF8.GetBytes(text);
+          byte[] cipher = encryptor.TransformFinalBlock(plain, 0, plain.Length);
+          byte[] result = new byte[aes.IV.Length + cipher.Length];
+          Buffer.BlockCopy(aes.IV, 0, result, 0, aes.IV.Length);
+          Buffer.BlockCopy(cipher, 0, result, aes.IV.Length, cipher.Length);
+          return Convert.ToBase64String(result);
+        }
+      }
     }
 
-    public static string DecryptString(string text, bool unknownFlag)
+    /// <summary>
+    /// Deciphers a text made by CryptString with the same passwordCrypt.
+    /// </summary>
+    public static string DecryptString(string text, bool passwordCrypt)
     {
-      throw new NotImplementedException("TODO");
+      byte[] data = Convert.FromBase64String(text);
+      using (Aes aes = CreateCipher(passwordCrypt))
+      {
+        byte[] iv = new byte[aes.BlockSize / 8];
+        Buffer.BlockCopy(data, 0, iv, 0, iv.Length);
+        aes.IV = iv;
+        using (ICryptoTransform decryptor = aes.CreateDecryptor())
+        {
+          byte[] plain = decryptor.TransformFinalBlock(data, iv.Length, data.Length - iv.Length);
+          return Encoding.UTF8.GetString(plain);
+        }
+      }
+    }
+
+    private static Aes CreateCipher(bool passwordCrypt)
+    {
+      if (passwordCrypt)
+      {
+        throw new NotSupportedException("Texts are enciphered with the library's own key only.");
+      }
+      Aes aes = Aes.Create();
+      aes.Key = s_LibraryKey;
+      return aes;
     }
   }
 }

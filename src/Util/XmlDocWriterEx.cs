@@ -1,31 +1,16 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
-
 namespace QuataTro.Util
 {
   /// <summary>
-  /// XmlDocWriterEx
+  /// The version this tool writes into its documents.
   /// </summary>
   public static class XmlDocWriterEx
   {
-    public static Version ConfigToolVersion 
+    /// <summary>
+    /// The version of this library.
+    /// </summary>
+    public static Version ConfigToolVersion
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return Version.Parse(typeof(XmlDocWriterEx).Assembly.GetName().Version.ToString()); }
     }
   }
 }

@@ -1,28 +1,12 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// XmlFileAbleAttribute
+  /// Marks a class that is kept as its own XML document file.
   /// </summary>
+  [AttributeUsage(AttributeTargets.Class)]
   public class XmlFileAbleAttribute : Attribute
   {
-
   }
 }
