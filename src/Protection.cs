@@ -47,14 +47,6 @@ namespace QuataTro.Config
       get { return new ProtectionDisabler(this); }
     }
 
-    /// <summary>
-    /// True when at least one right is guarded.
-    /// </summary>
-    public bool HasPasswords
-    {
-      get { return m_PasswordHashes.Count > 0; }
-    }
-
     #endregion
 
     #region methods

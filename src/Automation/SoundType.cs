@@ -19,10 +19,13 @@ using QuataTro.Sdi;
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// SoundType
+  /// What a sound plays.
   /// </summary>
   public enum SoundType
   {
+    /// <summary>A wave file.</summary>
     File,
+    /// <summary>A sound of the workstation itself.</summary>
+    System,
   }
 }

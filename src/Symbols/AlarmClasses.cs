@@ -1,47 +1,25 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
 using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Config.Symbols
 {
   /// <summary>
-  /// AlarmClasses
+  /// The system's alarm classes.
   /// </summary>
-  public class AlarmClasses : IAlarmClasses
+  public class AlarmClasses : SymbolList<AlarmClass>, IAlarmClasses
   {
+    public const string XmlElementName = "AlarmClasses";
+
     public AlarmClasses(ISystem system)
+      : base(system, FileName)
     {
-      // TODO
     }
 
-    public void Open()
+    /// <summary>
+    /// The list's document in the system's working directory.
+    /// </summary>
+    public static string FileName
     {
-      throw new NotImplementedException("TODO");
-    }
-
-    public bool Search(string searchText, HowToSearch howTo, SearchOptions options, SearchResults results)
-    {
-      throw new NotImplementedException("TODO");
-    }
-
-    public IEnumerator GetEnumerator()
-    {
-      throw new NotImplementedException("TODO");
+      get { return "AlarmClasses.xml"; }
     }
   }
 }

@@ -1,42 +1,25 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
 using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Config.Symbols
 {
   /// <summary>
-  /// AlarmDefinitionsList
+  /// The system's alarm definitions.
   /// </summary>
-  public class AlarmDefinitionsList : IAlarmDefinitionsList
+  public class AlarmDefinitionsList : SymbolList<AlarmDefinition>, IAlarmDefinitionsList
   {
+    public const string XmlElementName = "AlarmDefinitions";
+
     public AlarmDefinitionsList(ISystem system)
+      : base(system, FileName)
     {
-      // TODO
     }
 
-    public static string FileName 
+    /// <summary>
+    /// The list's document in the system's working directory.
+    /// </summary>
+    public static string FileName
     {
-      get { throw new NotImplementedException("TODO"); }
-    }
-
-    public void Open()
-    {
-      throw new NotImplementedException("TODO");
+      get { return "AlarmDefinitions.xml"; }
     }
   }
 }

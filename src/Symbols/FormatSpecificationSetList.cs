@@ -1,57 +1,56 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
 using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Config.Symbols
 {
   /// <summary>
-  /// FormatSpecificationSetList
+  /// The system's sets of format specifications.
   /// </summary>
-  public class FormatSpecificationSetList : IFormatSpecificationSetList
+  public class FormatSpecificationSetList : SymbolList<FormatSpecificationSet>, IFormatSpecificationSetList
   {
+    public const string XmlElementName = "FormatSpecifications";
+
+    private string m_SdbMeasurementSystem1;
+    private string m_SdbMeasurementSystem2;
+
     public FormatSpecificationSetList(ISystem system)
+      : base(system, FileName)
     {
-      // TODO
     }
 
-    public string SdbMeasurementSystem1 
+    /// <summary>
+    /// The list's document in the system's working directory.
+    /// </summary>
+    public static string FileName
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return "FormatSpecifications.xml"; }
     }
 
-    public string SdbMeasurementSystem2 
+    /// <summary>
+    /// The first measurement system the Software Data Base shows.
+    /// </summary>
+    public string SdbMeasurementSystem1
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_SdbMeasurementSystem1; }
     }
 
-    public void Open()
+    /// <summary>
+    /// The second measurement system the Software Data Base shows.
+    /// </summary>
+    public string SdbMeasurementSystem2
     {
-      throw new NotImplementedException("TODO");
+      get { return m_SdbMeasurementSystem2; }
     }
 
-    public bool Search(string searchText, HowToSearch howTo, SearchOptions options, SearchResults results)
+    public override void ImportXmlAttributes(IXmlTextReaderEx reader)
     {
-      throw new NotImplementedException("TODO");
+      m_SdbMeasurementSystem1 = reader.AttrToString("SdbMeasurementSystem1");
+      m_SdbMeasurementSystem2 = reader.AttrToString("SdbMeasurementSystem2");
     }
 
-    public IEnumerator GetEnumerator()
+    public override void ExportXmlAttributes(IXmlTextWriterEx writer)
     {
-      throw new NotImplementedException("TODO");
+      writer.WriteAttr("SdbMeasurementSystem1", m_SdbMeasurementSystem1);
+      writer.WriteAttr("SdbMeasurementSystem2", m_SdbMeasurementSystem2);
     }
   }
 }

@@ -1,57 +1,30 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
 using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Config.Symbols
 {
   /// <summary>
-  /// HmiResources
+  /// The HMI resources users may be given.
   /// </summary>
-  public class HmiResources : IHmiResources
+  public class HmiResources : SymbolList<HmiResource>, IHmiResources
   {
+    public const string XmlElementName = "HmiResources";
+
     public HmiResources(ISystem system)
+      : base(system, FileName)
     {
-      // TODO
     }
 
-    public IHmiResource this[string name] 
+    /// <summary>
+    /// The list's document in the system's working directory.
+    /// </summary>
+    public static string FileName
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return "HmiResources.xml"; }
     }
 
-    public bool Contains(string name)
+    IHmiResource IHmiResources.this[string name]
     {
-      throw new NotImplementedException("TODO");
-    }
-
-    public void Open()
-    {
-      throw new NotImplementedException("TODO");
-    }
-
-    public bool Search(string searchText, HowToSearch howTo, SearchOptions options, SearchResults results)
-    {
-      throw new NotImplementedException("TODO");
-    }
-
-    public IEnumerator GetEnumerator()
-    {
-      throw new NotImplementedException("TODO");
+      get { return this[name]; }
     }
   }
 }

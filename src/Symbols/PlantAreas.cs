@@ -1,47 +1,39 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
 using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Config.Symbols
 {
   /// <summary>
-  /// PlantAreas
+  /// The areas of the plant.
   /// </summary>
-  public class PlantAreas : IPlantAreas
+  public class PlantAreas : SymbolList<PlantArea>, IPlantAreas
   {
+    public const string XmlElementName = "PlantAreas";
+
     public PlantAreas(ISystem system)
+      : base(system, FileName)
     {
-      // TODO
     }
 
+    /// <summary>
+    /// The list's document in the system's working directory.
+    /// </summary>
+    public static string FileName
+    {
+      get { return "PlantAreas.xml"; }
+    }
+
+    /// <summary>
+    /// The names of the areas.
+    /// </summary>
     public string[] AreaArray()
     {
-      throw new NotImplementedException("TODO");
-    }
-
-    public void Open()
-    {
-      throw new NotImplementedException("TODO");
-    }
-
-    public bool Search(string searchText, HowToSearch howTo, SearchOptions options, SearchResults results)
-    {
-      throw new NotImplementedException("TODO");
+      List<string> areas = new List<string>();
+      foreach (PlantArea area in this)
+      {
+        areas.Add(area.Name);
+      }
+      return areas.ToArray();
     }
   }
 }

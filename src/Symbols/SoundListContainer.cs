@@ -1,47 +1,42 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
 using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Config.Symbols
 {
   /// <summary>
-  /// SoundListContainer
+  /// The sounds alarms play.
   /// </summary>
-  public class SoundListContainer : ISoundListContainer
+  public class SoundListContainer : SymbolList<SoundDefinition>, ISoundListContainer
   {
+    public const string XmlElementName = "SoundDefinitions";
+
     public SoundListContainer(ISystem system)
+      : base(system, FileName)
     {
-      // TODO
     }
 
-    public IDictionary<string, ISoundDefinition> SoundList 
+    /// <summary>
+    /// The list's document in the system's working directory.
+    /// </summary>
+    public static string FileName
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return "SoundDefinitions.xml"; }
     }
 
-    public void Open()
+    /// <summary>
+    /// The sounds by name.
+    /// </summary>
+    public IDictionary<string, ISoundDefinition> SoundList
     {
-      throw new NotImplementedException("TODO");
-    }
-
-    public bool Search(string searchText, HowToSearch howTo, SearchOptions options, SearchResults results)
-    {
-      throw new NotImplementedException("TODO");
+      get
+      {
+        Dictionary<string, ISoundDefinition> sounds = new Dictionary<string, ISoundDefinition>();
+        foreach (SoundDefinition sound in this)
+        {
+          sounds[sound.Name] = sound;
+        }
+        return sounds;
+      }
     }
   }
 }

@@ -1,39 +1,26 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
 using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Config.Symbols
 {
   /// <summary>
-  /// Symbol
+  /// The languages the descriptions of the system's symbols are written in: the primary one
+  /// (English unless the system names another) and the alternate one (none unless named).
   /// </summary>
   public static class Symbol
   {
-    public static CultureInfo PrimaryLanguage 
+    private static CultureInfo s_PrimaryLanguage = CultureInfo.GetCultureInfo("en");
+    private static CultureInfo s_AlternateLanguage;
+
+    public static CultureInfo PrimaryLanguage
     {
-      get { throw new NotImplementedException("TODO"); }
-      set { throw new NotImplementedException("TODO"); }
+      get { return s_PrimaryLanguage; }
+      set { s_PrimaryLanguage = value; }
     }
 
-    public static CultureInfo AlternateLanguage 
+    public static CultureInfo AlternateLanguage
     {
-      get { throw new NotImplementedException("TODO"); }
-      set { throw new NotImplementedException("TODO"); }
+      get { return s_AlternateLanguage; }
+      set { s_AlternateLanguage = value; }
     }
   }
 }

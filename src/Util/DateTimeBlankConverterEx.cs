@@ -1,28 +1,21 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// DateTimeBlankConverterEx
+  /// Shows a date and time, and a blank where none is set (DateTime.MinValue).
   /// </summary>
-  public class DateTimeBlankConverterEx : TypeConverter
+  public class DateTimeBlankConverterEx : DateTimeConverter
   {
-
+    public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+    {
+      if (destinationType == typeof(string) && value is DateTime && (DateTime)value == DateTime.MinValue)
+      {
+        return string.Empty;
+      }
+      return base.ConvertTo(context, culture, value, destinationType);
+    }
   }
 }

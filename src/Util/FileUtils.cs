@@ -1,41 +1,69 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
 using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+using System.Xml.Serialization;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// FileUtils
+  /// File and folder helpers.
   /// </summary>
   public static class FileUtils
   {
+    /// <summary>
+    /// The characters a file name may not hold on any file system the tool's files travel to.
+    /// </summary>
+    private static readonly char[] s_IllegalFileNameChars = { '<', '>', ':', '"', '/', '\\', '|', '?', '*' };
+
+    /// <summary>
+    /// True when the name can be a file name; otherwise badChar holds the first character that
+    /// cannot (empty for an empty name).
+    /// </summary>
     public static bool IsLegalFileName(string name, out string badChar)
     {
-      throw new NotImplementedException("TODO");
+      badChar = string.Empty;
+      if (string.IsNullOrEmpty(name))
+      {
+        return false;
+      }
+      foreach (char c in name)
+      {
+        if (c < ' ' || Array.IndexOf(s_IllegalFileNameChars, c) >= 0)
+        {
+          badChar = c.ToString();
+          return false;
+        }
+      }
+      return true;
     }
 
+    /// <summary>
+    /// The object as an XML text, written by XmlSerializer.
+    /// </summary>
     public static string SerializeToXml(object obj)
     {
-      throw new NotImplementedException("TODO");
+      XmlSerializer serializer = new XmlSerializer(obj.GetType());
+      using (StringWriter writer = new StringWriter())
+      {
+        serializer.Serialize(writer, obj);
+        return writer.ToString();
+      }
     }
 
+    /// <summary>
+    /// Deletes the folder with everything in it, read-only files included.
+    /// </summary>
     public static void DeleteReadonlyDirectory(string folderName)
     {
-      throw new NotImplementedException("TODO");
+      DirectoryInfo folder = new DirectoryInfo(folderName);
+      if (!folder.Exists)
+      {
+        return;
+      }
+      foreach (FileInfo file in folder.GetFiles("*", SearchOption.AllDirectories))
+      {
+        file.Attributes = FileAttributes.Normal;
+      }
+      folder.Delete(true);
     }
   }
 }

@@ -1,31 +1,76 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// LanguageSelectConvertor
+  /// Offers a property editor the neutral languages a system can use, only those the Software
+  /// Data Base supports while it is enabled; the alternate language may also be none.
   /// </summary>
   public class LanguageSelectConvertor : TypeConverter
   {
+    private readonly bool m_SdbEnabled;
+    private readonly bool m_IsAlternateLanguage;
+
     public LanguageSelectConvertor(bool sdbEnabled, bool isAlternateLanguage)
     {
-      // TODO
+      m_SdbEnabled = sdbEnabled;
+      m_IsAlternateLanguage = isAlternateLanguage;
+    }
+
+    public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
+    {
+      return true;
+    }
+
+    public override bool GetStandardValuesExclusive(ITypeDescriptorContext context)
+    {
+      return true;
+    }
+
+    public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
+    {
+      List<CultureInfo> languages = new List<CultureInfo>();
+      if (m_IsAlternateLanguage)
+      {
+        languages.Add(null);
+      }
+      foreach (CultureInfo culture in CultureInfo.GetCultures(CultureTypes.NeutralCultures))
+      {
+        if (culture.Name.Length > 0
+          && (!m_SdbEnabled || LanguageSupport.SdbLanguageLetterFromTwoLetterISOLanguageCode(culture.TwoLetterISOLanguageName) != 0))
+        {
+          languages.Add(culture);
+        }
+      }
+      return new StandardValuesCollection(languages);
+    }
+
+    public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+    {
+      return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
+    }
+
+    public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
+    {
+      string name = value as string;
+      if (name != null)
+      {
+        return name.Length == 0 ? null : CultureInfo.GetCultureInfo(name);
+      }
+      return base.ConvertFrom(context, culture, value);
+    }
+
+    public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+    {
+      if (destinationType == typeof(string))
+      {
+        CultureInfo language = value as CultureInfo;
+        return language == null ? string.Empty : language.Name;
+      }
+      return base.ConvertTo(context, culture, value, destinationType);
     }
   }
 }

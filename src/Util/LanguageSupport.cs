@@ -1,31 +1,25 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// LanguageSupport
+  /// The languages the Software Data Base (SDB) supports, each known there by one letter.
   /// </summary>
   public static class LanguageSupport
   {
+    private static readonly Dictionary<string, char> s_SdbLanguageLetters = new Dictionary<string, char>
+    {
+      { "en", 'E' }, { "de", 'G' }, { "fr", 'F' }, { "es", 'S' }, { "it", 'I' },
+      { "pt", 'P' }, { "ru", 'R' }, { "ja", 'J' }, { "zh", 'C' }, { "ko", 'K' },
+    };
+
+    /// <summary>
+    /// The SDB letter of a language, or 0 when the SDB does not support it.
+    /// </summary>
     public static char SdbLanguageLetterFromTwoLetterISOLanguageCode(string twoLetterIsoCode)
     {
-      throw new NotImplementedException("TODO");
+      char letter;
+      return twoLetterIsoCode != null && s_SdbLanguageLetters.TryGetValue(twoLetterIsoCode.ToLowerInvariant(), out letter) ? letter : (char)0;
     }
   }
 }

@@ -1,31 +1,18 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// ObjectCreator
+  /// Finds types by name in a named assembly.
   /// </summary>
   public static class ObjectCreator
   {
-    public static Type CreateType(string typeName, string assemblyName, bool unknownFlag)
+    /// <summary>
+    /// The type of that name in that assembly; null when there is none, unless throwOnError.
+    /// </summary>
+    public static Type CreateType(string typeName, string assemblyName, bool throwOnError)
     {
-      throw new NotImplementedException("TODO");
+      return Type.GetType(typeName + ", " + assemblyName, throwOnError);
     }
   }
 }

@@ -1,31 +1,46 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
 using System.IO;
-using System.Net;
-using System.Text;
 using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// SettingsObject
+  /// Settings of this machine's user, kept as an XML document named after the settings' class in
+  /// the user's settings folder.
   /// </summary>
   public class SettingsObject
   {
+    /// <summary>
+    /// The folder of this machine's user where the tool keeps its settings.
+    /// </summary>
+    public static string SettingsFolder
+    {
+      get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "QuataTro"); }
+    }
+
+    /// <summary>
+    /// The file these settings are kept in.
+    /// </summary>
+    public string SettingsFileName
+    {
+      get { return Path.Combine(SettingsFolder, GetType().Name + ".xml"); }
+    }
+
+    /// <summary>
+    /// Reads the settings kept last; nothing changes when none are kept yet.
+    /// </summary>
+    public void Load()
+    {
+      XmlDocReader.ReadFile(SettingsFileName, null, this);
+    }
+
+    /// <summary>
+    /// Keeps the settings.
+    /// </summary>
     public void Save()
     {
-      throw new NotImplementedException("TODO");
+      Directory.CreateDirectory(SettingsFolder);
+      XmlDocWriter.WriteToFile((IXmlSerialize)this, SettingsFileName, XmlOptions.None);
     }
   }
 }

@@ -1,31 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
-
 namespace QuataTro.Util
 {
   /// <summary>
-  /// ShareNameUtils
+  /// Names folders as other machines reach them.
   /// </summary>
   public static class ShareNameUtils
   {
+    /// <summary>
+    /// The share that covers the folder. This machine shares no folders, so the folder itself is
+    /// its own name.
+    /// </summary>
     public static string GetDirectoryShareName(string directory)
     {
-      throw new NotImplementedException("TODO");
+      return directory;
     }
   }
 }

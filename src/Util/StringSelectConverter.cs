@@ -1,31 +1,34 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// StringSelectConverter
+  /// Offers a property editor a fixed list of strings to choose from.
   /// </summary>
-  public class StringSelectConverter : TypeConverter
+  public class StringSelectConverter : StringConverter
   {
-    public StringSelectConverter(string[] choices, bool unknownFlag)
+    private readonly string[] m_Choices;
+    private readonly bool m_AllowOtherValues;
+
+    public StringSelectConverter(string[] choices, bool allowOtherValues)
     {
-      // TODO
+      m_Choices = choices;
+      m_AllowOtherValues = allowOtherValues;
+    }
+
+    public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
+    {
+      return true;
+    }
+
+    public override bool GetStandardValuesExclusive(ITypeDescriptorContext context)
+    {
+      return !m_AllowOtherValues;
+    }
+
+    public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
+    {
+      return new StandardValuesCollection(m_Choices);
     }
   }
 }

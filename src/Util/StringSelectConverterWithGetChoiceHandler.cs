@@ -1,36 +1,39 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// StringSelectConverterWithGetChoiceHandler
+  /// Offers a property editor the strings a handler gives at the moment it asks.
   /// </summary>
-  public class StringSelectConverterWithGetChoiceHandler : TypeConverter
+  public class StringSelectConverterWithGetChoiceHandler : StringConverter
   {
     /// <summary>
-    /// GetChoiceHandler
+    /// Gives the current choices.
     /// </summary>
     public delegate string[] GetChoiceHandler();
 
-    public StringSelectConverterWithGetChoiceHandler(StringSelectConverterWithGetChoiceHandler.GetChoiceHandler getChoices, bool unknownFlag)
+    private readonly GetChoiceHandler m_GetChoices;
+    private readonly bool m_AllowOtherValues;
+
+    public StringSelectConverterWithGetChoiceHandler(GetChoiceHandler getChoices, bool allowOtherValues)
     {
-      // TODO
+      m_GetChoices = getChoices;
+      m_AllowOtherValues = allowOtherValues;
+    }
+
+    public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
+    {
+      return true;
+    }
+
+    public override bool GetStandardValuesExclusive(ITypeDescriptorContext context)
+    {
+      return !m_AllowOtherValues;
+    }
+
+    public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
+    {
+      return new StandardValuesCollection(m_GetChoices());
     }
   }
 }

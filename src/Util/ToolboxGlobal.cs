@@ -1,31 +1,15 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
-
 namespace QuataTro.Util
 {
   /// <summary>
-  /// ToolboxGlobal
+  /// The values the tool's programs share on this machine.
   /// </summary>
   public static class ToolboxGlobal
   {
-    public static ToolboxGlobalValues Values 
+    private static readonly ToolboxGlobalValues s_Values = new ToolboxGlobalValues();
+
+    public static ToolboxGlobalValues Values
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return s_Values; }
     }
   }
 }

@@ -1,83 +1,112 @@
-// Stand-in: TODO
+// Stand-in for the EGD configuration library's server settings client (temporary, main's copy
+// until the EGD stand-in lands): the settings are kept in a file of this machine's user instead
+// of the Windows registry.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
 using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+using System.Xml;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// EgdHttpClient
+  /// The EGD configuration server's settings (stand-in).
   /// </summary>
   public class EgdHttpClient
   {
-    public string ServerIpAddress 
+    private string m_ServerIpAddress = "localhost";
+    private string m_ServerBasePath = "";
+    private int m_ServerPort;
+    private int m_Timeout;
+    private bool m_UseProxy;
+    private string m_UserAgent;
+    private string m_LastErrorMsg;
+
+    public static string SettingsFileName
     {
-      get { throw new NotImplementedException("TODO"); }
-      set { throw new NotImplementedException("TODO"); }
+      get { return Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "QuataTro"), "EgdCfgServer.xml"); }
     }
 
-    public string ServerBasePath 
+    public string ServerIpAddress
     {
-      get { throw new NotImplementedException("TODO"); }
-      set { throw new NotImplementedException("TODO"); }
+      get { return m_ServerIpAddress; }
+      set
+      {
+        m_LastErrorMsg = null;
+        if (string.IsNullOrEmpty(value) || Uri.CheckHostName(value) == UriHostNameType.Unknown)
+        {
+          m_LastErrorMsg = "\"" + value + "\" is neither a host name nor an IP address.";
+          return;
+        }
+        m_ServerIpAddress = value;
+      }
     }
 
-    public int ServerPort 
+    public string ServerBasePath
     {
-      get { throw new NotImplementedException("TODO"); }
-      set { throw new NotImplementedException("TODO"); }
+      get { return m_ServerBasePath; }
+      set { m_ServerBasePath = value; }
     }
 
-    public int Timeout 
+    public int ServerPort
     {
-      get { throw new NotImplementedException("TODO"); }
-      set { throw new NotImplementedException("TODO"); }
+      get { return m_ServerPort; }
+      set { m_ServerPort = value; }
     }
 
-    public bool UseProxy 
+    public int Timeout
     {
-      get { throw new NotImplementedException("TODO"); }
-      set { throw new NotImplementedException("TODO"); }
+      get { return m_Timeout; }
+      set { m_Timeout = value; }
     }
 
-    public string UserAgent 
+    public bool UseProxy
     {
-      get { throw new NotImplementedException("TODO"); }
-      set { throw new NotImplementedException("TODO"); }
+      get { return m_UseProxy; }
+      set { m_UseProxy = value; }
+    }
+
+    public string UserAgent
+    {
+      get { return m_UserAgent; }
+      set { m_UserAgent = value; }
     }
 
     public bool IsError()
     {
-      throw new NotImplementedException("TODO");
+      return m_LastErrorMsg != null;
     }
 
-    public string LastErrorMsg 
+    public string LastErrorMsg
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_LastErrorMsg; }
     }
 
     public void LoadFromRegistry()
     {
-      throw new NotImplementedException("TODO");
+      if (!File.Exists(SettingsFileName))
+      {
+        return;
+      }
+      XmlDocument document = new XmlDocument();
+      document.Load(SettingsFileName);
+      XmlElement settings = document.DocumentElement;
+      m_ServerIpAddress = settings.GetAttribute("HostName");
+      m_ServerBasePath = settings.GetAttribute("BasePath");
+      m_ServerPort = XmlConvert.ToInt32(settings.GetAttribute("Port"));
+      m_Timeout = XmlConvert.ToInt32(settings.GetAttribute("Timeout"));
+      m_UseProxy = XmlConvert.ToBoolean(settings.GetAttribute("UseProxy"));
     }
 
     public void SaveToRegistry()
     {
-      throw new NotImplementedException("TODO");
+      XmlDocument document = new XmlDocument();
+      XmlElement settings = (XmlElement)document.AppendChild(document.CreateElement("EgdCfgServer"));
+      settings.SetAttribute("HostName", m_ServerIpAddress);
+      settings.SetAttribute("BasePath", m_ServerBasePath ?? "");
+      settings.SetAttribute("Port", XmlConvert.ToString(m_ServerPort));
+      settings.SetAttribute("Timeout", XmlConvert.ToString(m_Timeout));
+      settings.SetAttribute("UseProxy", XmlConvert.ToString(m_UseProxy));
+      Directory.CreateDirectory(Path.GetDirectoryName(SettingsFileName));
+      document.Save(SettingsFileName);
     }
   }
 }

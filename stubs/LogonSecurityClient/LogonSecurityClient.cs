@@ -1,42 +1,42 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
+// Stand-in for the client of the tool's sign-in service, which is not rebuilt here. It keeps what
+// the library hands it: the system name it should sign in to and the users-and-roles callback.
 using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// LogonSecurityClient
+  /// The sign-in service's client (stand-in).
   /// </summary>
   public class LogonSecurityClient : ILogonSecurityClient
   {
-    public LogonSecurityClient(bool unknown1, bool unknown2, bool unknown3, bool unknown4)
+    private readonly bool[] m_Options;
+    private LogonSecurityClientInternal.UsersAndRolesObjectHandler m_UsersAndRolesCallBack;
+    private string m_DesiredSystemName;
+
+    /// <summary>
+    /// The four options of the service's client are kept as given; the stand-in acts on none.
+    /// </summary>
+    public LogonSecurityClient(bool option1, bool option2, bool option3, bool option4)
     {
-      // TODO
+      m_Options = new bool[] { option1, option2, option3, option4 };
     }
 
-    public LogonSecurityClientInternal.UsersAndRolesObjectHandler UsersAndRolesCallBack 
+    /// <summary>
+    /// Asked by the service whether the system defines users and roles.
+    /// </summary>
+    public LogonSecurityClientInternal.UsersAndRolesObjectHandler UsersAndRolesCallBack
     {
-      set { throw new NotImplementedException("TODO"); }
+      get { return m_UsersAndRolesCallBack; }
+      set { m_UsersAndRolesCallBack = value; }
     }
 
-    public string DesiredSystemName 
+    /// <summary>
+    /// The system to sign in to.
+    /// </summary>
+    public string DesiredSystemName
     {
-      set { throw new NotImplementedException("TODO"); }
+      get { return m_DesiredSystemName; }
+      set { m_DesiredSystemName = value; }
     }
   }
 }

@@ -1,31 +1,13 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
-
+// Stand-in for the internal part of the sign-in service's client: the callback type it uses.
 namespace QuataTro.Util
 {
   /// <summary>
-  /// LogonSecurityClientInternal
+  /// Types the sign-in service's client shares with the library (stand-in).
   /// </summary>
   public class LogonSecurityClientInternal
   {
     /// <summary>
-    /// UsersAndRolesObjectHandler
+    /// Tells whether the system defines users and roles.
     /// </summary>
     public delegate bool UsersAndRolesObjectHandler();
   }

@@ -1,47 +1,37 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
-
+// Stand-in for the run-time form of users and roles that the sign-in service reads, as the EGD
+// master symbol table carries it.
 namespace QuataTro.Util
 {
   /// <summary>
-  /// LogonSecurityPcode
+  /// The users and roles of a system in their run-time form (stand-in).
   /// </summary>
   public class LogonSecurityPcode
   {
-    public LogonSecurityPcodeUserList Users 
+    private readonly LogonSecurityPcodeUserList m_Users = new LogonSecurityPcodeUserList();
+    private readonly LogonSecurityPcodeRoleList m_Roles = new LogonSecurityPcodeRoleList();
+    private int m_UserLogupTimoutInterval;
+    private string m_SystemName;
+
+    public LogonSecurityPcodeUserList Users
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_Users; }
     }
 
-    public LogonSecurityPcodeRoleList Roles 
+    public LogonSecurityPcodeRoleList Roles
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_Roles; }
     }
 
-    public int UserLogupTimoutInterval 
+    public int UserLogupTimoutInterval
     {
-      set { throw new NotImplementedException("TODO"); }
+      get { return m_UserLogupTimoutInterval; }
+      set { m_UserLogupTimoutInterval = value; }
     }
 
-    public string SystemName 
+    public string SystemName
     {
-      set { throw new NotImplementedException("TODO"); }
+      get { return m_SystemName; }
+      set { m_SystemName = value; }
     }
   }
 }

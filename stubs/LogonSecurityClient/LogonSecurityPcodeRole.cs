@@ -1,52 +1,31 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
-
+// Stand-in for a role in the run-time form of users and roles.
 namespace QuataTro.Util
 {
   /// <summary>
-  /// LogonSecurityPcodeRole
+  /// A role and its privileges (stand-in).
   /// </summary>
   public class LogonSecurityPcodeRole
   {
-    public bool AlarmAckResetPrivilege 
+    private readonly string m_Name;
+
+    public LogonSecurityPcodeRole(string name)
     {
-      set { throw new NotImplementedException("TODO"); }
+      m_Name = name;
     }
 
-    public bool LiveDataModifyPrivilege 
+    public string Name
     {
-      set { throw new NotImplementedException("TODO"); }
+      get { return m_Name; }
     }
 
-    public bool LaunchToolboxSTPrivilege 
-    {
-      set { throw new NotImplementedException("TODO"); }
-    }
+    public bool AlarmAckResetPrivilege { get; set; }
 
-    public bool LiveDataForcePrivilege 
-    {
-      set { throw new NotImplementedException("TODO"); }
-    }
+    public bool LiveDataModifyPrivilege { get; set; }
 
-    public bool TagOutPrivilege 
-    {
-      set { throw new NotImplementedException("TODO"); }
-    }
+    public bool LaunchToolboxSTPrivilege { get; set; }
+
+    public bool LiveDataForcePrivilege { get; set; }
+
+    public bool TagOutPrivilege { get; set; }
   }
 }

@@ -1,37 +1,21 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
+// Stand-in for the role list of the run-time form of users and roles.
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// LogonSecurityPcodeRoleList
+  /// The roles in their run-time form (stand-in).
   /// </summary>
-  public class LogonSecurityPcodeRoleList
+  public class LogonSecurityPcodeRoleList : List<LogonSecurityPcodeRole>
   {
-    public void Clear()
-    {
-      throw new NotImplementedException("TODO");
-    }
-
+    /// <summary>
+    /// Adds a role of that name and returns it.
+    /// </summary>
     public LogonSecurityPcodeRole Add(string roleName)
     {
-      throw new NotImplementedException("TODO");
+      LogonSecurityPcodeRole role = new LogonSecurityPcodeRole(roleName);
+      Add(role);
+      return role;
     }
   }
 }

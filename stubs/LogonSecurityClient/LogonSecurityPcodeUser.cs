@@ -1,37 +1,31 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
+// Stand-in for a user in the run-time form of users and roles.
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// LogonSecurityPcodeUser
+  /// A user, the role's name and the HMI resources the user may use (stand-in).
   /// </summary>
   public class LogonSecurityPcodeUser
   {
-    public string RoleName 
+    private readonly string m_Name;
+    private readonly List<string> m_HmiResources = new List<string>();
+
+    public LogonSecurityPcodeUser(string name)
     {
-      set { throw new NotImplementedException("TODO"); }
+      m_Name = name;
     }
 
-    public ICollection<string> HmiResources 
+    public string Name
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_Name; }
+    }
+
+    public string RoleName { get; set; }
+
+    public ICollection<string> HmiResources
+    {
+      get { return m_HmiResources; }
     }
   }
 }

@@ -1,37 +1,21 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
+// Stand-in for the user list of the run-time form of users and roles.
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// LogonSecurityPcodeUserList
+  /// The users in their run-time form (stand-in).
   /// </summary>
-  public class LogonSecurityPcodeUserList
+  public class LogonSecurityPcodeUserList : List<LogonSecurityPcodeUser>
   {
-    public void Clear()
-    {
-      throw new NotImplementedException("TODO");
-    }
-
+    /// <summary>
+    /// Adds a user of that name and returns it.
+    /// </summary>
     public LogonSecurityPcodeUser Add(string userName)
     {
-      throw new NotImplementedException("TODO");
+      LogonSecurityPcodeUser user = new LogonSecurityPcodeUser(userName);
+      Add(user);
+      return user;
     }
   }
 }

@@ -1,0 +1,9 @@
+namespace QuataTro.Config.Symbols
+{
+  /// <summary>
+  /// An alarm definition.
+  /// </summary>
+  public class AlarmDefinition : SymbolItem
+  {
+  }
+}

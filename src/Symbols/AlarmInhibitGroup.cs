@@ -1,0 +1,9 @@
+namespace QuataTro.Config.Symbols
+{
+  /// <summary>
+  /// A group of alarms inhibited together.
+  /// </summary>
+  public class AlarmInhibitGroup : SymbolItem
+  {
+  }
+}

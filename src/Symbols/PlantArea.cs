@@ -1,0 +1,9 @@
+namespace QuataTro.Config.Symbols
+{
+  /// <summary>
+  /// An area of the plant.
+  /// </summary>
+  public class PlantArea : SymbolItem
+  {
+  }
+}
