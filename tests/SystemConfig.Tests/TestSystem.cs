@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using QuataTro.Util;
+
+namespace QuataTro.Config.Tests
+{
+  /// <summary>
+  /// A system in a temporary folder of its own, deleted when the test is done.
+  /// </summary>
+  public sealed class TestSystem : IDisposable
+  {
+    public readonly string Folder = Path.Combine(Path.GetTempPath(), "SystemConfigTests", Guid.NewGuid().ToString("N"));
+    public readonly QuataTro.Config.SystemConfig.SystemConfig System;
+
+    public TestSystem(string name = "Plant1")
+    {
+      System = Open(name);
+    }
+
+    /// <summary>
+    /// Another SystemConfig over the same folder, not yet opened.
+    /// </summary>
+    public QuataTro.Config.SystemConfig.SystemConfig Open(string name = "Plant1")
+    {
+      QuataTro.Config.SystemConfig.SystemConfig system = new QuataTro.Config.SystemConfig.SystemConfig();
+      system.Name = name;
+      system.WorkingDirectory = Folder;
+      return system;
+    }
+
+    public string PathOf(params string[] parts)
+    {
+      string path = Folder;
+      foreach (string part in parts)
+      {
+        path = Path.Combine(path, part);
+      }
+      return path;
+    }
+
+    public void Dispose()
+    {
+      System.Dispose();
+      FileUtils.DeleteReadonlyDirectory(Folder);
+    }
+  }
+}
