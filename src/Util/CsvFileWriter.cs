@@ -1,31 +1,25 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
-
 namespace QuataTro.Util
 {
   /// <summary>
-  /// CsvFileWriter
+  /// Writes texts as fields of a comma separated file, as CsvFileReader reads them.
   /// </summary>
   public static class CsvFileWriter
   {
+    /// <summary>
+    /// The text as one field: in double quotes, its quotes doubled, when it holds the separator
+    /// or a quote; a null text gives an empty field.
+    /// </summary>
     public static string CsvFormat(string text, string separator)
     {
-      throw new NotImplementedException("TODO");
+      if (string.IsNullOrEmpty(text))
+      {
+        return string.Empty;
+      }
+      if (text.Contains(separator) || text.Contains("\""))
+      {
+        return "\"" + text.Replace("\"", "\"\"") + "\"";
+      }
+      return text;
     }
   }
 }
