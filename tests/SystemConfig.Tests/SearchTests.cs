@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Linq;
+using QuataTro.Automation;
+using QuataTro.Util;
+using Xunit;
+
+namespace QuataTro.Config.Tests
+{
+  /// <summary>
+  /// J11: locating, searching and replacing in the system.
+  /// </summary>
+  public class SearchTests : IDisposable
+  {
+    private readonly TestSystem t = new TestSystem();
+
+    public void Dispose()
+    {
+      t.Dispose();
+      InstallInfo.InstallDirectory = null;
+    }
+
+    private void Write(string file, string xml)
+    {
+      File.WriteAllText(t.PathOf(file), xml);
+    }
+
+    [Fact]
+    public void FindReachesAGroupInsideAGroup()
+    {
+      IGroup area = t.System.AddGroup("Area");
+      IGroup pumps = ((QuataTro.Config.SystemConfig.Group)area).AddGroup("Pumps");
+
+      Assert.Same(pumps, t.System.Find(pumps.Location, 1));
+      Assert.Null(t.System.Find(new Locator("System:Plant1").Add("Group:Pumps"), 1));
+    }
+
+    [Fact]
+    public void SearchFindsATextAcrossTheSystemsLists()
+    {
+      Directory.CreateDirectory(t.Folder);
+      string colours = string.Concat(new[] { "Ack", "Alarm", "Normal", "Blink" }.Select(state => " " + state + "BackgroundColor='0' " + state + "ForegroundColor='0'"));
+      Write("AlarmClasses.xml", "<AlarmClasses><AlarmClass Name='PumpTrip' BlinkEnabled='false' Priority='1'" + colours + "/></AlarmClasses>");
+      Write("HmiResources.xml", "<HmiResources><HmiResource Name='Hmi1' Description='pump panel'/></HmiResources>");
+      Write("FormatSpecifications.xml", "<FormatSpecifications><FormatSpecificationSet Name='PumpUnits'/></FormatSpecifications>");
+      Write("PlantAreas.xml", "<PlantAreas><PlantArea Name='Area1' DescriptionAlt='Pumpenhaus'/></PlantAreas>");
+      Write("SoundDefinitions.xml", "<SoundDefinitions><SoundDefinition Name='PumpHorn'/></SoundDefinitions>");
+      t.System.AlarmClasses.Open();
+      t.System.HmiResources.Open();
+      t.System.FormatSpecificationSets.Open();
+      t.System.PlantAreas.Open();
+      t.System.SoundListContainer.Open();
+      t.System.UsersAndRoles.Users.Add("pumpman");
+      t.System.UsersAndRoles.Users.Add("fireman");
+      InstallInfo.InstallDirectory = t.PathOf("install");
+      Directory.CreateDirectory(t.PathOf("install"));
+      Write("install/" + DiagnosticAlarmsHelper.DiagnosticsFileName, "Type,MessageId,English\nVPRO,10,Pump {0} tripped\nVPRO,11,Fire");
+      Write("in.csv", "Type,MessageId,English\nVPRO,10,Pump {0} tripped\nVPRO,11,Fire");
+      ((QuataTro.Config.SystemConfig.DiagnosticTranslationsList)t.System.DiagnosticTranslations).Import(t.PathOf("in.csv"), new ErrorContext());
+      SearchResults results = new SearchResults();
+
+      Assert.True(t.System.Search("pump", HowToSearch.Contains, SearchOptions.None, results));
+
+      Assert.Equal(new[]
+      {
+        "AlarmClass:PumpTrip", "HmiResource:Hmi1", "FormatSpecificationSet:PumpUnits", "PlantArea:Area1",
+        "SoundDefinition:PumpHorn", "LogonSecurityUser:pumpman", "DiagnosticTranslationPerMessageId:10",
+      }, results.Cast<ILocatable>().Select(found => found.LocatorID));
+    }
+
+    [Fact]
+    public void ReplaceRenamesAFoundUserAndRoleInTheirLists()
+    {
+      ILogonSecurity users = t.System.UsersAndRoles;
+      users.Roles.Add("PumpCrew");
+      users.Users.Add("pumpman");
+      SearchResults results = new SearchResults();
+      t.System.Search("pump", HowToSearch.Contains, SearchOptions.None, results);
+      ILocatable role = (ILocatable)users.Roles["PumpCrew"];
+      role.Search("pump", HowToSearch.Contains, SearchOptions.None, results);
+      IUndoRecord undo;
+      ChangeEffectLevel effect;
+
+      Assert.True(results[0].Replace("pump", "fan", HowToSearch.Contains, SearchOptions.None, results, out undo, out effect));
+      UndoRecord_PropertyChange.ChangedValue change = ((UndoRecord_PropertyChange)undo).Changes.Single();
+      Assert.Equal(new object[] { "Name", "pumpman", "fanman" }, new[] { change.PropertyName, change.OldValue, change.NewValue });
+      Assert.Equal(new[] { "fanman" }, users.Users.Cast<ILogonSecurityUser>().Select(user => user.Name));
+
+      Assert.False(results[1].Replace("Pump", "Fan", HowToSearch.WholeWord, SearchOptions.None, results, out undo, out effect));
+      Assert.True(results[1].Replace("Pump", "Fan", HowToSearch.Contains, SearchOptions.MatchCase, results, out undo, out effect));
+      change = ((UndoRecord_PropertyChange)undo).Changes.Single();
+      Assert.Equal(new object[] { "PumpCrew", "FanCrew" }, new[] { change.OldValue, change.NewValue });
+      Assert.Null(users.Roles["PumpCrew"]);
+      Assert.Same(role, users.Roles["FanCrew"]);
+    }
+  }
+}
