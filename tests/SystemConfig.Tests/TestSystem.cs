@@ -41,6 +41,8 @@ namespace QuataTro.Config.Tests
     public void Dispose()
     {
       System.Dispose();
+      QuataTro.Config.Symbols.Symbol.PrimaryLanguage = global::System.Globalization.CultureInfo.GetCultureInfo("en");
+      QuataTro.Config.Symbols.Symbol.AlternateLanguage = null;
       FileUtils.DeleteReadonlyDirectory(Folder);
     }
   }
