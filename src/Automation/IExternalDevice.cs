@@ -1,25 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
-
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// IExternalDevice
+  /// A device made outside the tool and known to it through its EGD documents.
   /// </summary>
   public interface IExternalDevice
   {
