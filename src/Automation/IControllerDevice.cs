@@ -1,7 +1,7 @@
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// A controller device: the I/O it reaches over its networks.
+  /// A controller device.
   /// </summary>
   public interface IControllerDevice
   {

@@ -3,7 +3,7 @@ using System.Collections;
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// The distributed I/O of a controller: its LAN modules (ILanModule).
+  /// The I/O a controller reaches over its networks.
   /// </summary>
   public interface IDistributedIO
   {

@@ -1,7 +1,7 @@
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// An I/O module of a controller's distributed I/O, reached over the LAN.
+  /// An I/O module on a controller's network.
   /// </summary>
   public interface ILanModule
   {

@@ -1,7 +1,7 @@
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// A MarkVIe controller device.
+  /// A MarkVIe controller.
   /// </summary>
   public interface IMarkVIeDevice
   {

@@ -1,7 +1,7 @@
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// A MarkVIeS (safety) controller device.
+  /// A MarkVIeS (safety) controller.
   /// </summary>
   public interface IMarkVIeSDevice
   {
