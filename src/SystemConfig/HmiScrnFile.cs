@@ -11,7 +11,7 @@ using QuataTro.Config.SymbolConfig;
 namespace QuataTro.Config.SystemConfig
 {
    [PrimaryInterfaceAttribute(typeof(QuataTro.Automation.IHmiScrnFile))]
-   public class HmiScrnFile : IHmiScrnFile, ILocatable, IModifiable
+   public class HmiScrnFile : IHmiScrnFile, ILocatable, IModifiable, ISymbol
    {
       string m_Name;
       long m_Size;

@@ -165,7 +165,7 @@ namespace QuataTro.Config.SystemConfig
          string masterLoc = ((ISystemComponent)m_WkStn).TheSystem.WorkingDirectory;
          if(masterLoc == null)
             return(null);
-         masterLoc += "\\HMIScreens";
+         masterLoc = Path.Combine(masterLoc, "HmiScreens");
 
          if(!Directory.Exists(masterLoc))
             return(null);

@@ -243,10 +243,8 @@ namespace QuataTro.Config.SystemConfig
 							{
 								if (sysDev.Use || allScreens)
 								{
-									// This tests the screen list for the device's name, not the
-									// screen's name; since the list holds screen names, a device
-									// name only matches when a screen shares that name.
-									if(!m_DevScreenFileList.Contains(sysDev.Name))
+									// A screen already in the list is not added again.
+									if(!m_DevScreenFileList.Contains(screen.Name))
 									{
 										if(hmiDevName == sysDev.Name)
 										{

@@ -1763,8 +1763,7 @@ namespace QuataTro.Config.SystemConfig
       masterSrcFile = Path.Combine(masterSrcFile, fileName);
 
       FileStatusEx status = client.GetSingleFileStatus(masterSrcFile);
-      // The exception is thrown only when an ErrorContext exists.
-      if (null != this.ErrorContext && null == status)
+      if (null == status)
       {
         throw new GEException(QuataTro.Automation.ExceptionResources.ErrorCheckMasterFile,
           masterSrcFile, client.ErrorMsg);
@@ -2093,7 +2092,7 @@ namespace QuataTro.Config.SystemConfig
         if (null != this.ErrorContext)
         {
           this.ErrorContext.ReportError(new Locator(), ErrorType.Error,
-            string.Format(SystemConfigResources.HmiErrDeletingScreenFile, e.Message));
+            string.Format(SystemConfigResources.HmiErrDeletingScreenFile, screenFileName, e.Message));
         }
         return;
       }
@@ -2110,7 +2109,7 @@ namespace QuataTro.Config.SystemConfig
       if ((null != this.ErrorContext) && (false == result))
       {
         this.ErrorContext.ReportError(new Locator(), ErrorType.Error,
-          string.Format(SystemConfigResources.HmiServerErrDeletingScreenFile, client.ErrorMsg));
+          string.Format(SystemConfigResources.HmiServerErrDeletingScreenFile, screenFileName, client.ErrorMsg));
       }
     }
 
@@ -2143,7 +2142,7 @@ namespace QuataTro.Config.SystemConfig
           if (null != this.ErrorContext)
           {
             this.ErrorContext.ReportError(new Locator(), ErrorType.Error,
-              string.Format(SystemConfigResources.HmiErrCopyingScreenFile, e.Message));
+              string.Format(SystemConfigResources.HmiErrCopyingScreenFile, screenFileName, e.Message));
           }
           return;
         }

@@ -1,37 +1,32 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-
+// Stand-in for the SDI workstation library's file status (QuataTro.Sdi).
 namespace QuataTro.Sdi
 {
   /// <summary>
-  /// FileStatusEx
+  /// The size and read-only state of a file kept by a workstation; a file that is not there
+  /// reads as an empty, writable one.
   /// </summary>
   public class FileStatusEx
   {
-    public uint FileSize 
+    private readonly uint m_FileSize;
+    private readonly bool m_ReadOnly;
+
+    public FileStatusEx(uint fileSize, bool readOnly)
     {
-      get { throw new NotImplementedException("TODO"); }
+      m_FileSize = fileSize;
+      m_ReadOnly = readOnly;
     }
 
-    public bool ReadOnly 
+    /// <summary>
+    /// The file's length in bytes; 0 when the file is empty or not there.
+    /// </summary>
+    public uint FileSize
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_FileSize; }
+    }
+
+    public bool ReadOnly
+    {
+      get { return m_ReadOnly; }
     }
   }
 }

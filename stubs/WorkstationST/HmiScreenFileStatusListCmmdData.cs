@@ -1,29 +1,36 @@
-// Stand-in: TODO
+// Stand-in for the workstation service library's screen file status list (QuataTro.WorkstationST).
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
 using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.Sdi;
 
 namespace QuataTro.WorkstationST
 {
   /// <summary>
-  /// HmiScreenFileStatusListCmmdData
+  /// The status of the screen files a workstation was asked about, taken from its screen folder.
   /// </summary>
   public class HmiScreenFileStatusListCmmdData : IHmiScreenFileStatusListCmmdData
   {
+    private readonly Dictionary<string, FileInfo> m_Files = new Dictionary<string, FileInfo>(StringComparer.OrdinalIgnoreCase);
 
+    /// <summary>
+    /// Records the file of that name in the folder, whether it is there or not.
+    /// </summary>
+    public void Add(string folder, string fileName)
+    {
+      FileInfo file = new FileInfo(Path.Combine(folder, fileName));
+      m_Files[fileName] = file.Exists ? file : null;
+    }
+
+    public long FileSize(string fileName)
+    {
+      FileInfo file;
+      return m_Files.TryGetValue(fileName, out file) && file != null ? file.Length : 0;
+    }
+
+    public DateTime FileDate(string fileName)
+    {
+      FileInfo file;
+      return m_Files.TryGetValue(fileName, out file) && file != null ? file.LastWriteTime : DateTime.MinValue;
+    }
   }
 }

@@ -1,29 +1,10 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.Sdi;
-
+// Stand-in for the workstation service library's HMI screen edit client (QuataTro.WorkstationST).
 namespace QuataTro.WorkstationST
 {
   /// <summary>
-  /// IHmiScreenEditClient
+  /// The HMI screen editor's connection to the workstation service; the system only hands it out.
   /// </summary>
   public interface IHmiScreenEditClient
   {
-
   }
 }

@@ -1,29 +1,21 @@
-// Stand-in: TODO
+// Stand-in for the workstation service library's screen file status list (QuataTro.WorkstationST).
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.Sdi;
 
 namespace QuataTro.WorkstationST
 {
   /// <summary>
-  /// IHmiScreenFileStatusListCmmdData
+  /// The size and last write time of each screen file in a workstation's screen folder.
   /// </summary>
   public interface IHmiScreenFileStatusListCmmdData
   {
+    /// <summary>
+    /// The file's length in bytes; 0 when the workstation does not have it.
+    /// </summary>
+    long FileSize(string fileName);
 
+    /// <summary>
+    /// The file's last write time; DateTime.MinValue when the workstation does not have it.
+    /// </summary>
+    DateTime FileDate(string fileName);
   }
 }

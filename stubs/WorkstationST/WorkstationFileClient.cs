@@ -1,47 +1,174 @@
-// Stand-in: TODO
+// Stand-in for the workstation service library's file client (QuataTro.WorkstationST): the workstations are served from this machine.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Net;
-using System.Text;
 using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
+using QuataTro.Config.SystemConfig;
 using QuataTro.Sdi;
+using QuataTro.Sdi.Workstation;
 
 namespace QuataTro.WorkstationST
 {
   /// <summary>
-  /// WorkstationFileClient
+  /// Moves HMI screen files to workstations and reads the status of their screen files. Only this
+  /// machine's addresses are served: the master's screen folder is the fully qualified path given,
+  /// and a workstation keeps its screens in the folder WorkstationScreenFolder names.
   /// </summary>
   public class WorkstationFileClient
   {
-    public string ErrorString 
+    private static string s_WorkstationScreenFolder;
+
+    private string m_ErrorString = "";
+
+    /// <summary>
+    /// The folder of this machine in which the workstations served from it keep their HMI screens.
+    /// </summary>
+    public static string WorkstationScreenFolder
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return s_WorkstationScreenFolder; }
+      set { s_WorkstationScreenFolder = value; }
     }
 
+    /// <summary>
+    /// Why the last call failed; empty after a call that succeeded.
+    /// </summary>
+    public string ErrorString
+    {
+      get { return m_ErrorString; }
+    }
+
+    /// <summary>
+    /// Copies files to workstations: each entry is a workstation's address and a StringCollection
+    /// of the fully qualified paths of the screen files it is to get. Returns the message of each
+    /// file not copied; empty when all were.
+    /// </summary>
     public StringCollection DownloadHmiScreenFiles(IDictionary devIpAndFileList)
     {
-      throw new NotImplementedException("TODO");
+      m_ErrorString = "";
+      StringCollection errors = new StringCollection();
+      foreach (DictionaryEntry entry in devIpAndFileList)
+      {
+        SdiWorkstationSTClient client = Connect((string)entry.Key);
+        string folder = client == null ? null : ScreenFolderOf((string)entry.Key);
+        if (folder == null)
+        {
+          errors.Add(m_ErrorString);
+          continue;
+        }
+        foreach (string file in (StringCollection)entry.Value)
+        {
+          if (!client.WriteFileFullyQualified(file, Path.Combine(folder, Path.GetFileName(file)), false, false, null))
+          {
+            errors.Add(client.ErrorMsg);
+          }
+        }
+      }
+      m_ErrorString = errors.Count > 0 ? errors[errors.Count - 1] : "";
+      return errors;
     }
 
+    /// <summary>
+    /// The size and date of each listed screen's file in a folder of the workstation at the
+    /// address; null, with ErrorString set, when the workstation cannot be reached.
+    /// </summary>
     public HmiScreenFileStatusListCmmdData GetWorkstationFileData(string wsIpAddr, string screenFilePath, IHmiSysScreenList hmiSysScreens)
     {
-      throw new NotImplementedException("TODO");
+      m_ErrorString = "";
+      if (Connect(wsIpAddr) == null)
+      {
+        return null;
+      }
+      HmiScreenFileStatusListCmmdData data = new HmiScreenFileStatusListCmmdData();
+      foreach (DictionaryEntry entry in hmiSysScreens.Screens)
+      {
+        data.Add(screenFilePath, ((IHmiSysScreen)entry.Value).Name);
+      }
+      return data;
     }
 
+    /// <summary>
+    /// Gives each screen the size and date of its master file, and each of its workstations named
+    /// in devIpAndFileList (address to device name) the size, date and status of its own copy.
+    /// Returns false, with ErrorString set, when the master or a workstation could not be read;
+    /// the workstations that could be read are still updated.
+    /// </summary>
     public bool UpdateHmiSysScreenData(string masterWsIp, string masterScreenFilesPath, IDictionary devIpAndFileList, IHmiSysScreenList hmiSysScreens)
     {
-      throw new NotImplementedException("TODO");
+      HmiScreenFileStatusListCmmdData master = GetWorkstationFileData(masterWsIp, masterScreenFilesPath, hmiSysScreens);
+      if (master == null)
+      {
+        return false;
+      }
+      foreach (DictionaryEntry entry in hmiSysScreens.Screens)
+      {
+        HmiSysScreen screen = (HmiSysScreen)entry.Value;
+        screen.Size_Master = master.FileSize(screen.Name);
+        screen.Date_Master = master.FileDate(screen.Name);
+      }
+
+      string error = "";
+      foreach (DictionaryEntry device in devIpAndFileList)
+      {
+        string folder = ScreenFolderOf((string)device.Key);
+        HmiScreenFileStatusListCmmdData local = folder == null ? null : GetWorkstationFileData((string)device.Key, folder, hmiSysScreens);
+        if (local == null)
+        {
+          error = m_ErrorString;
+          continue;
+        }
+        foreach (DictionaryEntry entry in hmiSysScreens.Screens)
+        {
+          HmiSysScreen screen = (HmiSysScreen)entry.Value;
+          HmiSysWsDevice workstation = screen.HmiWorkstations[(string)device.Value] as HmiSysWsDevice;
+          if (workstation != null)
+          {
+            workstation.Size = local.FileSize(screen.Name);
+            workstation.Date = local.FileDate(screen.Name);
+            workstation.SetStatus(screen);
+          }
+        }
+      }
+      m_ErrorString = error;
+      return error.Length == 0;
+    }
+
+    /// <summary>
+    /// A client of the workstation at the address, or null, with ErrorString set, when the address
+    /// is not one of this machine's.
+    /// </summary>
+    private SdiWorkstationSTClient Connect(string wsIpAddr)
+    {
+      IPAddress address;
+      if (!IPAddress.TryParse(wsIpAddr, out address) || !SdiWorkstationSTClient.IsThisMachine(address))
+      {
+        m_ErrorString = Format(SdiWorkstationResources.WorkstationUnreachable, wsIpAddr);
+        return null;
+      }
+      SdiWorkstationSTClient client = new SdiWorkstationSTClient();
+      client.IPAddress = address;
+      return client;
+    }
+
+    /// <summary>
+    /// The folder in which the workstation at the address keeps its screens, or null, with
+    /// ErrorString set, when no folder is set.
+    /// </summary>
+    private string ScreenFolderOf(string wsIpAddr)
+    {
+      if (string.IsNullOrEmpty(WorkstationScreenFolder))
+      {
+        m_ErrorString = Format(SdiWorkstationResources.NoScreenFolder, wsIpAddr);
+        return null;
+      }
+      return WorkstationScreenFolder;
+    }
+
+    private static string Format(string format, object arg)
+    {
+      return string.Format(CultureInfo.CurrentCulture, format, arg);
     }
   }
 }
