@@ -1,32 +1,37 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration library's error record (GeIndsysNetworkCoe.EgdConfig).
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// ConfigError
+  /// An error: its status code and message.
   /// </summary>
   public class ConfigError
   {
-    public string DebugMsg 
+    private readonly ConfigStatusCode m_Code;
+    private readonly string m_Message;
+
+    public ConfigError(ConfigStatusCode code, string message)
     {
-      get { throw new NotImplementedException("TODO"); }
+      m_Code = code;
+      m_Message = message ?? string.Empty;
+    }
+
+    public ConfigStatusCode Code
+    {
+      get { return m_Code; }
+    }
+
+    public string Message
+    {
+      get { return m_Message; }
+    }
+
+    /// <summary>
+    /// The message with its status code, for reports.
+    /// </summary>
+    public string DebugMsg
+    {
+      get { return m_Code + ": " + m_Message; }
     }
   }
 }

@@ -1,34 +1,25 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration library's status codes (GeIndsysNetworkCoe.EgdConfig).
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// ConfigStatusCode
+  /// What the last call of a repository, client or document accessor ended with.
   /// </summary>
   public enum ConfigStatusCode
   {
+    /// <summary>No error.</summary>
+    eCfgNoError,
+    /// <summary>A document or device could not be deleted.</summary>
     eCfgReposDeleteDocFailed,
+    /// <summary>A document could not be read, written or found.</summary>
     eCfgReposGeneralError,
+    /// <summary>The server's repository is too old to answer.</summary>
     eCfgReposTooOldDocReg,
+    /// <summary>The document asked for is unchanged since the config time given; nothing was sent.</summary>
     eCfgReposUnchangedDocReg,
+    /// <summary>The server's folder could not be reached.</summary>
     eCfgServCouldNotOpenPath,
+    /// <summary>The server refused or failed the request.</summary>
     eCfgServGeneralError,
   }
 }

@@ -1,32 +1,26 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration library's alarm state definition list (GeIndsysNetworkCoe.EgdConfig).
+using System.Xml;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// EgdAlarmStateDefinitionList
+  /// The system's alarm state definitions in the master symbol table. The system's list
+  /// (IAlarmStateDefinitionsList) offers nothing to read its states by, so the section the table
+  /// writes for it stays empty.
   /// </summary>
   public class EgdAlarmStateDefinitionList
   {
+    /// <summary>
+    /// Takes the system's alarm state definitions (an IAlarmStateDefinitionsList).
+    /// </summary>
     public void Create(object alarmStateDefinitionsList)
     {
-      throw new NotImplementedException("TODO");
+    }
+
+    internal void WriteXml(XmlWriter writer)
+    {
+      writer.WriteStartElement("AlarmStateDefinitionList");
+      writer.WriteEndElement();
     }
   }
 }

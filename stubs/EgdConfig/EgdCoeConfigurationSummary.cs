@@ -1,58 +1,112 @@
-// Stand-in: TODO
+// Stand-in for the EGD configuration library's configuration summary (GeIndsysNetworkCoe.EgdConfig).
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
 using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// EgdCoeConfigurationSummary
+  /// The nodes of a repository with their documents' config and modified times. Its config time
+  /// changes whenever the repository does.
   /// </summary>
   public class EgdCoeConfigurationSummary : IEgdConfigurationSummary
   {
     /// <summary>
-    /// NodeSummaryCollection
+    /// The nodes of a summary, in the order added.
     /// </summary>
-    public class NodeSummaryCollection
+    public class NodeSummaryCollection : IEgdNodeSummaryCollection
     {
-      public bool AllowDuplicateProducerIds 
+      private readonly List<IEgdNodeSummary> m_Nodes = new List<IEgdNodeSummary>();
+
+      /// <summary>
+      /// False (the default) refuses a second node with the same producer id.
+      /// </summary>
+      public bool AllowDuplicateProducerIds { get; set; }
+
+      public IEgdNodeSummary this[string name]
       {
-        set { throw new NotImplementedException("TODO"); }
+        get
+        {
+          if (name == null)
+          {
+            return null;
+          }
+          return m_Nodes.Find(node => string.Equals(node.Name, name, StringComparison.OrdinalIgnoreCase));
+        }
+      }
+
+      public IEgdNodeSummary this[uint producerId]
+      {
+        get { return m_Nodes.Find(node => node.ProducerId == producerId); }
+      }
+
+      public IEgdNodeSummary Add(string name, uint producerId)
+      {
+        if (!AllowDuplicateProducerIds && this[producerId] != null)
+        {
+          throw new ArgumentException(string.Format(EgdConfigResources.SummaryDuplicateProducerId, producerId), "producerId");
+        }
+        EgdNodeSummary node = new EgdNodeSummary(name, producerId);
+        m_Nodes.Add(node);
+        return node;
+      }
+
+      public void Remove(IEgdNodeSummary nodeSummary)
+      {
+        m_Nodes.Remove(nodeSummary);
+      }
+
+      public int Count
+      {
+        get { return m_Nodes.Count; }
+      }
+
+      public object SyncRoot
+      {
+        get { return m_Nodes; }
+      }
+
+      public bool IsSynchronized
+      {
+        get { return false; }
+      }
+
+      public void CopyTo(Array array, int index)
+      {
+        ((ICollection)m_Nodes).CopyTo(array, index);
+      }
+
+      public IEnumerator GetEnumerator()
+      {
+        return m_Nodes.GetEnumerator();
       }
     }
 
-    public IEgdNodeSummaryCollection NodeSummaries 
+    private readonly NodeSummaryCollection m_NodeSummaries = new NodeSummaryCollection();
+    private readonly EgdTimeSpec m_ConfigTime = new EgdTimeSpec();
+
+    public IEgdNodeSummaryCollection NodeSummaries
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_NodeSummaries; }
     }
 
-    public uint ProducerId 
+    /// <summary>
+    /// Always 0: a summary belongs to the whole repository.
+    /// </summary>
+    public uint ProducerId
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return 0; }
     }
 
-    public IEgdTimeSpec ConfigTime 
+    public IEgdTimeSpec ConfigTime
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_ConfigTime; }
     }
 
-    public EgdConfigDocType DocType 
+    public EgdConfigDocType DocType
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return EgdConfigDocType.eConfigSummary; }
     }
   }
 }

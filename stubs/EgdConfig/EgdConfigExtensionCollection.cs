@@ -1,32 +1,57 @@
-// Stand-in: TODO
-using System;
+// Stand-in for the EGD configuration library's configuration extension list (GeIndsysNetworkCoe.EgdConfig).
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+using System.Xml;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// EgdConfigExtensionCollection
+  /// The configuration extensions of a document, in the order added.
   /// </summary>
-  public class EgdConfigExtensionCollection
+  public class EgdConfigExtensionCollection : IEnumerable
   {
+    private readonly List<EgdConfigExtension> m_Extensions = new List<EgdConfigExtension>();
+
+    /// <summary>
+    /// Adds an empty extension; its InnerXml is then set.
+    /// </summary>
     public IEgdConfigExtension Add(string xmlNamespace, string name)
     {
-      throw new NotImplementedException("TODO");
+      EgdConfigExtension extension = new EgdConfigExtension(xmlNamespace, name);
+      m_Extensions.Add(extension);
+      return extension;
+    }
+
+    public IEnumerator GetEnumerator()
+    {
+      return m_Extensions.GetEnumerator();
+    }
+
+    internal void Clear()
+    {
+      m_Extensions.Clear();
+    }
+
+    internal void Add(EgdConfigExtension extension)
+    {
+      m_Extensions.Add(extension);
+    }
+
+    internal void WriteXml(XmlWriter writer)
+    {
+      foreach (EgdConfigExtension extension in m_Extensions)
+      {
+        extension.WriteXml(writer);
+      }
+    }
+
+    internal void ReadXml(XmlElement element)
+    {
+      m_Extensions.Clear();
+      foreach (XmlElement child in EgdXml.Children(element, "ConfigExtension"))
+      {
+        m_Extensions.Add(EgdConfigExtension.ReadXml(child));
+      }
     }
   }
 }

@@ -1,32 +1,18 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration library's extension namespaces (GeIndsysNetworkCoe.EgdConfig).
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// EgdConfigNamespaces
+  /// The XML namespaces that name the configuration extensions of the documents.
   /// </summary>
   public static class EgdConfigNamespaces
   {
-    public static string GeExtensionsSystemMasterNamespace 
+    /// <summary>
+    /// The namespace of the configuration tool's extensions to the system's master symbol table.
+    /// </summary>
+    public static string GeExtensionsSystemMasterNamespace
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return "urn:egdconfig:extensions:system-master"; }
     }
   }
 }

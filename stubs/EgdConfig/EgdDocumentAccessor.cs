@@ -1,92 +1,158 @@
-// Stand-in: TODO
+// Stand-in for the EGD configuration library's document file access (GeIndsysNetworkCoe.EgdConfig).
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
 using System.IO;
-using System.Net;
 using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
+using System.Xml;
 using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// EgdDocumentAccessor
+  /// Reads and writes EGD configuration documents as XML files. A failure returns null or writes
+  /// nothing and is kept as the last error.
   /// </summary>
-  public class EgdDocumentAccessor
+  public class EgdDocumentAccessor : HasLastConfigErrorBase
   {
-    public EgdDocumentAccessor(bool unknown)
+    /// <param name="keepLastError">Failures are kept as the last error rather than thrown; this
+    /// stand-in always works that way.</param>
+    public EgdDocumentAccessor(bool keepLastError)
     {
-      // TODO
     }
 
-    public void ClearLastError()
+    public new void ClearLastError()
     {
-      throw new NotImplementedException("TODO");
+      base.ClearLastError();
     }
 
-    public bool IsError()
+    /// <summary>
+    /// Reads only the header of a document (producer id, name, config time) from the root element.
+    /// </summary>
+    /// <param name="validate">True refuses a file whose root element is not the document type's.</param>
+    public IStandardEgdXmlDocument LoadHeader(EgdConfigDocType docType, string fileName, bool validate)
     {
-      throw new NotImplementedException("TODO");
+      ClearLastError();
+      EgdXmlDocument document = EgdXmlDocument.Create(docType);
+      try
+      {
+        using (XmlReader reader = XmlReader.Create(fileName))
+        {
+          reader.MoveToContent();
+          if (!CheckRoot(reader.LocalName, document, fileName, validate))
+          {
+            return null;
+          }
+          document.ReadHeader(reader.GetAttribute);
+        }
+        return document;
+      }
+      catch (Exception ex)
+      {
+        SetLastError(ConfigStatusCode.eCfgReposGeneralError, string.Format(EgdConfigResources.DocumentReadError, fileName, ex.Message));
+        return null;
+      }
     }
 
-    public string LastErrorMsg 
+    /// <summary>
+    /// Reads a whole document into the given one.
+    /// </summary>
+    /// <param name="validate">True refuses a file whose root element is not the document's.</param>
+    public void LoadDocument(IStandardEgdXmlDocument document, string fileName, bool validate)
     {
-      get { throw new NotImplementedException("TODO"); }
-    }
-
-    public IStandardEgdXmlDocument LoadHeader(EgdConfigDocType docType, string fileName, bool unknown)
-    {
-      throw new NotImplementedException("TODO");
-    }
-
-    public void LoadDocument(IStandardEgdXmlDocument document, string fileName, bool unknown)
-    {
-      throw new NotImplementedException("TODO");
+      ClearLastError();
+      try
+      {
+        EgdXmlDocument egdDocument = (EgdXmlDocument)document;
+        XmlDocument xml = new XmlDocument();
+        xml.Load(fileName);
+        XmlElement root = xml.DocumentElement;
+        if (CheckRoot(root.Name, egdDocument, fileName, validate))
+        {
+          egdDocument.ReadHeader(name => EgdXml.Str(root, name));
+          egdDocument.ReadContent(root);
+        }
+      }
+      catch (Exception ex)
+      {
+        SetLastError(ConfigStatusCode.eCfgReposGeneralError, string.Format(EgdConfigResources.DocumentReadError, fileName, ex.Message));
+      }
     }
 
     public IStandardEgdXmlDocument LoadGuiDevice(string fileName)
     {
-      throw new NotImplementedException("TODO");
+      return Load(EgdConfigDocType.eGuiDevice, fileName);
     }
 
     public IStandardEgdXmlDocument LoadProducedData(string fileName)
     {
-      throw new NotImplementedException("TODO");
+      return Load(EgdConfigDocType.eProducedData, fileName);
     }
 
     public IStandardEgdXmlDocument LoadSymbolTable(string fileName)
     {
-      throw new NotImplementedException("TODO");
+      return Load(EgdConfigDocType.eSymbolTable, fileName);
     }
 
     public IStandardEgdXmlDocument LoadGeSymbolTable(string fileName)
     {
-      throw new NotImplementedException("TODO");
+      return Load(EgdConfigDocType.eGeSymbolTable, fileName);
     }
 
     public IStandardEgdXmlDocument LoadConsumedData(string fileName)
     {
-      throw new NotImplementedException("TODO");
+      return Load(EgdConfigDocType.eConsumedData, fileName);
     }
 
     public IStandardEgdXmlDocument LoadProfile(string fileName)
     {
-      throw new NotImplementedException("TODO");
+      return Load(EgdConfigDocType.eProfile, fileName);
     }
 
+    /// <summary>
+    /// Reads a whole document of the type; null when it cannot be read.
+    /// </summary>
+    internal IStandardEgdXmlDocument Load(EgdConfigDocType docType, string fileName)
+    {
+      EgdXmlDocument document = EgdXmlDocument.Create(docType);
+      LoadDocument(document, fileName, true);
+      return IsError() ? null : document;
+    }
+
+    /// <summary>
+    /// Writes the document to the file, replacing it; the file's folder is made when missing.
+    /// </summary>
     public void WriteToFile(IStandardEgdXmlDocument document, string fileName)
     {
-      throw new NotImplementedException("TODO");
+      ClearLastError();
+      try
+      {
+        EgdXmlDocument egdDocument = (EgdXmlDocument)document;
+        string folder = Path.GetDirectoryName(Path.GetFullPath(fileName));
+        Directory.CreateDirectory(folder);
+        XmlWriterSettings settings = new XmlWriterSettings();
+        settings.Indent = true;
+        settings.Encoding = new UTF8Encoding(false);
+        using (XmlWriter writer = XmlWriter.Create(fileName, settings))
+        {
+          writer.WriteStartDocument();
+          egdDocument.WriteXml(writer);
+          writer.WriteEndDocument();
+        }
+      }
+      catch (Exception ex)
+      {
+        SetLastError(ConfigStatusCode.eCfgReposGeneralError, string.Format(EgdConfigResources.DocumentWriteError, fileName, ex.Message));
+      }
+    }
+
+    private bool CheckRoot(string rootName, EgdXmlDocument document, string fileName, bool validate)
+    {
+      if (validate && rootName != document.ElementName)
+      {
+        SetLastError(ConfigStatusCode.eCfgReposGeneralError,
+                     string.Format(EgdConfigResources.DocumentOfOtherType, fileName, rootName, document.ElementName));
+        return false;
+      }
+      return true;
     }
   }
 }

@@ -1,32 +1,13 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration library's enumeration value extension (GeIndsysNetworkCoe.EgdConfig).
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// EgdGeEnumInfo
+  /// What the configuration tool adds to an enumeration value: its description in the alternate
+  /// language.
   /// </summary>
   public class EgdGeEnumInfo
   {
-    public string DescriptionAlt 
-    {
-      set { throw new NotImplementedException("TODO"); }
-    }
+    public string DescriptionAlt { get; set; }
   }
 }

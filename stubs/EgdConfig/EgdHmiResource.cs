@@ -1,47 +1,48 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration library's HMI resource (GeIndsysNetworkCoe.EgdConfig).
+using System.Xml;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// EgdHmiResource
+  /// An HMI resource of the master symbol table.
   /// </summary>
   public class EgdHmiResource
   {
+    private readonly string m_Name;
+
     public EgdHmiResource(string name)
     {
-      // TODO
+      m_Name = name;
     }
 
-    public string Description 
+    public string Name
     {
-      set { throw new NotImplementedException("TODO"); }
+      get { return m_Name; }
     }
 
-    public string DescriptionAlt 
+    public string Description { get; set; }
+
+    public string DescriptionAlt { get; set; }
+
+    public bool IsIntrinsic { get; set; }
+
+    internal void WriteXml(XmlWriter writer)
     {
-      set { throw new NotImplementedException("TODO"); }
+      writer.WriteStartElement("HmiResource");
+      EgdXml.Attr(writer, "Name", m_Name);
+      EgdXml.Attr(writer, "Description", Description);
+      EgdXml.Attr(writer, "DescriptionAlt", DescriptionAlt);
+      EgdXml.Attr(writer, "IsIntrinsic", IsIntrinsic);
+      writer.WriteEndElement();
     }
 
-    public bool IsIntrinsic 
+    internal static EgdHmiResource ReadXml(XmlElement element)
     {
-      set { throw new NotImplementedException("TODO"); }
+      EgdHmiResource resource = new EgdHmiResource(EgdXml.Str(element, "Name"));
+      resource.Description = EgdXml.Str(element, "Description");
+      resource.DescriptionAlt = EgdXml.Str(element, "DescriptionAlt");
+      resource.IsIntrinsic = EgdXml.Bool(element, "IsIntrinsic");
+      return resource;
     }
   }
 }

@@ -1,67 +1,145 @@
-// Stand-in: TODO
+// Stand-in for the EGD configuration library's node comparison (GeIndsysNetworkCoe.EgdConfig).
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
 using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// EgdNodeDiff
+  /// How one node of the local repository and the same node on the server differ. Either node may
+  /// be missing (null) when only the other side has it.
   /// </summary>
   public class EgdNodeDiff
   {
+    private readonly IEgdNodeSummary m_ServerNode;
+    private readonly IEgdNodeSummary m_LocalNode;
+    private readonly IEgdNodeDocumentSummary[] m_AllLocalDocs;
+    private readonly IEgdNodeDocumentSummary[] m_SvrOnlyDocs;
+    private readonly IEgdNodeDocumentSummary[] m_DifferentDocs;
+
+    /// <summary>
+    /// Compares the nodes' documents: non-profile documents by config time, the profiles by content.
+    /// </summary>
     public EgdNodeDiff(IEgdNodeSummary serverNode, IEgdNodeSummary localNode, IEgdProfile localProfile, IEgdProfile serverProfile)
     {
-      // TODO
+      m_ServerNode = serverNode;
+      m_LocalNode = localNode;
+      m_AllLocalDocs = DocumentsOf(localNode).ToArray();
+
+      List<IEgdNodeDocumentSummary> svrOnlyDocs = DocumentsOf(serverNode);
+      svrOnlyDocs.RemoveAll(doc => localNode != null && localNode.Documents.Contains(doc.DocType));
+      m_SvrOnlyDocs = svrOnlyDocs.ToArray();
+
+      List<IEgdNodeDocumentSummary> differentDocs = new List<IEgdNodeDocumentSummary>();
+      foreach (IEgdNodeDocumentSummary localDoc in m_AllLocalDocs)
+      {
+        IEgdNodeDocumentSummary serverDoc = serverNode == null ? null : serverNode.Documents[localDoc.DocType];
+        bool same;
+        if (serverDoc == null)
+        {
+          same = false;
+        }
+        else if (localDoc.DocType == EgdConfigDocType.eProfile)
+        {
+          EgdProfile local = localProfile as EgdProfile;
+          same = local != null && local.EqualToOther(serverProfile as EgdProfile);
+        }
+        else
+        {
+          same = EgdTimeSpec.AreEqual(localDoc.CfgTime, serverDoc.CfgTime);
+        }
+        if (!same)
+        {
+          differentDocs.Add(localDoc);
+        }
+      }
+      m_DifferentDocs = differentDocs.ToArray();
     }
 
-    public string LocalDocName 
+    /// <summary>
+    /// Name of the local node; empty when only the server has the node.
+    /// </summary>
+    public string LocalDocName
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_LocalNode == null ? string.Empty : m_LocalNode.Name ?? string.Empty; }
     }
 
-    public string ServerDocName 
+    /// <summary>
+    /// Name of the server's node; empty when only the local repository has the node.
+    /// </summary>
+    public string ServerDocName
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_ServerNode == null ? string.Empty : m_ServerNode.Name ?? string.Empty; }
     }
 
-    public bool HasAtLeastOneLocalDoc 
+    public bool HasAtLeastOneLocalDoc
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_AllLocalDocs.Length > 0; }
     }
 
-    public uint ServerDocProducerId 
+    /// <summary>
+    /// Producer id of the server's node; 0 when the server lacks the node.
+    /// </summary>
+    public uint ServerDocProducerId
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_ServerNode == null ? 0 : m_ServerNode.ProducerId; }
     }
 
-    public uint LocalDocProducerId 
+    /// <summary>
+    /// Producer id of the local node; 0 when the local repository lacks the node.
+    /// </summary>
+    public uint LocalDocProducerId
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_LocalNode == null ? 0 : m_LocalNode.ProducerId; }
     }
 
-    public IEgdNodeDocumentSummary[] SvrOnlyDocs 
+    /// <summary>
+    /// The server's documents of a type the local node lacks.
+    /// </summary>
+    public IEgdNodeDocumentSummary[] SvrOnlyDocs
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_SvrOnlyDocs; }
     }
 
-    public IEgdNodeDocumentSummary[] AllLocalDocs 
+    public IEgdNodeDocumentSummary[] AllLocalDocs
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_AllLocalDocs; }
+    }
+
+    /// <summary>
+    /// The local documents the server lacks or holds in another version.
+    /// </summary>
+    public IEgdNodeDocumentSummary[] DifferentDocs
+    {
+      get { return m_DifferentDocs; }
+    }
+
+    /// <summary>
+    /// True when both sides hold the node under the same name and producer id with the same
+    /// documents.
+    /// </summary>
+    public bool IsSame
+    {
+      get
+      {
+        return m_LocalNode != null && m_ServerNode != null
+          && string.Equals(LocalDocName, ServerDocName, StringComparison.OrdinalIgnoreCase)
+          && LocalDocProducerId == ServerDocProducerId
+          && m_SvrOnlyDocs.Length == 0 && m_DifferentDocs.Length == 0;
+      }
+    }
+
+    private static List<IEgdNodeDocumentSummary> DocumentsOf(IEgdNodeSummary node)
+    {
+      List<IEgdNodeDocumentSummary> docs = new List<IEgdNodeDocumentSummary>();
+      if (node != null)
+      {
+        foreach (IEgdNodeDocumentSummary doc in node.Documents)
+        {
+          docs.Add(doc);
+        }
+      }
+      return docs;
     }
   }
 }

@@ -1,32 +1,52 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
+// Stand-in for the EGD configuration library's plant area list (GeIndsysNetworkCoe.EgdConfig).
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+using System.Xml;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// EgdPlantAreas
+  /// The plant areas of the system, by name.
   /// </summary>
   public class EgdPlantAreas
   {
+    private readonly List<string> m_Areas = new List<string>();
+
+    public IList<string> Areas
+    {
+      get { return m_Areas.AsReadOnly(); }
+    }
+
+    /// <summary>
+    /// Replaces the areas with the given ones; null leaves none.
+    /// </summary>
     public void Create(string[] areas)
     {
-      throw new NotImplementedException("TODO");
+      m_Areas.Clear();
+      if (areas != null)
+      {
+        m_Areas.AddRange(areas);
+      }
+    }
+
+    internal void WriteXml(XmlWriter writer)
+    {
+      writer.WriteStartElement("PlantAreas");
+      foreach (string area in m_Areas)
+      {
+        writer.WriteStartElement("PlantArea");
+        EgdXml.Attr(writer, "Name", area);
+        writer.WriteEndElement();
+      }
+      writer.WriteEndElement();
+    }
+
+    internal void ReadXml(XmlElement element)
+    {
+      m_Areas.Clear();
+      foreach (XmlElement child in EgdXml.Children(element, "PlantArea"))
+      {
+        m_Areas.Add(EgdXml.Str(child, "Name"));
+      }
     }
   }
 }

@@ -1,37 +1,46 @@
-// Stand-in: TODO
+// Stand-in for the EGD configuration library's server failure event data (GeIndsysNetworkCoe.EgdConfig).
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// EgdServerPutGetErrorEventArgs
+  /// Tells a handler that the configuration server could not be reached; the handler sets Retry
+  /// to have the call tried again.
   /// </summary>
-  public class EgdServerPutGetErrorEventArgs
+  public class EgdServerPutGetErrorEventArgs : EventArgs
   {
+    private readonly string m_Message;
+    private readonly bool m_Publishing;
+    private readonly string m_ServerHostName;
+
+    /// <param name="message">What went wrong.</param>
+    /// <param name="publishing">True when documents were being put, false when read.</param>
+    /// <param name="serverHostName">The server's host.</param>
     public EgdServerPutGetErrorEventArgs(string message, bool publishing, string serverHostName)
     {
-      // TODO
+      m_Message = message;
+      m_Publishing = publishing;
+      m_ServerHostName = serverHostName;
     }
 
-    public bool Retry 
+    public string Message
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_Message; }
     }
+
+    public bool Publishing
+    {
+      get { return m_Publishing; }
+    }
+
+    public string ServerHostName
+    {
+      get { return m_ServerHostName; }
+    }
+
+    /// <summary>
+    /// False unless the handler asks for the call to be tried again.
+    /// </summary>
+    public bool Retry { get; set; }
   }
 }

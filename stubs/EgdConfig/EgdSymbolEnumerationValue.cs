@@ -1,32 +1,49 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration library's enumeration value (GeIndsysNetworkCoe.EgdConfig).
+using System.Xml;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// EgdSymbolEnumerationValue
+  /// A named value of a format specification's enumeration.
   /// </summary>
   public class EgdSymbolEnumerationValue
   {
-    public EgdGeEnumInfo GeEnumInfo 
+    private readonly EgdGeEnumInfo m_GeEnumInfo = new EgdGeEnumInfo();
+
+    public EgdSymbolEnumerationValue(string name, int value, string description)
     {
-      get { throw new NotImplementedException("TODO"); }
+      Name = name;
+      Value = value;
+      Description = description;
+    }
+
+    public string Name { get; set; }
+
+    public int Value { get; set; }
+
+    public string Description { get; set; }
+
+    public EgdGeEnumInfo GeEnumInfo
+    {
+      get { return m_GeEnumInfo; }
+    }
+
+    internal void WriteXml(XmlWriter writer)
+    {
+      writer.WriteStartElement("Enumeration");
+      EgdXml.Attr(writer, "Name", Name);
+      EgdXml.Attr(writer, "Value", Value);
+      EgdXml.Attr(writer, "Description", Description);
+      EgdXml.Attr(writer, "DescriptionAlt", m_GeEnumInfo.DescriptionAlt);
+      writer.WriteEndElement();
+    }
+
+    internal static EgdSymbolEnumerationValue ReadXml(XmlElement element)
+    {
+      EgdSymbolEnumerationValue value = new EgdSymbolEnumerationValue(EgdXml.Str(element, "Name"),
+        EgdXml.Int(element, "Value"), EgdXml.Str(element, "Description"));
+      value.GeEnumInfo.DescriptionAlt = EgdXml.Str(element, "DescriptionAlt");
+      return value;
     }
   }
 }

@@ -1,32 +1,25 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration library's measurement systems extension (GeIndsysNetworkCoe.EgdConfig).
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// GeSalemFormatSpecMeasSysInfo
+  /// The two measurement systems of the format specifications, carried as an extension of the
+  /// master symbol table. Public, with a parameterless constructor, so that XmlSerializer takes it.
   /// </summary>
   public class GeSalemFormatSpecMeasSysInfo
   {
+    public GeSalemFormatSpecMeasSysInfo()
+    {
+    }
+
     public GeSalemFormatSpecMeasSysInfo(string measurementSystem1, string measurementSystem2)
     {
-      // TODO
+      MeasurementSystem1 = measurementSystem1;
+      MeasurementSystem2 = measurementSystem2;
     }
+
+    public string MeasurementSystem1 { get; set; }
+
+    public string MeasurementSystem2 { get; set; }
   }
 }

@@ -1,52 +1,56 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration library's last-error base (GeIndsysNetworkCoe.EgdConfig).
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// HasLastConfigErrorBase
+  /// Keeps the error of the last call, which the caller reads right after it.
   /// </summary>
   public class HasLastConfigErrorBase
   {
+    private ConfigError m_LastError;
+
+    /// <summary>
+    /// True when the last call failed.
+    /// </summary>
     public bool IsError()
     {
-      throw new NotImplementedException("TODO");
+      return m_LastError != null;
     }
 
-    public string LastErrorMsg 
+    /// <summary>
+    /// The last error; null when there is none.
+    /// </summary>
+    public ConfigError LastError
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return m_LastError; }
+    }
+
+    public ConfigStatusCode LastErrorCode
+    {
+      get { return m_LastError == null ? ConfigStatusCode.eCfgNoError : m_LastError.Code; }
+    }
+
+    public string LastErrorMsg
+    {
+      get { return m_LastError == null ? string.Empty : m_LastError.Message; }
     }
 
     protected void ClearLastError()
     {
-      throw new NotImplementedException("TODO");
+      m_LastError = null;
     }
 
     protected void SetLastError(ConfigStatusCode code, string message)
     {
-      throw new NotImplementedException("TODO");
+      m_LastError = new ConfigError(code, message);
     }
 
+    /// <summary>
+    /// Takes over another object's error; null clears it.
+    /// </summary>
     protected void SetLastError(ConfigError error)
     {
-      throw new NotImplementedException("TODO");
+      m_LastError = error;
     }
   }
 }

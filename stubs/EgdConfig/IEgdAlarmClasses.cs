@@ -1,29 +1,12 @@
-// Stand-in: TODO
-using System;
+// Stand-in for the EGD configuration library's alarm class list (GeIndsysNetworkCoe.EgdConfig).
 using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// IEgdAlarmClasses
+  /// The alarm classes (EgdAlarmClass) of a master symbol table.
   /// </summary>
-  public interface IEgdAlarmClasses
+  public interface IEgdAlarmClasses : IEnumerable
   {
-
   }
 }

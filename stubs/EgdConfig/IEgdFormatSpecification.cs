@@ -1,29 +1,15 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration library's format specification (GeIndsysNetworkCoe.EgdConfig).
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// IEgdFormatSpecification
+  /// How a value of the master symbol table is shown.
   /// </summary>
   public interface IEgdFormatSpecification
   {
+    /// <summary>
+    /// Adds a named value and returns it (an EgdSymbolEnumerationValue).
+    /// </summary>
     object AddEnumeration(string name, int value, string description);
   }
 }

@@ -1,29 +1,15 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration library's format specification set (GeIndsysNetworkCoe.EgdConfig).
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// IEgdFormatSpecificationSet
+  /// A named group of format specifications.
   /// </summary>
   public interface IEgdFormatSpecificationSet
   {
+    /// <summary>
+    /// Adds a format specification (an EgdFormatSpecification) and returns it.
+    /// </summary>
     IEgdFormatSpecification Add(string name, string measurementSystem, string unitsDisplayString, double engineeringMin, double engineeringMax, int precision);
   }
 }

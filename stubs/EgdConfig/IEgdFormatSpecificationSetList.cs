@@ -1,29 +1,14 @@
-// Stand-in: TODO
-using System;
+// Stand-in for the EGD configuration library's format specification set list (GeIndsysNetworkCoe.EgdConfig).
 using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// IEgdFormatSpecificationSetList
+  /// The format specification sets (EgdFormatSpecificationSet) of a master symbol table with
+  /// their configuration extensions.
   /// </summary>
-  public interface IEgdFormatSpecificationSetList
+  public interface IEgdFormatSpecificationSetList : IEnumerable
   {
-
+    EgdConfigExtensionCollection ConfigExtensions { get; }
   }
 }

@@ -1,26 +1,10 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
+// Stand-in for the EGD configuration library's GUI device document (GeIndsysNetworkCoe.EgdConfig).
 using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// IEgdGuiDevice
+  /// How a device shows itself to the tools: its IP address on each network.
   /// </summary>
   public interface IEgdGuiDevice : IStandardEgdXmlDocument
   {

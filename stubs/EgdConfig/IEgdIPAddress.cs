@@ -1,26 +1,9 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration library's IP address entry (GeIndsysNetworkCoe.EgdConfig).
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// IEgdIPAddress
+  /// A device's address on one network.
   /// </summary>
   public interface IEgdIPAddress
   {

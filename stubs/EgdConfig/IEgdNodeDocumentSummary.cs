@@ -1,33 +1,23 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
+// Stand-in for the EGD configuration library's node document summary (GeIndsysNetworkCoe.EgdConfig).
 using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// IEgdNodeDocumentSummary
+  /// One document of a node summary: its type and times.
   /// </summary>
   public interface IEgdNodeDocumentSummary
   {
     EgdConfigDocType DocType { get; }
 
+    /// <summary>
+    /// The document's config time.
+    /// </summary>
     IEgdTimeSpec CfgTime { get; set; }
 
+    /// <summary>
+    /// When the document's file was last written.
+    /// </summary>
     IEgdTimeSpec ModifiedTime { get; set; }
   }
 }

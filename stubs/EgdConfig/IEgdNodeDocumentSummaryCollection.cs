@@ -1,31 +1,22 @@
-// Stand-in: TODO
-using System;
+// Stand-in for the EGD configuration library's node document list (GeIndsysNetworkCoe.EgdConfig).
 using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
 using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// IEgdNodeDocumentSummaryCollection
+  /// The documents of a node summary (IEgdNodeDocumentSummary), one a type.
   /// </summary>
   public interface IEgdNodeDocumentSummaryCollection : ICollection
   {
+    /// <summary>
+    /// The document of the type; null when the node has none.
+    /// </summary>
     IEgdNodeDocumentSummary this[EgdConfigDocType docType] { get; }
 
+    /// <summary>
+    /// Adds the document, replacing one of the same type.
+    /// </summary>
     IEgdNodeDocumentSummary Add(EgdConfigDocType docType, IEgdTimeSpec cfgTime, IEgdTimeSpec modifiedTime);
 
     bool Contains(EgdConfigDocType docType);

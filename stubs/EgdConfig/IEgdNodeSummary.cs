@@ -1,26 +1,9 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration library's node summary (GeIndsysNetworkCoe.EgdConfig).
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// IEgdNodeSummary
+  /// One node (device) of a configuration summary.
   /// </summary>
   public interface IEgdNodeSummary
   {
@@ -28,8 +11,14 @@ namespace GeIndsysNetworkCoe.EgdConfig
 
     uint ProducerId { get; set; }
 
+    /// <summary>
+    /// True when the node lists at least one document.
+    /// </summary>
     bool HasDocuments { get; }
 
+    /// <summary>
+    /// True when the node has a name that is not empty.
+    /// </summary>
     bool HasName { get; }
 
     IEgdNodeDocumentSummaryCollection Documents { get; }

@@ -1,31 +1,21 @@
-// Stand-in: TODO
-using System;
+// Stand-in for the EGD configuration library's node summary list (GeIndsysNetworkCoe.EgdConfig).
 using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// IEgdNodeSummaryCollection
+  /// The nodes of a configuration summary (IEgdNodeSummary), in the order added.
   /// </summary>
   public interface IEgdNodeSummaryCollection : ICollection
   {
+    /// <summary>
+    /// The first node of the name, letter case ignored; null when there is none.
+    /// </summary>
     IEgdNodeSummary this[string name] { get; }
 
+    /// <summary>
+    /// The first node of the producer id; null when there is none.
+    /// </summary>
     IEgdNodeSummary this[uint producerId] { get; }
 
     IEgdNodeSummary Add(string name, uint producerId);

@@ -1,29 +1,12 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
+// Stand-in for the EGD configuration library's GE symbol table document (GeIndsysNetworkCoe.EgdConfig).
 using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// IGeSymbolTable
+  /// A device's symbol table with the extensions of the configuration tool.
   /// </summary>
   public interface IGeSymbolTable : IStandardEgdXmlDocument
   {
-
   }
 }

@@ -1,32 +1,38 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration library's repository properties (GeIndsysNetworkCoe.EgdConfig).
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// RepositoryProperties
+  /// What a repository is: the assembly that keeps it and the version of the EGD configuration
+  /// specification it follows.
   /// </summary>
   public class RepositoryProperties : IEgdRepositoryProperties
   {
-    public RepositoryProperties(string assemblyFullName, string specVersion, object unknownAlwaysNull)
+    private readonly string m_AssemblyFullName;
+    private readonly string m_SpecVersion;
+    private readonly object m_Extensions;
+
+    /// <param name="extensions">Extensions the repository declares; null for none.</param>
+    public RepositoryProperties(string assemblyFullName, string specVersion, object extensions)
     {
-      // TODO
+      m_AssemblyFullName = assemblyFullName;
+      m_SpecVersion = specVersion;
+      m_Extensions = extensions;
+    }
+
+    public string AssemblyFullName
+    {
+      get { return m_AssemblyFullName; }
+    }
+
+    public string SpecVersion
+    {
+      get { return m_SpecVersion; }
+    }
+
+    public object Extensions
+    {
+      get { return m_Extensions; }
     }
   }
 }

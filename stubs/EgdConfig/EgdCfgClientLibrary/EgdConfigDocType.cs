@@ -1,26 +1,10 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration client library's document types (EgdCfgClientLibrary).
 
 namespace EgdCfgClientLibrary
 {
   /// <summary>
-  /// EgdConfigDocType
+  /// The kinds of document an EGD configuration repository keeps. GuiDevice and MasterSymbolTable
+  /// are the same members under the names SystemConfig uses.
   /// </summary>
   public enum EgdConfigDocType
   {

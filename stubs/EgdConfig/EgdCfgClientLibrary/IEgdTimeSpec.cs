@@ -1,26 +1,9 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration client library's time stamp (EgdCfgClientLibrary).
 
 namespace EgdCfgClientLibrary
 {
   /// <summary>
-  /// IEgdTimeSpec
+  /// A configuration time: seconds and nanoseconds since 1970-01-01 UTC.
   /// </summary>
   public interface IEgdTimeSpec
   {
@@ -28,8 +11,14 @@ namespace EgdCfgClientLibrary
 
     uint Nanoseconds { get; }
 
+    /// <summary>
+    /// Sets the time to now.
+    /// </summary>
     void SetToCurrentTime();
 
+    /// <summary>
+    /// Copies another time; null sets it to zero.
+    /// </summary>
     void SetTime(IEgdTimeSpec time);
   }
 }

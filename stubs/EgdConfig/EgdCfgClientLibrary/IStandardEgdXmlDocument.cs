@@ -1,31 +1,20 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+// Stand-in for the EGD configuration client library's document header (EgdCfgClientLibrary).
 
 namespace EgdCfgClientLibrary
 {
   /// <summary>
-  /// IStandardEgdXmlDocument
+  /// The header every EGD configuration document carries.
   /// </summary>
   public interface IStandardEgdXmlDocument
   {
+    /// <summary>
+    /// Producer id of the node (device) the document belongs to; 0 for the system's documents.
+    /// </summary>
     uint ProducerId { get; }
 
+    /// <summary>
+    /// When the document's configuration was made.
+    /// </summary>
     IEgdTimeSpec ConfigTime { get; }
 
     EgdConfigDocType DocType { get; }
