@@ -1,5 +1,4 @@
 // Stand-in for the EGD configuration library's XML helpers (GeIndsysNetworkCoe.EgdConfig).
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Xml;

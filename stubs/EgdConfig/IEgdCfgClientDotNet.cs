@@ -1,26 +1,10 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
+// Stand-in for the EGD configuration library's configuration server client (GeIndsysNetworkCoe.EgdConfig).
 using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// IEgdCfgClientDotNet
+  /// The EGD configuration server's client; each call sets the last error.
   /// </summary>
   public interface IEgdCfgClientDotNet
   {

@@ -1,26 +1,11 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
+// Stand-in for the EGD configuration library's repository reader and writer (GeIndsysNetworkCoe.EgdConfig).
 using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// IEgdRepositoryEx
+  /// Reads and writes the documents of an EGD configuration repository; each call sets the last
+  /// error.
   /// </summary>
   public interface IEgdRepositoryEx : IEgdRepositoryReaderEx
   {

@@ -1,29 +1,16 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
+// Stand-in for the EGD configuration library's repository reader (GeIndsysNetworkCoe.EgdConfig).
 using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// IEgdRepositoryReaderEx
+  /// Reads the documents of an EGD configuration repository.
   /// </summary>
   public interface IEgdRepositoryReaderEx
   {
+    /// <summary>
+    /// The device's document; with localCopy only the local repository is read.
+    /// </summary>
     IStandardEgdXmlDocument GetObject(EgdConfigDocType docType, string devName, bool localCopy);
   }
 }
