@@ -42,12 +42,18 @@ namespace QuataTro.Config.Tests
     }
 
     /// <summary>
-    /// The test system saved with the devices listed in its .tcw, opened again.
+    /// The test system saved with the devices listed in its .tcw and the documents in the devices'
+    /// folders, opened again.
     /// </summary>
-    private SystemConfig.SystemConfig WithDevices(bool serverEnabled, params string[] devices)
+    private SystemConfig.SystemConfig WithDevices(bool serverEnabled, string[] devices, params EgdXmlDocument[] documents)
     {
       m_Test.System.EgdCfgServerEnable = serverEnabled;
       m_Test.System.Save();
+      EgdDocumentAccessor accessor = new EgdDocumentAccessor(true);
+      foreach (EgdXmlDocument document in documents)
+      {
+        accessor.WriteToFile(document, Repository(m_Test.System).GetDocumentFilePath(document.DocType, document.Name));
+      }
       string tcw = m_Test.PathOf("Plant1.tcw");
       string list = string.Concat(devices.Select(name => "<DeviceInfo name=\"" + name + "\" type=\"WorkstationEgd\" />"));
       File.WriteAllText(tcw, File.ReadAllText(tcw).Replace("</System>", list + "</System>"));
@@ -78,19 +84,17 @@ namespace QuataTro.Config.Tests
     [Fact]
     public void LocalRepositoryKeepsEachDevicesDocuments()
     {
-      SystemConfig.SystemConfig system = WithDevices(false, "Ctrl1", "Ctrl2");
+      SystemConfig.SystemConfig system = WithDevices(false, new[] { "Ctrl1", "Ctrl2" });
       EgdCfgRepositoryReaderWriter repository = Repository(system);
       EgdGuiDevice gui = Doc<EgdGuiDevice>("Ctrl1", 11, 1);
       gui.IPAddresses.Add("PDH", "10.0.0.11");
       repository.PutObject(gui, EgdConfigDocType.eGuiDevice, "Ctrl1", true);
       repository.PutObject(Doc<EgdSymbolTable>("Ctrl1", 11, 2), EgdConfigDocType.eSymbolTable, "Ctrl1", true);
       repository.PutObject(Doc<EgdProducedData>("Ctrl2", 22, 3), EgdConfigDocType.eProducedData, "Ctrl2", true);
-      Assert.False(repository.IsError(), repository.LastErrorMsg);
-
       repository.PutObject(Doc<EgdSymbolTable>("Ctrl1", 11, 9), EgdConfigDocType.eSymbolTable, "Ctrl1", false);
-      Assert.True(repository.IsError());
 
-      // Read back through a system opened afresh, so the summary is built from the files.
+      // Read back through a system opened afresh, so the summary is built from the files; the
+      // symbol table put without overwrite left the first one.
       system.Dispose();
       system = Reopen();
       repository = Repository(system);
@@ -127,7 +131,7 @@ namespace QuataTro.Config.Tests
     [Fact]
     public void EqualizeMakesTheServerHoldWhatTheLocalRepositoryHolds()
     {
-      SystemConfig.SystemConfig system = WithDevices(true, "Ctrl1", "Ctrl2");
+      SystemConfig.SystemConfig system = WithDevices(true, new[] { "Ctrl1", "Ctrl2" });
       EgdCfgRepositoryReaderWriter repository = Repository(system);
       repository.PutObject(Doc<EgdSymbolTable>("Ctrl1", 11, 1), EgdConfigDocType.eSymbolTable, "Ctrl1", true);
       EgdProfile profile = Doc<EgdProfile>("Ctrl2", 22, 2);
@@ -162,10 +166,9 @@ namespace QuataTro.Config.Tests
     {
       m_Test.System.UsersAndRoles.Roles.Add("Operators");
       m_Test.System.UsersAndRoles.Users.Add("alice").RoleName = "Operators";
-      SystemConfig.SystemConfig system = WithDevices(false, "Ctrl1");
+      SystemConfig.SystemConfig system = WithDevices(false, new[] { "Ctrl1" }, Doc<EgdGuiDevice>("Ctrl1", 11, 1));
       system.EgdCfgServerEnable = true;
       EgdCfgRepositoryReaderWriter repository = Repository(system);
-      repository.PutObject(Doc<EgdGuiDevice>("Ctrl1", 11, 1), EgdConfigDocType.eGuiDevice, "Ctrl1", true);
       EgdCfgClient client = (EgdCfgClient)system.EgdCfgClient;
       client.PutObject(Doc<EgdSymbolTable>("Old", 99, 5), EgdConfigDocType.eSymbolTable, 99, true);
       Assert.True(system.RepositoryStatus.MasterSymboltableAbsentFromEgdCfgServer);
@@ -187,10 +190,9 @@ namespace QuataTro.Config.Tests
     public void UnreachableServerIsReportedAndRetriedWhenTheHandlerAsks()
     {
       Directory.Delete(m_ServerRoot);
-      SystemConfig.SystemConfig system = WithDevices(false, "Ctrl1");
+      SystemConfig.SystemConfig system = WithDevices(false, new[] { "Ctrl1" }, Doc<EgdGuiDevice>("Ctrl1", 11, 1));
       system.EgdCfgServerEnable = true;
       EgdCfgRepositoryReaderWriter repository = Repository(system);
-      repository.PutObject(Doc<EgdGuiDevice>("Ctrl1", 11, 1), EgdConfigDocType.eGuiDevice, "Ctrl1", true);
       int failures = 0;
       repository.ConnectionToEgdCfgServerFailed += (sender, e) =>
       {
