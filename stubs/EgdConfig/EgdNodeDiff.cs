@@ -1,5 +1,4 @@
 // Stand-in for the EGD configuration library's node comparison (GeIndsysNetworkCoe.EgdConfig).
-using System;
 using System.Collections.Generic;
 using EgdCfgClientLibrary;
 
@@ -112,21 +111,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
     public IEgdNodeDocumentSummary[] DifferentDocs
     {
       get { return m_DifferentDocs; }
-    }
-
-    /// <summary>
-    /// True when both sides hold the node under the same name and producer id with the same
-    /// documents.
-    /// </summary>
-    public bool IsSame
-    {
-      get
-      {
-        return m_LocalNode != null && m_ServerNode != null
-          && string.Equals(LocalDocName, ServerDocName, StringComparison.OrdinalIgnoreCase)
-          && LocalDocProducerId == ServerDocProducerId
-          && m_SvrOnlyDocs.Length == 0 && m_DifferentDocs.Length == 0;
-      }
     }
 
     private static List<IEgdNodeDocumentSummary> DocumentsOf(IEgdNodeSummary node)
