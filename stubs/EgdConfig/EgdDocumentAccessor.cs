@@ -1,7 +1,6 @@
 // Stand-in for the EGD configuration library's document file access (GeIndsysNetworkCoe.EgdConfig).
 using System;
 using System.IO;
-using System.Text;
 using System.Xml;
 using EgdCfgClientLibrary;
 
@@ -128,10 +127,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
         EgdXmlDocument egdDocument = (EgdXmlDocument)document;
         string folder = Path.GetDirectoryName(Path.GetFullPath(fileName));
         Directory.CreateDirectory(folder);
-        XmlWriterSettings settings = new XmlWriterSettings();
-        settings.Indent = true;
-        settings.Encoding = new UTF8Encoding(false);
-        using (XmlWriter writer = XmlWriter.Create(fileName, settings))
+        using (XmlWriter writer = EgdXml.CreateWriter(fileName))
         {
           writer.WriteStartDocument();
           egdDocument.WriteXml(writer);

@@ -6,7 +6,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Text;
 using System.Xml;
 
 namespace GeIndsysNetworkCoe.EgdConfig
@@ -142,10 +141,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
       try
       {
         Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
-        XmlWriterSettings settings = new XmlWriterSettings();
-        settings.Indent = true;
-        settings.Encoding = new UTF8Encoding(false);
-        using (XmlWriter writer = XmlWriter.Create(path, settings))
+        using (XmlWriter writer = EgdXml.CreateWriter(path))
         {
           writer.WriteStartElement("EgdCfgServerSettings");
           EgdXml.Attr(writer, "ServerIpAddress", m_ServerIpAddress);

@@ -1,6 +1,7 @@
 // Stand-in for the EGD configuration library's XML helpers (GeIndsysNetworkCoe.EgdConfig).
 using System.Collections.Generic;
 using System.Globalization;
+using System.Text;
 using System.Xml;
 
 namespace GeIndsysNetworkCoe.EgdConfig
@@ -11,6 +12,17 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   internal static class EgdXml
   {
+    /// <summary>
+    /// A writer of an indented UTF-8 file (no byte order mark).
+    /// </summary>
+    public static XmlWriter CreateWriter(string fileName)
+    {
+      XmlWriterSettings settings = new XmlWriterSettings();
+      settings.Indent = true;
+      settings.Encoding = new UTF8Encoding(false);
+      return XmlWriter.Create(fileName, settings);
+    }
+
     public static void Attr(XmlWriter writer, string name, string value)
     {
       if (value != null)
