@@ -1,7 +1,7 @@
 namespace QuataTro.Config.SymbolConfig
 {
   /// <summary>
-  /// An item whose name a search-and-replace may change.
+  /// A symbol of the system.
   /// </summary>
   public interface ISymbol
   {
