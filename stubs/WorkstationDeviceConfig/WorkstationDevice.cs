@@ -1,4 +1,4 @@
-// Stand-in for the workstation editor's workstation device (QuataTro.Config.Device, WorkstationDeviceConfig.dll).
+// Stand-in for the workstation editor's workstation device, which SystemConfig creates by name from this plug-in assembly.
 using System.IO;
 using QuataTro.Automation;
 using QuataTro.InternalInterfaces;
@@ -6,27 +6,39 @@ using QuataTro.InternalInterfaces;
 namespace QuataTro.Config.Device
 {
   /// <summary>
-  /// A workstation of the system: its name, version and protection, kept in Device.xml in the
-  /// folder named after it under the system's working directory.
+  /// A workstation kept as its own document, Device.xml in the folder named after it under the
+  /// system's folder, where its HMI settings (HmiConfig.xml) live too; the root element holds its
+  /// attributes, a Protection element its passwords.
   /// </summary>
   public class WorkstationDevice : SystemComponent, IWorkstationDevice, IDeviceInternal, ISystemComponentInternal
   {
     /// <summary>
     /// The root element of the device's document.
     /// </summary>
-    public const string XmlElementName = "WorkstationDevice";
+    public const string XmlElementName = "Workstation";
+
+    #region private data
 
     private readonly Protection m_Protection = new Protection();
     private string m_ProductSubType;
 
+    #endregion
+
+    #region C'tors
+
     /// <summary>
-    /// Made by the system, which loads this class by name, with itself and the device's name.
+    /// An empty workstation of the system; its document is read or initialized next.
     /// </summary>
     public WorkstationDevice(ISystem system, string name)
     {
       m_System = system;
       m_Name = name;
+      m_Protection.ClearPasswords();
     }
+
+    #endregion
+
+    #region properties
 
     public ComponentType DeviceType
     {
@@ -40,7 +52,7 @@ namespace QuataTro.Config.Device
     }
 
     /// <summary>
-    /// A workstation here exchanges no EGD data.
+    /// The workstation holds no EGD configuration.
     /// </summary>
     public IEgdConfig EgdConfig
     {
@@ -58,11 +70,20 @@ namespace QuataTro.Config.Device
     }
 
     /// <summary>
-    /// The device's folder: its name under the system's working directory.
+    /// The workstation's folder: its name under the system's folder.
     /// </summary>
     public override string WorkingDirectory
     {
       get { return Path.Combine(TheSystem.WorkingDirectory, Name); }
+    }
+
+    #endregion
+
+    #region methods
+
+    public override string GetTypeName()
+    {
+      return DeviceType.ToString();
     }
 
     public bool CanAccess(AccessRight right, bool authorize)
@@ -71,35 +92,30 @@ namespace QuataTro.Config.Device
     }
 
     /// <summary>
-    /// A new workstation has nothing to set up beyond what the system gives it.
+    /// A workstation added to the system takes its folder at once.
     /// </summary>
     public void InitializeNewlyCreatedDevice()
     {
+      Directory.CreateDirectory(WorkingDirectory);
     }
 
     /// <summary>
-    /// A workstation's document refers to nothing that needs resolving after it is read.
+    /// After a read the workstation takes the read-only state of its document.
     /// </summary>
     public void PostLoad()
     {
+      TestForReadOnly();
     }
+
+    #endregion
 
     #region IXmlSerialize Members
 
     public override void ImportXmlAttributes(IXmlTextReaderEx reader)
     {
-      if (reader.HasAttribute("Name"))
-      {
-        m_Name = reader.AttrToString();
-      }
-      if (reader.HasAttribute("ProductVersion"))
-      {
-        ProductVersion = reader.AttrToString();
-      }
-      if (reader.HasAttribute("ProductSubType"))
-      {
-        m_ProductSubType = reader.AttrToString();
-      }
+      Name = reader.AttrToString("name");
+      ProductVersion = reader.AttrToString("productVersion");
+      m_ProductSubType = reader.AttrToString("productSubType");
     }
 
     public bool ImportXmlElement(IXmlTextReaderEx reader)
@@ -114,9 +130,9 @@ namespace QuataTro.Config.Device
 
     public override void ExportXmlAttributes(IXmlTextWriterEx writer)
     {
-      writer.WriteAttr("Name", Name);
-      writer.WriteAttr("ProductVersion", ProductVersion);
-      writer.WriteAttr("ProductSubType", m_ProductSubType);
+      writer.WriteAttr("name", Name);
+      writer.WriteAttr("productVersion", ProductVersion);
+      writer.WriteAttr("productSubType", m_ProductSubType);
     }
 
     public void ExportXmlElements(IXmlTextWriterEx writer)
