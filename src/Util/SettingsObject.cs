@@ -11,11 +11,19 @@ namespace QuataTro.Util
   public class SettingsObject
   {
     /// <summary>
-    /// The folder of this machine's user where the tool keeps its settings.
+    /// The folder of this machine's user where the tool keeps its settings: the one the
+    /// environment variable QUATATRO_SETTINGS_DIR names, else QuataTro in the user's application
+    /// data.
     /// </summary>
     public static string SettingsFolder
     {
-      get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "QuataTro"); }
+      get
+      {
+        string fromEnvironment = Environment.GetEnvironmentVariable("QUATATRO_SETTINGS_DIR");
+        return string.IsNullOrEmpty(fromEnvironment)
+          ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "QuataTro")
+          : fromEnvironment;
+      }
     }
 
     /// <summary>

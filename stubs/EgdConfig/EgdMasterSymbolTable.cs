@@ -114,6 +114,11 @@ namespace GeIndsysNetworkCoe.EgdConfig
       {
         m_SoundListContainer.ReadXml(element);
       }
+      element = EgdXml.Child(root, "AlarmStateDefinitionList");
+      if (element != null)
+      {
+        m_AlarmStateDefinitionList.ReadXml(element);
+      }
       element = EgdXml.Child(root, "UsersAndRoles");
       if (element != null)
       {

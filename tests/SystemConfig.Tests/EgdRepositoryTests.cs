@@ -15,8 +15,8 @@ namespace QuataTro.Config.Tests
   /// </summary>
   public sealed class EgdRepositoryTests : IDisposable
   {
-    private readonly string m_OldSettings = Environment.GetEnvironmentVariable(EgdHttpClient.SettingsFileVariable);
-    private readonly string m_OldRoot = Environment.GetEnvironmentVariable(EgdCfgClient.ServerRootVariable);
+    private readonly string m_OldSettings = TestSystem.Variable(EgdHttpClient.SettingsFileVariable);
+    private readonly string m_OldRoot = TestSystem.Variable(EgdCfgClient.ServerRootVariable);
     private readonly string m_Folder = Path.Combine(Path.GetTempPath(), "SystemConfigTests", Guid.NewGuid().ToString("N"));
     private readonly string m_ServerRoot;
     private readonly TestSystem m_Test;

@@ -12,6 +12,26 @@ namespace QuataTro.Config.Tests
     public readonly string Folder = Path.Combine(Path.GetTempPath(), "SystemConfigTests", Guid.NewGuid().ToString("N"));
     public readonly QuataTro.Config.SystemConfig.SystemConfig System;
 
+    /// <summary>
+    /// The user's settings (toolbox values, diagram style, EGD server settings) and the EGD server
+    /// stand-in's folder are kept in a folder of the test run, not in the user's own.
+    /// </summary>
+    static TestSystem()
+    {
+      string run = Path.Combine(Path.GetTempPath(), "SystemConfigTests", "settings-" + Guid.NewGuid().ToString("N"));
+      Environment.SetEnvironmentVariable("QUATATRO_SETTINGS_DIR", run);
+      Environment.SetEnvironmentVariable("EGDCFG_SETTINGS_FILE", Path.Combine(run, "EgdCfgServerSettings.xml"));
+      Environment.SetEnvironmentVariable("EGDCFG_SERVER_ROOT", Path.Combine(run, "EgdServer"));
+    }
+
+    /// <summary>
+    /// An environment variable as the test run sets it.
+    /// </summary>
+    public static string Variable(string name)
+    {
+      return Environment.GetEnvironmentVariable(name);
+    }
+
     public TestSystem(string name = "Plant1")
     {
       System = Open(name);
