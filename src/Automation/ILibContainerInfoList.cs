@@ -1,28 +1,12 @@
-using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// ILibContainerInfoList
+  /// The library containers of a system, as records that do not keep them open.
   /// </summary>
   public interface ILibContainerInfoList : IEnumerable
   {
-
+    ILibContainerInfo this[string name] { get; }
   }
 }

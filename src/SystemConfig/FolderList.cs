@@ -56,9 +56,9 @@ namespace QuataTro.Config.SystemConfig
                 int i = 0;
                 while (enu.MoveNext())
                 {
-                    // Keys come back uppercased and in hash order, not insertion order; "Data"
-                    // returns as "DATA".
-                    sRet[i] = (string) enu.Key;
+                    // Names come back as last added, in hash order, not insertion order; the
+                    // folder is found by that name on a case-sensitive file system too.
+                    sRet[i] = (string) enu.Value;
                     i ++;
                 }
                 return sRet;
@@ -72,8 +72,8 @@ namespace QuataTro.Config.SystemConfig
 			// ToUpper uses the current culture, so matching can depend on machine locale; a null
 			// name throws.
 			string key = name.ToUpper();
-			// Only the key matters; re-adding an existing name leaves a single entry.
-			folders[key] = null; //dummy
+			// Re-adding an existing name leaves a single entry.
+			folders[key] = name;
 		}
 
 		//-------------------------------------------------------

@@ -36,9 +36,9 @@ namespace QuataTro.Config.SystemConfig
 		private void InitProductTypes()
 		{
 			ProductTypeInfo wUpType = null;
-			string[] wDirs = null;
-			// Only the six types below have a root directory. Any other ComponentType leaves wDirs
-			// null and the foreach below then fails.
+			string[] wDirs = new string[0];
+			// Only the six types below have a root directory. Any other ComponentType has no
+			// product types.
 			if (ComponentType == Automation.ComponentType.Geometer)
 			{
                 if (Directory.Exists(Util.InstallInfo.EX2100STDirectory))

@@ -1,31 +1,20 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+using System.Text.RegularExpressions;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// DeviceUtil
+  /// Helpers about devices shared by the device kinds.
   /// </summary>
   public static class DeviceUtil
   {
+    /// <summary>
+    /// True for a version of the form Vnn.nn.nnX (a suffix after it allowed, case ignored), the
+    /// form the installed controller versions take; any other entry is not offered.
+    /// </summary>
     public static bool MarkVIeVersionIsSupportedFilter(string version)
     {
-      throw new NotImplementedException("TODO");
+      return version != null && version.Length >= 10 &&
+        Regex.IsMatch(version.Substring(0, 10).ToUpperInvariant(), @"^V\d{2}\.\d{2}\.\d{2}[A-Z]$");
     }
   }
 }

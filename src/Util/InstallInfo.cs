@@ -1,32 +1,27 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
 using System.IO;
-using System.Net;
-using System.Text;
-using QuataTro.Automation;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using GeIndsysNetworkCoe.EgdConfig;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
+using System.Xml;
 
 namespace QuataTro.Util
 {
   /// <summary>
-  /// InstallInfo
+  /// Where the tool's products are installed and which versions of each component type are there,
+  /// as the install's versioninstalled.xml lists them.
   /// </summary>
   public static class InstallInfo
   {
     /// <summary>
-    /// VersionIsSupportedCallbackDelegate
+    /// Tells whether an installed version may be offered.
     /// </summary>
     public delegate bool VersionIsSupportedCallbackDelegate(string version);
+
+    /// <summary>
+    /// The file of the install folder that lists the installed versions: a root element holding
+    /// Component elements (attribute type, optional subType), each holding Version elements
+    /// (attribute name).
+    /// </summary>
+    public const string VersionsFileName = "versioninstalled.xml";
 
     private static string s_InstallDirectory;
 
@@ -50,49 +45,101 @@ namespace QuataTro.Util
       set { s_InstallDirectory = value; }
     }
 
+    /// <summary>
+    /// The installed versions of the component type, whatever their sub-type.
+    /// </summary>
     public static string[] Versions(string componentType)
     {
-      throw new NotImplementedException("TODO");
+      return Versions(componentType, "", null);
     }
 
-    public static string[] Versions(string componentType, string unknown, InstallInfo.VersionIsSupportedCallbackDelegate isSupported)
+    /// <summary>
+    /// The installed versions of the component type and sub-type ("" for every sub-type) that
+    /// isSupported, when given, accepts; each version once, in the order the file lists them.
+    /// </summary>
+    public static string[] Versions(string componentType, string subType, InstallInfo.VersionIsSupportedCallbackDelegate isSupported)
     {
-      throw new NotImplementedException("TODO");
+      List<string> versions = new List<string>();
+      string fileName = Path.Combine(InstallDirectory, VersionsFileName);
+      if (!File.Exists(fileName))
+      {
+        return versions.ToArray();
+      }
+      XmlDocument document = new XmlDocument();
+      document.Load(fileName);
+      foreach (XmlElement component in document.DocumentElement.SelectNodes("Component"))
+      {
+        if (component.GetAttribute("type") != componentType ||
+          (!string.IsNullOrEmpty(subType) && component.GetAttribute("subType") != subType))
+        {
+          continue;
+        }
+        foreach (XmlElement version in component.SelectNodes("Version"))
+        {
+          string name = version.GetAttribute("name");
+          if (name.Length > 0 && !versions.Contains(name) && (isSupported == null || isSupported(name)))
+          {
+            versions.Add(name);
+          }
+        }
+      }
+      return versions.ToArray();
     }
 
+    /// <summary>
+    /// The installed versions of one sub-type of the component type.
+    /// </summary>
     public static string[] SubTypeVersions(string componentType, string subType)
     {
-      throw new NotImplementedException("TODO");
+      return Versions(componentType, subType, null);
     }
 
-    public static string EX2100STDirectory 
+    /// <summary>
+    /// The folder of the EX2100 static exciter products, one folder a product type.
+    /// </summary>
+    public static string EX2100STDirectory
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return Path.Combine(InstallDirectory, "EX2100ST"); }
     }
 
-    public static string LS2100Directory 
+    /// <summary>
+    /// The folder of the LS2100 static starter products.
+    /// </summary>
+    public static string LS2100Directory
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return Path.Combine(InstallDirectory, "LS2100"); }
     }
 
-    public static string PowerConversionDirectory 
+    /// <summary>
+    /// The folder of the power conversion (drive) products.
+    /// </summary>
+    public static string PowerConversionDirectory
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return Path.Combine(InstallDirectory, "PowerConversion"); }
     }
 
-    public static string EX2100eDirectory 
+    /// <summary>
+    /// The folder of the EX2100e exciter products.
+    /// </summary>
+    public static string EX2100eDirectory
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return Path.Combine(InstallDirectory, "EX2100e"); }
     }
 
-    public static string LS2100eDirectory 
+    /// <summary>
+    /// The folder of the LS2100e static starter products.
+    /// </summary>
+    public static string LS2100eDirectory
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return Path.Combine(InstallDirectory, "LS2100e"); }
     }
 
-    public static string MarkStatDirectory 
+    /// <summary>
+    /// The folder of the MarkStat products.
+    /// </summary>
+    public static string MarkStatDirectory
     {
-      get { throw new NotImplementedException("TODO"); }
+      get { return Path.Combine(InstallDirectory, "MarkStat"); }
     }
   }
 }
