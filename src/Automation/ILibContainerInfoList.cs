@@ -3,7 +3,7 @@ using System.Collections;
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// The library containers of a system, as records that do not keep them open.
+  /// The system's library containers, by name.
   /// </summary>
   public interface ILibContainerInfoList : IEnumerable
   {

@@ -3,7 +3,7 @@ using System.Collections;
 namespace QuataTro.Automation
 {
   /// <summary>
-  /// The tools of a system, as records that do not keep them open.
+  /// The system's tools, by name.
   /// </summary>
   public interface IToolInfoList : IEnumerable
   {
