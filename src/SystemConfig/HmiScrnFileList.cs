@@ -60,7 +60,7 @@ namespace QuataTro.Config.SystemConfig
                Locator listLoc = m_WkStn.Location;
                if(listLoc != null)
                {
-                  listLoc.Add(LocationPrefix);
+                  listLoc = listLoc.Add(LocationPrefix);
                   return(listLoc);
                }
             }

@@ -402,6 +402,7 @@ namespace QuataTro.Config.Tests
       Assert.True(((ILocatable)a).Replace("A", "Z", HowToSearch.Contains, SearchOptions.None, null, out undo, out effect));
       Assert.Equal("Z.scr", a.Name);
       Assert.NotNull(undo);
+      Assert.Same(a, ((ILocatable)a).Find(((ILocatable)a).Location, 2));
     }
 
     [Fact]
