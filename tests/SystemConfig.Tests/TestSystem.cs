@@ -32,8 +32,12 @@ namespace QuataTro.Config.Tests
       return Environment.GetEnvironmentVariable(name);
     }
 
+    /// <summary>
+    /// A new system, with the EGD server settings an earlier test saved forgotten.
+    /// </summary>
     public TestSystem(string name = "Plant1")
     {
+      File.Delete(Variable("EGDCFG_SETTINGS_FILE"));
       System = Open(name);
     }
 
