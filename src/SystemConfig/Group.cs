@@ -316,13 +316,12 @@ namespace QuataTro.Config.SystemConfig
             {
                 if (pmInfo.Modifiable == Modifiable.Yes)
                 {
-                    if (CanAccess(pmInfo.Access, authorizeModify))
+                    if (!CanAccess(pmInfo.Access, authorizeModify))
                     {
                         // The shared entry is cloned so changing Modifiable does not affect other
                         // callers.
                         pmInfo = pmInfo.Clone();
-                        // Reports No when access is granted and leaves Yes when denied, following
-                        // this code as written.
+                        // Reports No when access is denied and leaves Yes when granted.
                         pmInfo.Modifiable = Modifiable.No;
                     }
                     // else leave it as Yes

@@ -109,6 +109,30 @@ namespace QuataTro.Config.Tests
     }
 
     [Fact]
+    public void ChoiceListsOfferTheSystemsParts()
+    {
+      using (TestSystem t = new TestSystem())
+      {
+        QuataTro.Config.SystemConfig.SystemConfig s = t.System;
+        s.AddDevice(s.GetComponentDescriptor("C1", ComponentType.Controller));
+        Assert.False(s.GetPropertyModifiableInfo("SecondaryTimeSource", true).Visible);
+        s.AddDevice(s.GetComponentDescriptor("L1", ComponentType.LanIO));
+        Assert.Equal(new[] { "C1", "L1", "" }, s.GetPropertyModifiableInfo("PrimaryTimeSource", true).CustomTypeConverter.GetStandardValues());
+        Assert.True(s.GetPropertyModifiableInfo("SecondaryTimeSource", true).Visible);
+        Assert.Equal(new[] { "C1", "" }, s.GetPropertyModifiableInfo("PrimaryAlarmServer", true).CustomTypeConverter.GetStandardValues());
+
+        s.UsersAndRoles.Roles.Add("Operators");
+        s.UsersAndRoles.Roles.Add("Admins");
+        ILogonSecurityUser user = s.UsersAndRoles.Users.Add("alice");
+        Assert.Equal(new[] { "Admins", "Operators" }, user.GetPropertyModifiableInfo("RoleName", true).CustomTypeConverter.GetStandardValues());
+
+        QuataTro.Config.SystemConfig.Group group = (QuataTro.Config.SystemConfig.Group)s.AddGroup("Boilers");
+        Assert.Equal(Modifiable.Never, group.GetPropertyModifiableInfo("Name", true).Modifiable);
+        Assert.Equal(Modifiable.Yes, group.GetPropertyModifiableInfo("Description", true).Modifiable);
+      }
+    }
+
+    [Fact]
     public void AChangeMarksTheSystemModified()
     {
       using (TestSystem t = new TestSystem())
