@@ -5,6 +5,7 @@ namespace QuataTro.Automation
 {
   /// <summary>
   /// The path of an item down the system tree: one ID a level, each ID written "Type:Name".
+  /// Each Location property makes a new locator, which its callers extend in place.
   /// </summary>
   public class Locator
   {
@@ -58,14 +59,12 @@ namespace QuataTro.Automation
     #region methods
 
     /// <summary>
-    /// A new locator one level deeper; this one is left as it is.
+    /// Extends this locator one level deeper, in place, and returns it.
     /// </summary>
     public Locator Add(string locatorId)
     {
-      Locator loc = new Locator();
-      loc.m_IDs.AddRange(m_IDs);
-      loc.m_IDs.Add(locatorId);
-      return loc;
+      m_IDs.Add(locatorId);
+      return this;
     }
 
     /// <summary>

@@ -356,8 +356,9 @@ namespace QuataTro.Config.SystemConfig
                Locator listLoc = m_OwnerList.Location;
                if(listLoc != null)
                {
-                  // The list location extended with this entry's ID.
-                  listLoc = listLoc.Add(LocatorID);
+                  // The list location is extended in place with this entry's ID before it is
+                  // returned.
+                  listLoc.Add(LocatorID);
                   return(listLoc);
                }
             }

@@ -60,7 +60,7 @@ namespace QuataTro.Config.SystemConfig
                Locator listLoc = m_WkStn.Location;
                if(listLoc != null)
                {
-                  listLoc = listLoc.Add(LocationPrefix);
+                  listLoc.Add(LocationPrefix);
                   return(listLoc);
                }
             }
