@@ -5,7 +5,7 @@ namespace QuataTro.Util
   /// <summary>
   /// Offers a property editor the strings a handler gives at the moment it asks.
   /// </summary>
-  public class StringSelectConverterWithGetChoiceHandler : StringConverter
+  public class StringSelectConverterWithGetChoiceHandler : StringSelectConverter
   {
     /// <summary>
     /// Gives the current choices.
@@ -13,22 +13,11 @@ namespace QuataTro.Util
     public delegate string[] GetChoiceHandler();
 
     private readonly GetChoiceHandler m_GetChoices;
-    private readonly bool m_AllowOtherValues;
 
     public StringSelectConverterWithGetChoiceHandler(GetChoiceHandler getChoices, bool allowOtherValues)
+      : base(null, allowOtherValues)
     {
       m_GetChoices = getChoices;
-      m_AllowOtherValues = allowOtherValues;
-    }
-
-    public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
-    {
-      return true;
-    }
-
-    public override bool GetStandardValuesExclusive(ITypeDescriptorContext context)
-    {
-      return !m_AllowOtherValues;
     }
 
     public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
