@@ -7,6 +7,6 @@ namespace QuataTro.Automation
   /// </summary>
   public interface ILibContainerInfoList : IEnumerable
   {
-
+    ILibContainerInfo this[string name] { get; }
   }
 }

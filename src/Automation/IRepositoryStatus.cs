@@ -5,6 +5,15 @@ namespace QuataTro.Automation
   /// </summary>
   public interface IRepositoryStatus
   {
+    /// <summary>
+    /// Whether the local repository and the server hold the same documents; Unknown when the
+    /// server is disabled, offline or unreachable.
+    /// </summary>
+    CfgRepositoryEquality RepositoryEqualsCfgServer { get; }
 
+    /// <summary>
+    /// True when the server is enabled and online but lacks the system's master symbol table.
+    /// </summary>
+    bool MasterSymboltableAbsentFromEgdCfgServer { get; }
   }
 }

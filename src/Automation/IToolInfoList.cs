@@ -7,6 +7,6 @@ namespace QuataTro.Automation
   /// </summary>
   public interface IToolInfoList : IEnumerable
   {
-
+    IToolInfo this[string name] { get; }
   }
 }

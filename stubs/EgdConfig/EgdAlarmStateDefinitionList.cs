@@ -1,32 +1,63 @@
-// Stand-in: TODO
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.ComponentModel;
-using System.Globalization;
-using System.IO;
-using System.Net;
-using System.Text;
+// Stand-in for the EGD configuration library's alarm state definition list (GeIndsysNetworkCoe.EgdConfig).
+using System.Xml;
 using QuataTro.Automation;
 using QuataTro.Util;
-using QuataTro.Config;
-using QuataTro.InternalInterfaces;
-using QuataTro.DocumentView;
-using EgdCfgClientLibrary;
-using QuataTro.WorkstationST;
-using QuataTro.Sdi;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// EgdAlarmStateDefinitionList
+  /// The system's alarm state definitions in the master symbol table, carried as the document the
+  /// system's list writes of itself.
   /// </summary>
   public class EgdAlarmStateDefinitionList
   {
+    private XmlDocument m_Definitions;
+
+    /// <summary>
+    /// The definitions as the system's list wrote them, or null.
+    /// </summary>
+    public XmlDocument Definitions
+    {
+      get { return m_Definitions; }
+    }
+
+    /// <summary>
+    /// Takes the system's alarm state definitions (an IAlarmStateDefinitionsList that writes
+    /// itself through the XML framework); anything else leaves none.
+    /// </summary>
     public void Create(object alarmStateDefinitionsList)
     {
-      throw new NotImplementedException("TODO");
+      m_Definitions = null;
+      IXmlSerialize list = alarmStateDefinitionsList as IXmlSerialize;
+      if (list != null)
+      {
+        m_Definitions = new XmlDocument();
+        m_Definitions.LoadXml(XmlDocWriter.WriteToString(list));
+      }
+    }
+
+    internal void WriteXml(XmlWriter writer)
+    {
+      writer.WriteStartElement("AlarmStateDefinitionList");
+      if (m_Definitions != null)
+      {
+        m_Definitions.DocumentElement.WriteTo(writer);
+      }
+      writer.WriteEndElement();
+    }
+
+    internal void ReadXml(XmlElement element)
+    {
+      m_Definitions = null;
+      foreach (XmlNode child in element.ChildNodes)
+      {
+        if (child is XmlElement)
+        {
+          m_Definitions = new XmlDocument();
+          m_Definitions.AppendChild(m_Definitions.ImportNode(child, true));
+          break;
+        }
+      }
     }
   }
 }

@@ -1,112 +1,161 @@
-// Stand-in for the EGD configuration library's server settings client (temporary, main's copy
-// until the EGD stand-in lands): the settings are kept in a file of this machine's user instead
-// of the Windows registry.
+// Stand-in for the EGD configuration library's server connection settings (GeIndsysNetworkCoe.EgdConfig).
+//
+// The settings the real client keeps in the Windows registry are kept in an XML file of this
+// machine's user: the file the environment variable EGDCFG_SETTINGS_FILE names, else
+// <ApplicationData>/EgdConfig/EgdCfgServerSettings.xml (Environment.SpecialFolder.ApplicationData).
 using System;
 using System.IO;
+using System.Net;
 using System.Xml;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
   /// <summary>
-  /// The EGD configuration server's settings (stand-in).
+  /// Where the EGD configuration server is and how to talk to it. A bad server address is refused
+  /// and kept as the last error.
   /// </summary>
-  public class EgdHttpClient
+  public class EgdHttpClient : HasLastConfigErrorBase
   {
-    private string m_ServerIpAddress = "localhost";
-    private string m_ServerBasePath = "";
-    private int m_ServerPort;
-    private int m_Timeout;
-    private bool m_UseProxy;
-    private string m_UserAgent;
-    private string m_LastErrorMsg;
+    /// <summary>
+    /// The environment variable naming the settings file.
+    /// </summary>
+    public const string SettingsFileVariable = "EGDCFG_SETTINGS_FILE";
 
-    public static string SettingsFileName
+    private string m_ServerIpAddress = "localhost";
+
+    public EgdHttpClient()
     {
-      get { return Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "QuataTro"), "EgdCfgServer.xml"); }
+      ServerBasePath = "/EgdCfgServer";
+      Timeout = 30;
     }
 
+    /// <summary>
+    /// The server's host name or IP address; empty for none. A value that is neither is refused:
+    /// the address stays as it was and IsError tells why.
+    /// </summary>
     public string ServerIpAddress
     {
       get { return m_ServerIpAddress; }
       set
       {
-        m_LastErrorMsg = null;
-        if (string.IsNullOrEmpty(value) || Uri.CheckHostName(value) == UriHostNameType.Unknown)
+        ClearLastError();
+        IPAddress address;
+        if (!string.IsNullOrEmpty(value) && !IPAddress.TryParse(value, out address)
+            && Uri.CheckHostName(value) != UriHostNameType.Dns)
         {
-          m_LastErrorMsg = "\"" + value + "\" is neither a host name nor an IP address.";
+          SetLastError(ConfigStatusCode.eCfgServGeneralError, string.Format(EgdConfigResources.ServerAddressInvalid, value));
           return;
         }
         m_ServerIpAddress = value;
       }
     }
 
-    public string ServerBasePath
+    /// <summary>
+    /// The server's base path, the repository's folder below the server's root.
+    /// </summary>
+    public string ServerBasePath { get; set; }
+
+    /// <summary>
+    /// The server's port; 0 for the default.
+    /// </summary>
+    public int ServerPort { get; set; }
+
+    /// <summary>
+    /// How long to wait for the server, in seconds.
+    /// </summary>
+    public int Timeout { get; set; }
+
+    public bool UseProxy { get; set; }
+
+    public string UserAgent { get; set; }
+
+    /// <summary>
+    /// The settings file: the one EGDCFG_SETTINGS_FILE names, else EgdConfig/EgdCfgServerSettings.xml
+    /// in the user's application data.
+    /// </summary>
+    public static string SettingsFilePath
     {
-      get { return m_ServerBasePath; }
-      set { m_ServerBasePath = value; }
+      get
+      {
+        string path = Environment.GetEnvironmentVariable(SettingsFileVariable);
+        if (string.IsNullOrEmpty(path))
+        {
+          path = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "EgdConfig"),
+                              "EgdCfgServerSettings.xml");
+        }
+        return path;
+      }
     }
 
-    public int ServerPort
-    {
-      get { return m_ServerPort; }
-      set { m_ServerPort = value; }
-    }
-
-    public int Timeout
-    {
-      get { return m_Timeout; }
-      set { m_Timeout = value; }
-    }
-
-    public bool UseProxy
-    {
-      get { return m_UseProxy; }
-      set { m_UseProxy = value; }
-    }
-
-    public string UserAgent
-    {
-      get { return m_UserAgent; }
-      set { m_UserAgent = value; }
-    }
-
-    public bool IsError()
-    {
-      return m_LastErrorMsg != null;
-    }
-
-    public string LastErrorMsg
-    {
-      get { return m_LastErrorMsg; }
-    }
-
+    /// <summary>
+    /// Reads the server settings from the settings file; without a file the settings stay as they
+    /// are.
+    /// </summary>
     public void LoadFromRegistry()
     {
-      if (!File.Exists(SettingsFileName))
+      ClearLastError();
+      string path = SettingsFilePath;
+      if (!File.Exists(path))
       {
         return;
       }
-      XmlDocument document = new XmlDocument();
-      document.Load(SettingsFileName);
-      XmlElement settings = document.DocumentElement;
-      m_ServerIpAddress = settings.GetAttribute("HostName");
-      m_ServerBasePath = settings.GetAttribute("BasePath");
-      m_ServerPort = XmlConvert.ToInt32(settings.GetAttribute("Port"));
-      m_Timeout = XmlConvert.ToInt32(settings.GetAttribute("Timeout"));
-      m_UseProxy = XmlConvert.ToBoolean(settings.GetAttribute("UseProxy"));
+      try
+      {
+        XmlDocument xml = new XmlDocument();
+        xml.Load(path);
+        XmlElement root = xml.DocumentElement;
+        if (root.HasAttribute("ServerIpAddress"))
+        {
+          m_ServerIpAddress = root.GetAttribute("ServerIpAddress");
+        }
+        if (root.HasAttribute("ServerBasePath"))
+        {
+          ServerBasePath = root.GetAttribute("ServerBasePath");
+        }
+        if (root.HasAttribute("ServerPort"))
+        {
+          ServerPort = EgdXml.Int(root, "ServerPort");
+        }
+        if (root.HasAttribute("Timeout"))
+        {
+          Timeout = EgdXml.Int(root, "Timeout");
+        }
+        if (root.HasAttribute("UseProxy"))
+        {
+          UseProxy = EgdXml.Bool(root, "UseProxy");
+        }
+      }
+      catch (Exception ex)
+      {
+        SetLastError(ConfigStatusCode.eCfgServGeneralError, string.Format(EgdConfigResources.SettingsReadError, path, ex.Message));
+      }
     }
 
+    /// <summary>
+    /// Writes the server settings to the settings file, making its folder when missing.
+    /// </summary>
     public void SaveToRegistry()
     {
-      XmlDocument document = new XmlDocument();
-      XmlElement settings = (XmlElement)document.AppendChild(document.CreateElement("EgdCfgServer"));
-      settings.SetAttribute("HostName", m_ServerIpAddress);
-      settings.SetAttribute("BasePath", m_ServerBasePath ?? "");
-      settings.SetAttribute("Port", XmlConvert.ToString(m_ServerPort));
-      settings.SetAttribute("Timeout", XmlConvert.ToString(m_Timeout));
-      settings.SetAttribute("UseProxy", XmlConvert.ToString(m_UseProxy));
-      Directory.CreateDirectory(Path.GetDirectoryName(SettingsFileName));
-      document.Save(SettingsFileName);
+      ClearLastError();
+      string path = SettingsFilePath;
+      try
+      {
+        Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
+        using (XmlWriter writer = EgdXml.CreateWriter(path))
+        {
+          writer.WriteStartElement("EgdCfgServerSettings");
+          EgdXml.Attr(writer, "ServerIpAddress", m_ServerIpAddress);
+          EgdXml.Attr(writer, "ServerBasePath", ServerBasePath);
+          EgdXml.Attr(writer, "ServerPort", ServerPort);
+          EgdXml.Attr(writer, "Timeout", Timeout);
+          EgdXml.Attr(writer, "UseProxy", UseProxy);
+          writer.WriteEndElement();
+        }
+      }
+      catch (Exception ex)
+      {
+        SetLastError(ConfigStatusCode.eCfgServGeneralError, string.Format(EgdConfigResources.SettingsWriteError, path, ex.Message));
+      }
     }
   }
 }
