@@ -167,13 +167,19 @@ namespace QuataTro.Config.Tests
     public void ValidateReportsMissingTranslationsOfTheControllersModules()
     {
       ImportGood();
-      ((DeviceInfoList)t.System.Devices).Add(new DeviceInfo(t.System, "G1", ComponentType.MarkVIe, null));
+      Translations(t.System).Save();
+      t.System.EgdCfgServerEnable = false;
+      t.System.Save();
+      string tcw = t.PathOf("Plant1.tcw");
+      File.WriteAllText(tcw, File.ReadAllText(tcw).Replace("</System>", "<DeviceInfo name='G1' type='MarkVIe' /></System>"));
       Directory.CreateDirectory(t.PathOf("G1"));
       File.WriteAllText(t.PathOf("G1", "Device.xml"),
         "<MarkVIeDevice><DistributedIO><LanModule Name='VPROR1'/><LanModule Name='YTURR1'/></DistributedIO></MarkVIeDevice>");
+      QuataTro.Config.SystemConfig.SystemConfig other = t.Open();
+      Assert.True(other.Open());
       ErrorContext errors = new ErrorContext();
 
-      Translations(t.System).Validate(errors);
+      Translations(other).Validate(errors);
 
       Assert.Equal(new[]
       {
@@ -183,6 +189,7 @@ namespace QuataTro.Config.Tests
         "Error: " + R.DiagnosticsValidateNoType,
       }, Reports(errors));
       Assert.Equal("DiagnosticTranslationPerMessageId:11", errors.Reports[1].Location[3]);
+      other.Dispose();
     }
 
     [Fact]

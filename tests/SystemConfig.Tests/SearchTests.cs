@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using QuataTro.Automation;
+using QuataTro.Config.SystemConfig;
 using QuataTro.Util;
 using Xunit;
 
@@ -26,13 +27,24 @@ namespace QuataTro.Config.Tests
     }
 
     [Fact]
-    public void FindReachesAGroupInsideAGroup()
+    public void FindReachesAGroupInsideAGroupADeviceAToolAndALibrary()
     {
-      IGroup area = t.System.AddGroup("Area");
-      IGroup pumps = ((QuataTro.Config.SystemConfig.Group)area).AddGroup("Pumps");
+      QuataTro.Config.SystemConfig.SystemConfig sys = t.System;
+      IGroup pumps = ((Group)sys.AddGroup("Area")).AddGroup("Pumps");
+      sys.AddDevice(sys.GetComponentDescriptor("C1", ComponentType.Controller));
+      sys.MoveDevice(sys.Devices["C1"], pumps);
+      sys.AddTool(sys.GetComponentDescriptor("T1", ComponentType.ToolboxStation));
+      LibraryComponentDescriptor library = (LibraryComponentDescriptor)sys.GetComponentDescriptor("L1", ComponentType.SymbolLibrary);
+      library.LibraryType = ComponentType.SymbolLibrary;
+      sys.AddLibrary(library);
+      ILocatable device = (ILocatable)sys.Devices["C1"];
 
-      Assert.Same(pumps, t.System.Find(pumps.Location, 1));
-      Assert.Null(t.System.Find(new Locator("System:Plant1").Add("Group:Pumps"), 1));
+      Assert.Equal("System:Plant1/Group:Area/Group:Pumps/DeviceInfo:C1", device.Location.ToString());
+      foreach (ILocatable item in new[] { pumps, device, (ILocatable)sys.Tools["T1"], (ILocatable)sys.Libraries["L1"] })
+      {
+        Assert.Same(item, sys.Find(item.Location, 1));
+      }
+      Assert.Null(sys.Find(new Locator("System:Plant1").Add("Group:Pumps"), 1));
     }
 
     [Fact]
@@ -56,7 +68,7 @@ namespace QuataTro.Config.Tests
       Directory.CreateDirectory(t.PathOf("install"));
       Write("install/" + DiagnosticAlarmsHelper.DiagnosticsFileName, "Type,MessageId,English\nVPRO,10,Pump {0} tripped\nVPRO,11,Fire");
       Write("in.csv", "Type,MessageId,English\nVPRO,10,Pump {0} tripped\nVPRO,11,Fire");
-      ((QuataTro.Config.SystemConfig.DiagnosticTranslationsList)t.System.DiagnosticTranslations).Import(t.PathOf("in.csv"), new ErrorContext());
+      ((DiagnosticTranslationsList)t.System.DiagnosticTranslations).Import(t.PathOf("in.csv"), new ErrorContext());
       SearchResults results = new SearchResults();
 
       Assert.True(t.System.Search("pump", HowToSearch.Contains, SearchOptions.None, results));
