@@ -50,19 +50,20 @@ namespace QuataTro.Config.Tests
       return (DiagnosticTranslationsList)system.DiagnosticTranslations;
     }
 
-    private string Csv(params string[] rows)
+    /// <summary>
+    /// Imports three good rows: VPRO 10 in both languages, VPRO 11 in German only, COMMON 1 in both.
+    /// </summary>
+    private void ImportGood()
     {
-      string file = t.PathOf("in.csv");
-      File.WriteAllLines(file, new[] { "# translations", "Type,MessageId,English," + de + "," + fr }.Concat(rows));
-      return file;
-    }
-
-    private int ImportGood(ErrorContext errors = null)
-    {
-      return Translations(t.System).Import(Csv(
+      File.WriteAllLines(t.PathOf("in.csv"), new[]
+      {
+        "# translations",
+        "Type,MessageId,English," + de + "," + fr,
         "VPRO,10,\"Trip at {0}, limit {1}\",\"Auslösung bei {0}, Grenze {1}\",\"Déclenché à {0}, limite {1}\"",
         "VPRO,11,Relay {0} open,Relais {0} offen,",
-        "COMMON,1,Power supply {0} failed,Netzteil {0} ausgefallen,Alimentation {0} en panne"), errors ?? new ErrorContext());
+        "COMMON,1,Power supply {0} failed,Netzteil {0} ausgefallen,Alimentation {0} en panne",
+      });
+      Translations(t.System).Import(t.PathOf("in.csv"), new ErrorContext());
     }
 
     private static string[] Reports(ErrorContext errors)
