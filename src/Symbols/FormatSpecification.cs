@@ -79,7 +79,7 @@ namespace QuataTro.Config.Symbols
 
     public override bool ImportXmlElement(IXmlTextReaderEx reader)
     {
-      return ImportChild(reader, m_Enumerations);
+      return ImportChild(reader, this, m_Enumerations);
     }
 
     public override void ExportXmlAttributes(IXmlTextWriterEx writer)

@@ -23,7 +23,7 @@ namespace QuataTro.Config.Symbols
 
     public override bool ImportXmlElement(IXmlTextReaderEx reader)
     {
-      return ImportChild(reader, m_Specifications);
+      return ImportChild(reader, this, m_Specifications);
     }
   }
 }

@@ -72,19 +72,7 @@ namespace QuataTro.Config.Symbols
       {
         return null;
       }
-      if (index + 1 == loc.Count)
-      {
-        return this;
-      }
-      foreach (SymbolItem child in Children)
-      {
-        ILocatable found = child.Find(loc, index + 1);
-        if (found != null)
-        {
-          return found;
-        }
-      }
-      return null;
+      return index + 1 == loc.Count ? this : FindAmong(Children, loc, index + 1);
     }
 
     /// <summary>
@@ -100,11 +88,7 @@ namespace QuataTro.Config.Symbols
         results.Add(this);
         found = true;
       }
-      foreach (SymbolItem child in Children)
-      {
-        found |= child.Search(searchText, howTo, options, results);
-      }
-      return found;
+      return SearchAmong(Children, searchText, howTo, options, results) || found;
     }
 
     /// <summary>
@@ -151,16 +135,45 @@ namespace QuataTro.Config.Symbols
     #endregion
 
     /// <summary>
+    /// The item at the given level of the locator among the items, or one that item holds.
+    /// </summary>
+    internal static ILocatable FindAmong(IEnumerable<SymbolItem> items, Locator loc, int index)
+    {
+      foreach (SymbolItem item in items)
+      {
+        ILocatable found = item.Find(loc, index);
+        if (found != null)
+        {
+          return found;
+        }
+      }
+      return null;
+    }
+
+    /// <summary>
+    /// Searches each of the items; true when any matched.
+    /// </summary>
+    internal static bool SearchAmong(IEnumerable<SymbolItem> items, string searchText, HowToSearch howTo, SearchOptions options, SearchResults results)
+    {
+      bool found = false;
+      foreach (SymbolItem item in items)
+      {
+        found |= item.Search(searchText, howTo, options, results);
+      }
+      return found;
+    }
+
+    /// <summary>
     /// Reads a child element of the given type into the list when the reader stands on one.
     /// </summary>
-    protected bool ImportChild<T>(IXmlTextReaderEx reader, List<T> children) where T : SymbolItem, new()
+    internal static bool ImportChild<T>(IXmlTextReaderEx reader, ILocatable parent, List<T> children) where T : SymbolItem, new()
     {
       if (reader.Name != typeof(T).Name)
       {
         return false;
       }
       T child = new T();
-      child.Parent = this;
+      child.Parent = parent;
       reader.Import(child);
       children.Add(child);
       return true;

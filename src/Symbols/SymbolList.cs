@@ -90,29 +90,12 @@ namespace QuataTro.Config.Symbols
       {
         return null;
       }
-      if (index + 1 == loc.Count)
-      {
-        return this;
-      }
-      foreach (T item in m_Items)
-      {
-        ILocatable found = item.Find(loc, index + 1);
-        if (found != null)
-        {
-          return found;
-        }
-      }
-      return null;
+      return index + 1 == loc.Count ? this : SymbolItem.FindAmong(m_Items, loc, index + 1);
     }
 
     public bool Search(string searchText, HowToSearch howTo, SearchOptions options, SearchResults results)
     {
-      bool found = false;
-      foreach (T item in m_Items)
-      {
-        found |= item.Search(searchText, howTo, options, results);
-      }
-      return found;
+      return SymbolItem.SearchAmong(m_Items, searchText, howTo, options, results);
     }
 
     public bool Replace(string toBeReplaced, string toReplaceWith, HowToSearch howTo, SearchOptions options, SearchResults results, out IUndoRecord undoRecord, out ChangeEffectLevel changeEffect)
@@ -132,15 +115,7 @@ namespace QuataTro.Config.Symbols
 
     public bool ImportXmlElement(IXmlTextReaderEx reader)
     {
-      if (reader.Name != typeof(T).Name)
-      {
-        return false;
-      }
-      T item = new T();
-      item.Parent = this;
-      reader.Import(item);
-      m_Items.Add(item);
-      return true;
+      return SymbolItem.ImportChild(reader, this, m_Items);
     }
 
     public virtual void ExportXmlAttributes(IXmlTextWriterEx writer)
