@@ -34,6 +34,7 @@ namespace QuataTro.Config.Tests
         s.SecondaryAlarmServer = "C2";
         s.LastUsedMarkVProducerId = 17;
         ((QuataTro.Config.SystemConfig.Group)s.AddGroup("Boilers")).AddGroup("Feed");
+        s.AddNetwork(s.GetComponentDescriptor("PDH", ComponentType.Network));
         s.UsersAndRoles.Roles.Add("Operators");
         ((LogonSecurity)s.UsersAndRoles).Save();
         File.WriteAllText(t.PathOf("HmiResources.xml"),
@@ -60,6 +61,7 @@ namespace QuataTro.Config.Tests
         Assert.Equal("C2", r.SecondaryAlarmServer);
         Assert.Equal(17u, r.LastUsedMarkVProducerId);
         Assert.NotNull(r.FindGroup(@"Plant1\Boilers\Feed"));
+        Assert.Equal(NetworkScope.Plant, ((QuataTro.Config.SystemConfig.NetworkList)r.Networks)["PDH"].Scope);
         Assert.NotNull(r.UsersAndRoles.Roles["Operators"]);
         Assert.True(r.HmiResources.Contains("Boiler"));
         Assert.Contains("Plant1.tcw", r.ConfigFiles);
