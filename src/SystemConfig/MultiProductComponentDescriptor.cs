@@ -22,6 +22,7 @@ namespace QuataTro.Config.SystemConfig
             Name = name;
             ComponentType = componentType;
             ComponentCategory = componentCategory;
+            Application = Automation.ControllerApplication.Unknown.ToString();
 
 			// Runs after ComponentType is set, because the scan picks its install directory from
 			// it. It throws when that directory is missing.

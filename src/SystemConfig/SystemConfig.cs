@@ -3244,6 +3244,7 @@ namespace QuataTro.Config.SystemConfig
         case ComponentType.ICS_Debug:
         case ComponentType.SimplexPanelMarkVIe:
         case ComponentType.WorkstationPd:
+        case ComponentType.Workstation:
         case ComponentType.Controller:
           try
           {

@@ -23,26 +23,19 @@ namespace QuataTro.Util
     /// </summary>
     public const string VersionsFileName = "versioninstalled.xml";
 
-    private static string s_InstallDirectory;
-
     /// <summary>
-    /// The folder the tool's products are installed in: the one set here, else the one the
-    /// environment variable QUATATRO_INSTALL_DIR names, else the folder of this library.
+    /// The folder the tool's products are installed in: the one the environment variable
+    /// QUATATRO_INSTALL_DIR names, else the folder of this library.
     /// </summary>
     public static string InstallDirectory
     {
       get
       {
-        if (!string.IsNullOrEmpty(s_InstallDirectory))
-        {
-          return s_InstallDirectory;
-        }
         string fromEnvironment = Environment.GetEnvironmentVariable("QUATATRO_INSTALL_DIR");
         return string.IsNullOrEmpty(fromEnvironment)
           ? Path.GetDirectoryName(typeof(InstallInfo).Assembly.Location)
           : fromEnvironment;
       }
-      set { s_InstallDirectory = value; }
     }
 
     /// <summary>
@@ -95,7 +88,7 @@ namespace QuataTro.Util
     }
 
     /// <summary>
-    /// The folder of the EX2100 static exciter products, one folder a product type.
+    /// The folder of the EX2100ST products, one folder a product type.
     /// </summary>
     public static string EX2100STDirectory
     {
@@ -103,7 +96,7 @@ namespace QuataTro.Util
     }
 
     /// <summary>
-    /// The folder of the LS2100 static starter products.
+    /// The folder of the LS2100 products.
     /// </summary>
     public static string LS2100Directory
     {
@@ -111,7 +104,7 @@ namespace QuataTro.Util
     }
 
     /// <summary>
-    /// The folder of the power conversion (drive) products.
+    /// The folder of the power conversion products.
     /// </summary>
     public static string PowerConversionDirectory
     {
@@ -119,7 +112,7 @@ namespace QuataTro.Util
     }
 
     /// <summary>
-    /// The folder of the EX2100e exciter products.
+    /// The folder of the EX2100e products.
     /// </summary>
     public static string EX2100eDirectory
     {
@@ -127,7 +120,7 @@ namespace QuataTro.Util
     }
 
     /// <summary>
-    /// The folder of the LS2100e static starter products.
+    /// The folder of the LS2100e products.
     /// </summary>
     public static string LS2100eDirectory
     {

@@ -80,7 +80,7 @@ namespace QuataTro.Config.Device
 
     #region IXmlSerialize Members
 
-    public bool ImportXmlElement(IXmlTextReaderEx reader)
+    public virtual bool ImportXmlElement(IXmlTextReaderEx reader)
     {
       if (reader.Name == "Protection")
       {
@@ -90,7 +90,7 @@ namespace QuataTro.Config.Device
       return false;
     }
 
-    public void ExportXmlElements(IXmlTextWriterEx writer)
+    public virtual void ExportXmlElements(IXmlTextWriterEx writer)
     {
       writer.Export(m_Protection, "Protection", true);
     }

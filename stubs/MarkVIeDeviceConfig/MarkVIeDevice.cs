@@ -1,6 +1,6 @@
-// Stand-in for the controller editor's MarkVIe device, which is not rebuilt here: read from a
-// device's Device.xml, it gives the LAN modules of its distributed I/O.
-using System;
+// Stand-in for the controller editor's MarkVIe device, which SystemConfig creates by name from this
+// plug-in assembly: kept as the other device stand-ins keep theirs, its Device.xml also gives the
+// LAN modules of its distributed I/O.
 using QuataTro.Automation;
 
 namespace QuataTro.Config.Device
@@ -9,7 +9,7 @@ namespace QuataTro.Config.Device
   /// A MarkVIe controller as its Device.xml holds it: the root element MarkVIeDevice with a
   /// DistributedIO element of LanModule elements (stand-in).
   /// </summary>
-  public class MarkVIeDevice : IMarkVIeDevice, IControllerDevice, IXmlSerialize, IDisposable
+  public class MarkVIeDevice : DeviceBase, IMarkVIeDevice, IControllerDevice
   {
     public const string XmlElementName = "MarkVIeDevice";
 
@@ -20,7 +20,13 @@ namespace QuataTro.Config.Device
     /// The diagnostics check makes an empty device, passing neither the system nor a name.
     /// </summary>
     public MarkVIeDevice(ISystem system, string name)
+      : base(system, name)
     {
+    }
+
+    public override ComponentType DeviceType
+    {
+      get { return ComponentType.MarkVIe; }
     }
 
     public string Application
@@ -36,35 +42,33 @@ namespace QuataTro.Config.Device
     /// <summary>
     /// Every read starts from empty I/O, as one device object reads one Device.xml after another.
     /// </summary>
-    public void ImportXmlAttributes(IXmlTextReaderEx reader)
+    public override void ImportXmlAttributes(IXmlTextReaderEx reader)
     {
       m_DistributedIO = new DistributedIO();
+      base.ImportXmlAttributes(reader);
       m_Application = reader.AttrToString("Application");
     }
 
-    public bool ImportXmlElement(IXmlTextReaderEx reader)
+    public override bool ImportXmlElement(IXmlTextReaderEx reader)
     {
       if (reader.Name != "DistributedIO")
       {
-        return false;
+        return base.ImportXmlElement(reader);
       }
       reader.Import(m_DistributedIO);
       return true;
     }
 
-    public void ExportXmlAttributes(IXmlTextWriterEx writer)
+    public override void ExportXmlAttributes(IXmlTextWriterEx writer)
     {
+      base.ExportXmlAttributes(writer);
       writer.WriteAttr("Application", m_Application);
     }
 
-    public void ExportXmlElements(IXmlTextWriterEx writer)
+    public override void ExportXmlElements(IXmlTextWriterEx writer)
     {
+      base.ExportXmlElements(writer);
       writer.Export(m_DistributedIO, "DistributedIO");
-    }
-
-    public void Dispose()
-    {
-      m_DistributedIO = new DistributedIO();
     }
   }
 }

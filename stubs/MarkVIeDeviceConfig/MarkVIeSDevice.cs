@@ -16,5 +16,10 @@ namespace QuataTro.Config.Device
       : base(system, name)
     {
     }
+
+    public override ComponentType DeviceType
+    {
+      get { return ComponentType.MarkVIeS; }
+    }
   }
 }

@@ -9,28 +9,22 @@ using QuataTro.Automation;
 using QuataTro.Config.SystemConfig;
 using QuataTro.Sdi;
 using QuataTro.Sdi.Workstation;
+using QuataTro.Util;
 
 namespace QuataTro.WorkstationST
 {
   /// <summary>
   /// Moves HMI screen files to workstations and reads the status of their screen files. Only this
   /// machine's addresses are served: the master's screen folder is the fully qualified path given,
-  /// and a workstation keeps its screens in the folder WorkstationScreenFolder names.
+  /// and a workstation keeps its screens in a folder named after its address, under the folder the
+  /// environment variable ScreenFolderVariable names, else WorkstationScreens in the user's
+  /// settings folder.
   /// </summary>
   public class WorkstationFileClient
   {
-    private static string s_WorkstationScreenFolder;
+    public const string ScreenFolderVariable = "QUATATRO_WORKSTATION_SCREENS";
 
     private string m_ErrorString = "";
-
-    /// <summary>
-    /// The folder of this machine in which the workstations served from it keep their HMI screens.
-    /// </summary>
-    public static string WorkstationScreenFolder
-    {
-      get { return s_WorkstationScreenFolder; }
-      set { s_WorkstationScreenFolder = value; }
-    }
 
     /// <summary>
     /// Why the last call failed; empty after a call that succeeded.
@@ -52,12 +46,12 @@ namespace QuataTro.WorkstationST
       foreach (DictionaryEntry entry in devIpAndFileList)
       {
         SdiWorkstationSTClient client = Connect((string)entry.Key);
-        string folder = client == null ? null : ScreenFolderOf((string)entry.Key);
-        if (folder == null)
+        if (client == null)
         {
           errors.Add(m_ErrorString);
           continue;
         }
+        string folder = ScreenFolderOf((string)entry.Key);
         foreach (string file in (StringCollection)entry.Value)
         {
           if (!client.WriteFileFullyQualified(file, Path.Combine(folder, Path.GetFileName(file)), false, false, null))
@@ -112,8 +106,7 @@ namespace QuataTro.WorkstationST
       string error = "";
       foreach (DictionaryEntry device in devIpAndFileList)
       {
-        string folder = ScreenFolderOf((string)device.Key);
-        HmiScreenFileStatusListCmmdData local = folder == null ? null : GetWorkstationFileData((string)device.Key, folder, hmiSysScreens);
+        HmiScreenFileStatusListCmmdData local = GetWorkstationFileData((string)device.Key, ScreenFolderOf((string)device.Key), hmiSysScreens);
         if (local == null)
         {
           error = m_ErrorString;
@@ -153,17 +146,16 @@ namespace QuataTro.WorkstationST
     }
 
     /// <summary>
-    /// The folder in which the workstation at the address keeps its screens, or null, with
-    /// ErrorString set, when no folder is set.
+    /// The folder in which the workstation at the address keeps its screens.
     /// </summary>
-    private string ScreenFolderOf(string wsIpAddr)
+    private static string ScreenFolderOf(string wsIpAddr)
     {
-      if (string.IsNullOrEmpty(WorkstationScreenFolder))
+      string root = Environment.GetEnvironmentVariable(ScreenFolderVariable);
+      if (string.IsNullOrEmpty(root))
       {
-        m_ErrorString = Format(SdiWorkstationResources.NoScreenFolder, wsIpAddr);
-        return null;
+        root = Path.Combine(SettingsObject.SettingsFolder, "WorkstationScreens");
       }
-      return WorkstationScreenFolder;
+      return Path.Combine(root, wsIpAddr);
     }
 
     private static string Format(string format, object arg)

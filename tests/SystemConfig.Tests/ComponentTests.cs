@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using QuataTro.Automation;
 using QuataTro.Config.SystemConfig;
 using QuataTro.InternalInterfaces;
@@ -50,14 +51,14 @@ namespace QuataTro.Config.Tests
         Directory.CreateDirectory(Path.GetDirectoryName(file));
         File.WriteAllText(file, files[i, 1]);
       }
-      InstallInfo.InstallDirectory = install;
+      Environment.SetEnvironmentVariable("QUATATRO_INSTALL_DIR", install);
       try
       {
         action();
       }
       finally
       {
-        InstallInfo.InstallDirectory = null;
+        Environment.SetEnvironmentVariable("QUATATRO_INSTALL_DIR", null);
       }
     }
 
@@ -83,19 +84,23 @@ namespace QuataTro.Config.Tests
       }
     }
 
-    [Fact]
-    public void DeviceIsWrittenOpenedAndSharedByReferrers()
+    [Theory]
+    [InlineData(ComponentType.Controller)]
+    [InlineData(ComponentType.MarkVIe)]
+    [InlineData(ComponentType.WorkstationPd)]
+    [InlineData(ComponentType.Workstation)]
+    public void DeviceIsWrittenOpenedSharedRenamedAndReopened(ComponentType type)
     {
       using (TestSystem t = new TestSystem())
       {
         SystemConfig.SystemConfig sys = t.System;
         ISystemInternal internals = sys;
-        IDevice added = AddSavedDevice(sys, "C1", ComponentType.Controller);
+        IDevice added = AddSavedDevice(sys, "C1", type);
         Assert.True(File.Exists(t.PathOf("C1", "Device.xml")));
 
         IDevice opened = sys.OpenDevice("C1", null);
         Assert.NotSame(added, opened);
-        Assert.Equal(ComponentType.Controller, opened.DeviceType);
+        Assert.Equal(type, opened.DeviceType);
         Assert.Equal("C1", internals.LoadDeviceAttributes("C1", null).Name);
 
         object first = new object();
@@ -107,6 +112,17 @@ namespace QuataTro.Config.Tests
         Assert.True(internals.ReleaseComponent(shared, second));
         Assert.False(internals.IsComponentCurrentlyLoaded("C1"));
         Assert.False(internals.ReleaseComponent(shared, second));
+
+        ((DeviceInfo)sys.Devices["C1"]).Rename("C2");
+        AddSavedDevice(sys, "C3", type);
+        Assert.True(sys.DeleteDevice("C3"));
+        sys.Save();
+        using (SystemConfig.SystemConfig reopened = t.Open())
+        {
+          Assert.True(reopened.Open());
+          Assert.Equal(type, Assert.Single(reopened.Devices.Cast<IDeviceInfo>()).DeviceType);
+          Assert.Equal(type, reopened.OpenDevice("C2", null).DeviceType);
+        }
       }
     }
 
@@ -375,6 +391,8 @@ namespace QuataTro.Config.Tests
 
         Assert.True(sys.DeleteTool("T2"));
         Assert.Empty(sys.Tools);
+        ((SystemComponent)sys.AddTool(sys.GetComponentDescriptor("D1", ComponentType.SoftwareDataBase))).Save();
+        Assert.Equal(ComponentType.SoftwareDataBase, sys.OpenTool("D1", null).ToolType);
         AssertRefused(ExceptionResources.ToolDoesNotExist, () => sys.OpenTool("T2", null));
       }
     }

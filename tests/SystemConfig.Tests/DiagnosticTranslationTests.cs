@@ -23,7 +23,7 @@ namespace QuataTro.Config.Tests
 
     public DiagnosticTranslationTests()
     {
-      InstallInfo.InstallDirectory = t.PathOf("install");
+      Environment.SetEnvironmentVariable("QUATATRO_INSTALL_DIR", t.PathOf("install"));
       Product("PackA", "COMMON,1,Power supply {0} failed", "VPRO,10,\"Trip at {0}, limit {1}\"", "VPRO,11,Relay {0} open", "VPRO,12,Valve {0} stuck");
       Product("PackB", "MarkVIe,5,Controller {0} offline");
       t.System.PrimaryLanguage = new CultureInfo("de");
@@ -33,7 +33,7 @@ namespace QuataTro.Config.Tests
     public void Dispose()
     {
       t.Dispose();
-      InstallInfo.InstallDirectory = null;
+      Environment.SetEnvironmentVariable("QUATATRO_INSTALL_DIR", null);
       Symbol.PrimaryLanguage = CultureInfo.GetCultureInfo("en");
       Symbol.AlternateLanguage = null;
     }

@@ -37,7 +37,6 @@ namespace QuataTro.Config.Tests
 
     public void Dispose()
     {
-      WorkstationFileClient.WorkstationScreenFolder = null;
       m_Test.Dispose();
     }
 
@@ -59,7 +58,7 @@ namespace QuataTro.Config.Tests
     /// </summary>
     private IDevice AddWorkstation(string name, string network = null, string address = null)
     {
-      IDevice workstation = Sys.AddDevice(new ComponentDescriptor(name, ComponentType.Workstation, ComponentCategory.Device));
+      IDevice workstation = Sys.AddDevice(Sys.GetComponentDescriptor(name, ComponentType.Workstation));
       if (address != null)
       {
         EgdGuiDevice gui = new EgdGuiDevice();
@@ -275,14 +274,15 @@ namespace QuataTro.Config.Tests
       Write(Local("HmiScreens", "A.scr"), "aaa");
       Write(Local("HmiScreens", "B.scr"), "bb");
       Sys.PublishHmiScreenFiles(null, null);
-      WorkstationFileClient.WorkstationScreenFolder = m_Test.PathOf("WS1Screens");
-      Write(m_Test.PathOf("WS1Screens", "C.scr"), "c");
+      // WS1 keeps its screens in the folder of its address under the user's settings.
+      string ws1Screens = Path.Combine(TestSystem.Variable("QUATATRO_SETTINGS_DIR"), "WorkstationScreens", ThisMachine);
+      Write(Path.Combine(ws1Screens, "C.scr"), "c");
 
       IDictionary downloads = new ListDictionary();
       downloads.Add(ThisMachine, new StringCollection { OnMaster("HmiScreens", "A.scr") });
       downloads.Add(OtherMachine, new StringCollection { OnMaster("HmiScreens", "B.scr") });
       Assert.Single(Sys.DownloadHmiScreenFiles(downloads));
-      Assert.Equal("aaa", File.ReadAllText(m_Test.PathOf("WS1Screens", "A.scr")));
+      Assert.Equal("aaa", File.ReadAllText(Path.Combine(ws1Screens, "A.scr")));
 
       // C has no local file to publish; WS2 has no address and is skipped with a warning.
       Sys.UpdateHmiSysScreenData();
@@ -299,10 +299,10 @@ namespace QuataTro.Config.Tests
       Assert.Equal(3, a.SizeLocal);
 
       string error;
-      IHmiScreenFileStatusListCmmdData data = Sys.GetWorkstationFileData(ThisMachine, m_Test.PathOf("WS1Screens"), Sys.HmiSysScreens, out error);
+      IHmiScreenFileStatusListCmmdData data = Sys.GetWorkstationFileData(ThisMachine, ws1Screens, Sys.HmiSysScreens, out error);
       Assert.Equal(1, data.FileSize("C.scr"));
       Assert.Equal(DateTime.MinValue, data.FileDate("B.scr"));
-      Assert.Null(Sys.GetWorkstationFileData(OtherMachine, m_Test.PathOf("WS1Screens"), Sys.HmiSysScreens, out error));
+      Assert.Null(Sys.GetWorkstationFileData(OtherMachine, ws1Screens, Sys.HmiSysScreens, out error));
       Assert.Contains(OtherMachine, error);
     }
 

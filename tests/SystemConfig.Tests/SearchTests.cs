@@ -18,7 +18,7 @@ namespace QuataTro.Config.Tests
     public void Dispose()
     {
       t.Dispose();
-      InstallInfo.InstallDirectory = null;
+      Environment.SetEnvironmentVariable("QUATATRO_INSTALL_DIR", null);
     }
 
     private void Write(string file, string xml)
@@ -64,7 +64,7 @@ namespace QuataTro.Config.Tests
       t.System.SoundListContainer.Open();
       t.System.UsersAndRoles.Users.Add("pumpman");
       t.System.UsersAndRoles.Users.Add("fireman");
-      InstallInfo.InstallDirectory = t.PathOf("install");
+      Environment.SetEnvironmentVariable("QUATATRO_INSTALL_DIR", t.PathOf("install"));
       Directory.CreateDirectory(t.PathOf("install"));
       Write("install/" + DiagnosticAlarmsHelper.DiagnosticsFileName, "Type,MessageId,English\nVPRO,10,Pump {0} tripped\nVPRO,11,Fire");
       Write("in.csv", "Type,MessageId,English\nVPRO,10,Pump {0} tripped\nVPRO,11,Fire");
