@@ -107,23 +107,6 @@ namespace QuataTro.Config.Symbols
       m_IsIntrinsic = reader.HasAttribute("IsIntrinsic") && reader.AttrToBoolean();
     }
 
-    public override void ExportXmlAttributes(IXmlTextWriterEx writer)
-    {
-      base.ExportXmlAttributes(writer);
-      writer.WriteAttr("AckBackgroundColor", m_AckBackgroundColor);
-      writer.WriteAttr("AckForegroundColor", m_AckForegroundColor);
-      writer.WriteAttr("AlarmBackgroundColor", m_AlarmBackgroundColor);
-      writer.WriteAttr("AlarmForegroundColor", m_AlarmForegroundColor);
-      writer.WriteAttr("NormalBackgroundColor", m_NormalBackgroundColor);
-      writer.WriteAttr("NormalForegroundColor", m_NormalForegroundColor);
-      writer.WriteAttr("BlinkBackgroundColor", m_BlinkBackgroundColor);
-      writer.WriteAttr("BlinkForegroundColor", m_BlinkForegroundColor);
-      writer.WriteAttr("BlinkEnabled", m_BlinkEnabled);
-      writer.WriteAttr("Priority", m_Priority);
-      writer.WriteAttr("SoundReference", m_SoundReference);
-      writer.WriteAttr("IsIntrinsic", m_IsIntrinsic);
-    }
-
     #endregion
   }
 }

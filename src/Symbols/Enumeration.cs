@@ -22,11 +22,5 @@ namespace QuataTro.Config.Symbols
       base.ImportXmlAttributes(reader);
       m_Value = reader.AttrToString("Value");
     }
-
-    public override void ExportXmlAttributes(IXmlTextWriterEx writer)
-    {
-      base.ExportXmlAttributes(writer);
-      writer.WriteAttr("Value", m_Value);
-    }
   }
 }

@@ -82,16 +82,6 @@ namespace QuataTro.Config.Symbols
       return ImportChild(reader, this, m_Enumerations);
     }
 
-    public override void ExportXmlAttributes(IXmlTextWriterEx writer)
-    {
-      base.ExportXmlAttributes(writer);
-      writer.WriteAttr("MeasurementSystem", m_MeasurementSystem);
-      writer.WriteAttr("Units", m_UnitsDisplayString);
-      writer.WriteAttr("EngineeringMin", m_EngineeringMin.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
-      writer.WriteAttr("EngineeringMax", m_EngineeringMax.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
-      writer.WriteAttr("Precision", m_Precision);
-    }
-
     #endregion
   }
 }

@@ -46,11 +46,5 @@ namespace QuataTro.Config.Symbols
       m_SdbMeasurementSystem1 = reader.AttrToString("SdbMeasurementSystem1");
       m_SdbMeasurementSystem2 = reader.AttrToString("SdbMeasurementSystem2");
     }
-
-    public override void ExportXmlAttributes(IXmlTextWriterEx writer)
-    {
-      writer.WriteAttr("SdbMeasurementSystem1", m_SdbMeasurementSystem1);
-      writer.WriteAttr("SdbMeasurementSystem2", m_SdbMeasurementSystem2);
-    }
   }
 }

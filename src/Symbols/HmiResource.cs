@@ -19,11 +19,5 @@ namespace QuataTro.Config.Symbols
       base.ImportXmlAttributes(reader);
       m_IsIntrinsic = reader.HasAttribute("IsIntrinsic") && reader.AttrToBoolean();
     }
-
-    public override void ExportXmlAttributes(IXmlTextWriterEx writer)
-    {
-      base.ExportXmlAttributes(writer);
-      writer.WriteAttr("IsIntrinsic", m_IsIntrinsic);
-    }
   }
 }

@@ -32,12 +32,5 @@ namespace QuataTro.Config.Symbols
       }
       m_WaveFile = reader.AttrToString("WaveFile");
     }
-
-    public override void ExportXmlAttributes(IXmlTextWriterEx writer)
-    {
-      base.ExportXmlAttributes(writer);
-      writer.WriteAttr("SoundType", m_SoundType);
-      writer.WriteAttr("WaveFile", m_WaveFile);
-    }
   }
 }
