@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -46,31 +45,6 @@ namespace QuataTro.Util
         }
       }
       return new StandardValuesCollection(languages);
-    }
-
-    public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
-    {
-      return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
-    }
-
-    public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
-    {
-      string name = value as string;
-      if (name != null)
-      {
-        return name.Length == 0 ? null : CultureInfo.GetCultureInfo(name);
-      }
-      return base.ConvertFrom(context, culture, value);
-    }
-
-    public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
-    {
-      if (destinationType == typeof(string))
-      {
-        CultureInfo language = value as CultureInfo;
-        return language == null ? string.Empty : language.Name;
-      }
-      return base.ConvertTo(context, culture, value, destinationType);
     }
   }
 }
