@@ -7,19 +7,11 @@ namespace QuataTro.Config
   /// </summary>
   public class RootProtection : Protection
   {
-    private readonly ISystem m_System;
-
+    /// <summary>
+    /// SystemConfig passes the system it protects; nothing reads it back, so it is not kept.
+    /// </summary>
     public RootProtection(ISystem system)
     {
-      m_System = system;
-    }
-
-    /// <summary>
-    /// The system protected.
-    /// </summary>
-    public ISystem System
-    {
-      get { return m_System; }
     }
   }
 }

@@ -8,19 +8,12 @@ namespace QuataTro.Automation
   [AttributeUsage(AttributeTargets.Class)]
   public class PrimaryInterfaceAttribute : Attribute
   {
-    private readonly Type m_PrimaryInterface;
-
+    /// <summary>
+    /// Marks the class with the interface callers use; nothing reads the interface back, so it is
+    /// not kept.
+    /// </summary>
     public PrimaryInterfaceAttribute(Type primaryInterface)
     {
-      m_PrimaryInterface = primaryInterface;
-    }
-
-    /// <summary>
-    /// The interface callers use.
-    /// </summary>
-    public Type PrimaryInterface
-    {
-      get { return m_PrimaryInterface; }
     }
   }
 }

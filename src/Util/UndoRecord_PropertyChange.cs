@@ -54,24 +54,17 @@ namespace QuataTro.Util
 
     #region private data
 
-    private readonly object m_Target;
     private readonly string m_Description;
     private readonly List<ChangedValue> m_Changes = new List<ChangedValue>();
 
     #endregion
 
+    /// <summary>
+    /// Takes the object whose properties changed; nothing reads it back, so it is not kept.
+    /// </summary>
     public UndoRecord_PropertyChange(object target, string description)
     {
-      m_Target = target;
       m_Description = description;
-    }
-
-    /// <summary>
-    /// The object whose properties changed.
-    /// </summary>
-    public object Target
-    {
-      get { return m_Target; }
     }
 
     public string Description
