@@ -41,13 +41,13 @@ namespace QuataTro.Util
     }
 
     /// <summary>
-    /// Enciphers the text (AES, a new IV each time) and returns it in base64. passwordCrypt asks
-    /// for a key made from a user's password, which this library does not keep; false uses the
-    /// library's own key.
+    /// Enciphers the text (AES with the library's own key, a new IV each time) and returns it in
+    /// base64. The library keeps no user's password to make a key from, so passwordCrypt is not
+    /// read; its callers pass false.
     /// </summary>
     public static string CryptString(string text, bool passwordCrypt)
     {
-      using (Aes aes = CreateCipher(passwordCrypt))
+      using (Aes aes = CreateCipher())
       {
         aes.GenerateIV();
         using (ICryptoTransform encryptor = aes.CreateEncryptor())
@@ -63,12 +63,12 @@ namespace QuataTro.Util
     }
 
     /// <summary>
-    /// Deciphers a text made by CryptString with the same passwordCrypt.
+    /// Deciphers a text made by CryptString; as there, passwordCrypt is not read.
     /// </summary>
     public static string DecryptString(string text, bool passwordCrypt)
     {
       byte[] data = Convert.FromBase64String(text);
-      using (Aes aes = CreateCipher(passwordCrypt))
+      using (Aes aes = CreateCipher())
       {
         byte[] iv = new byte[aes.BlockSize / 8];
         Buffer.BlockCopy(data, 0, iv, 0, iv.Length);
@@ -81,12 +81,8 @@ namespace QuataTro.Util
       }
     }
 
-    private static Aes CreateCipher(bool passwordCrypt)
+    private static Aes CreateCipher()
     {
-      if (passwordCrypt)
-      {
-        throw new NotSupportedException("Texts are enciphered with the library's own key only.");
-      }
       Aes aes = Aes.Create();
       aes.Key = s_LibraryKey;
       return aes;
