@@ -13,7 +13,7 @@ namespace QuataTro.Config
   {
     #region private data
 
-    private readonly Dictionary<AccessRight, string> m_PasswordHashes = new Dictionary<AccessRight, string>();
+    private Dictionary<AccessRight, string> m_PasswordHashes = new Dictionary<AccessRight, string>();
     private bool m_PasswordsValid = true;
     private bool m_Enabled = true;
 
@@ -136,7 +136,7 @@ namespace QuataTro.Config
     private class ProtectionDisabler : IDisposable
     {
       private Protection m_Protection;
-      private readonly bool m_WasEnabled;
+      private bool m_WasEnabled;
 
       public ProtectionDisabler(Protection protection)
       {

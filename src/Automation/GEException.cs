@@ -13,7 +13,7 @@ namespace QuataTro.Automation
   {
     #region private data
 
-    private readonly string m_ExceptionBaseText;
+    private string m_ExceptionBaseText;
 
     #endregion
 

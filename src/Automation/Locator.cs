@@ -11,7 +11,7 @@ namespace QuataTro.Automation
   {
     #region private data
 
-    private readonly List<string> m_IDs = new List<string>();
+    private List<string> m_IDs = new List<string>();
 
     #endregion
 

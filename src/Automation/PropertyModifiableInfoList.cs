@@ -7,7 +7,7 @@ namespace QuataTro.Automation
   /// </summary>
   public class PropertyModifiableInfoList
   {
-    private readonly Dictionary<string, PropertyModifiableInfo> m_Infos = new Dictionary<string, PropertyModifiableInfo>();
+    private Dictionary<string, PropertyModifiableInfo> m_Infos = new Dictionary<string, PropertyModifiableInfo>();
 
     /// <summary>
     /// Adds or replaces the information of one property.

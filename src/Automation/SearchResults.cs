@@ -11,7 +11,7 @@ namespace QuataTro.Automation
   {
     #region private data
 
-    private readonly List<ILocatable> m_Found = new List<ILocatable>();
+    private List<ILocatable> m_Found = new List<ILocatable>();
 
     #endregion
 

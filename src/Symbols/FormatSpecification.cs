@@ -17,7 +17,7 @@ namespace QuataTro.Config.Symbols
     private double m_EngineeringMin;
     private double m_EngineeringMax;
     private int m_Precision;
-    private readonly List<Enumeration> m_Enumerations = new List<Enumeration>();
+    private List<Enumeration> m_Enumerations = new List<Enumeration>();
 
     #endregion
 

@@ -9,7 +9,7 @@ namespace QuataTro.Config.Symbols
   /// </summary>
   public class FormatSpecificationSet : SymbolItem, IFormatSpecificationSet
   {
-    private readonly List<FormatSpecification> m_Specifications = new List<FormatSpecification>();
+    private List<FormatSpecification> m_Specifications = new List<FormatSpecification>();
 
     protected override IEnumerable<SymbolItem> Children
     {

@@ -8,19 +8,19 @@ namespace QuataTro.Config.Symbols
   /// </summary>
   public static class Symbol
   {
-    private static CultureInfo s_PrimaryLanguage = CultureInfo.GetCultureInfo("en");
-    private static CultureInfo s_AlternateLanguage;
+    private static CultureInfo m_PrimaryLanguage = CultureInfo.GetCultureInfo("en");
+    private static CultureInfo m_AlternateLanguage;
 
     public static CultureInfo PrimaryLanguage
     {
-      get { return s_PrimaryLanguage; }
-      set { s_PrimaryLanguage = value; }
+      get { return m_PrimaryLanguage; }
+      set { m_PrimaryLanguage = value; }
     }
 
     public static CultureInfo AlternateLanguage
     {
-      get { return s_AlternateLanguage; }
-      set { s_AlternateLanguage = value; }
+      get { return m_AlternateLanguage; }
+      set { m_AlternateLanguage = value; }
     }
   }
 }

@@ -14,9 +14,9 @@ namespace QuataTro.Config.Symbols
   {
     #region private data
 
-    private readonly ISystem m_System;
-    private readonly string m_FileName;
-    private readonly List<T> m_Items = new List<T>();
+    private ISystem m_System;
+    private string m_FileName;
+    private List<T> m_Items = new List<T>();
 
     #endregion
 

@@ -10,7 +10,7 @@ namespace QuataTro.Config.SystemConfig
   /// </summary>
   public class NetworkList : INetworkList
   {
-    private readonly List<Network> m_Networks = new List<Network>();
+    private List<Network> m_Networks = new List<Network>();
 
     public void Add(Network network)
     {

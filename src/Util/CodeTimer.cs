@@ -8,8 +8,8 @@ namespace QuataTro.Util
   /// </summary>
   public class CodeTimer : IDisposable
   {
-    private readonly string m_Name;
-    private readonly Stopwatch m_Watch = Stopwatch.StartNew();
+    private string m_Name;
+    private Stopwatch m_Watch = Stopwatch.StartNew();
 
     public CodeTimer(string name)
     {

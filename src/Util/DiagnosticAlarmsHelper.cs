@@ -23,8 +23,8 @@ namespace QuataTro.Util
     /// </summary>
     public class DiagRecord
     {
-      private readonly int m_MsgId;
-      private readonly string m_Description;
+      private int m_MsgId;
+      private string m_Description;
 
       public DiagRecord(int msgId, string description)
       {

@@ -16,10 +16,10 @@ namespace QuataTro.Util
     /// </summary>
     public class Report
     {
-      private readonly Locator m_Location;
-      private readonly ErrorType m_Type;
-      private readonly string m_Message;
-      private readonly Exception m_Exception;
+      private Locator m_Location;
+      private ErrorType m_Type;
+      private string m_Message;
+      private Exception m_Exception;
 
       public Report(Locator location, ErrorType type, string message, Exception exception)
       {
@@ -54,7 +54,7 @@ namespace QuataTro.Util
 
     #region private data
 
-    private readonly List<Report> m_Reports = new List<Report>();
+    private List<Report> m_Reports = new List<Report>();
     private int m_Errors;
     private int m_Warnings;
 

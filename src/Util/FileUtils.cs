@@ -12,7 +12,7 @@ namespace QuataTro.Util
     /// <summary>
     /// The characters a file name may not hold on any file system the tool's files travel to.
     /// </summary>
-    private static readonly char[] s_IllegalFileNameChars = { '<', '>', ':', '"', '/', '\\', '|', '?', '*' };
+    private static char[] m_IllegalFileNameChars = { '<', '>', ':', '"', '/', '\\', '|', '?', '*' };
 
     /// <summary>
     /// True when the name can be a file name; otherwise badChar holds the first character that
@@ -27,7 +27,7 @@ namespace QuataTro.Util
       }
       foreach (char c in name)
       {
-        if (c < ' ' || Array.IndexOf(s_IllegalFileNameChars, c) >= 0)
+        if (c < ' ' || Array.IndexOf(m_IllegalFileNameChars, c) >= 0)
         {
           badChar = c.ToString();
           return false;

@@ -8,16 +8,16 @@ namespace QuataTro.Util
   /// </summary>
   public static class GeTrace
   {
-    private static readonly TraceSwitch s_Switch = new TraceSwitch("GeTrace", "Configuration tool trace", "Warning");
+    private static TraceSwitch m_Switch = new TraceSwitch("GeTrace", "Configuration tool trace", "Warning");
 
     public static bool TraceError
     {
-      get { return s_Switch.TraceError; }
+      get { return m_Switch.TraceError; }
     }
 
     public static bool TraceWarning
     {
-      get { return s_Switch.TraceWarning; }
+      get { return m_Switch.TraceWarning; }
     }
 
     public static void WriteLine(string message)

@@ -10,8 +10,8 @@ namespace QuataTro.Util
   /// </summary>
   public class LanguageSelectConvertor : TypeConverter
   {
-    private readonly bool m_SdbEnabled;
-    private readonly bool m_IsAlternateLanguage;
+    private bool m_SdbEnabled;
+    private bool m_IsAlternateLanguage;
 
     public LanguageSelectConvertor(bool sdbEnabled, bool isAlternateLanguage)
     {

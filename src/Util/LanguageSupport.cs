@@ -7,7 +7,7 @@ namespace QuataTro.Util
   /// </summary>
   public static class LanguageSupport
   {
-    private static readonly Dictionary<string, char> s_SdbLanguageLetters = new Dictionary<string, char>
+    private static Dictionary<string, char> m_SdbLanguageLetters = new Dictionary<string, char>
     {
       { "en", 'E' }, { "de", 'G' }, { "fr", 'F' }, { "es", 'S' }, { "it", 'I' },
       { "pt", 'P' }, { "ru", 'R' }, { "ja", 'J' }, { "zh", 'C' }, { "ko", 'K' },
@@ -19,7 +19,7 @@ namespace QuataTro.Util
     public static char SdbLanguageLetterFromTwoLetterISOLanguageCode(string twoLetterIsoCode)
     {
       char letter;
-      return twoLetterIsoCode != null && s_SdbLanguageLetters.TryGetValue(twoLetterIsoCode.ToLowerInvariant(), out letter) ? letter : (char)0;
+      return twoLetterIsoCode != null && m_SdbLanguageLetters.TryGetValue(twoLetterIsoCode.ToLowerInvariant(), out letter) ? letter : (char)0;
     }
   }
 }

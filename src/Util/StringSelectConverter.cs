@@ -7,8 +7,8 @@ namespace QuataTro.Util
   /// </summary>
   public class StringSelectConverter : StringConverter
   {
-    private readonly string[] m_Choices;
-    private readonly bool m_AllowOtherValues;
+    private string[] m_Choices;
+    private bool m_AllowOtherValues;
 
     public StringSelectConverter(string[] choices, bool allowOtherValues)
     {

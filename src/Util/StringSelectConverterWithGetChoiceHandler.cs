@@ -12,7 +12,7 @@ namespace QuataTro.Util
     /// </summary>
     public delegate string[] GetChoiceHandler();
 
-    private readonly GetChoiceHandler m_GetChoices;
+    private GetChoiceHandler m_GetChoices;
 
     public StringSelectConverterWithGetChoiceHandler(GetChoiceHandler getChoices, bool allowOtherValues)
       : base(null, allowOtherValues)

@@ -5,11 +5,11 @@ namespace QuataTro.Util
   /// </summary>
   public static class ToolboxGlobal
   {
-    private static readonly ToolboxGlobalValues s_Values = new ToolboxGlobalValues();
+    private static ToolboxGlobalValues m_Values = new ToolboxGlobalValues();
 
     public static ToolboxGlobalValues Values
     {
-      get { return s_Values; }
+      get { return m_Values; }
     }
   }
 }

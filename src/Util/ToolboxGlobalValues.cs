@@ -10,7 +10,7 @@ namespace QuataTro.Util
   /// </summary>
   public class ToolboxGlobalValues
   {
-    private readonly Dictionary<string, string> m_Values = new Dictionary<string, string>();
+    private Dictionary<string, string> m_Values = new Dictionary<string, string>();
 
     /// <summary>
     /// The file the values are kept in.

@@ -16,10 +16,10 @@ namespace QuataTro.Util
     /// </summary>
     public class ChangedValue
     {
-      private readonly string m_PropertyName;
-      private readonly object m_OldValue;
-      private readonly object m_NewValue;
-      private readonly ChangeEffectLevel m_ChangeLevel;
+      private string m_PropertyName;
+      private object m_OldValue;
+      private object m_NewValue;
+      private ChangeEffectLevel m_ChangeLevel;
 
       public ChangedValue(string propertyName, object oldValue, object newValue, ChangeEffectLevel changeLevel)
       {
@@ -54,8 +54,8 @@ namespace QuataTro.Util
 
     #region private data
 
-    private readonly string m_Description;
-    private readonly List<ChangedValue> m_Changes = new List<ChangedValue>();
+    private string m_Description;
+    private List<ChangedValue> m_Changes = new List<ChangedValue>();
 
     #endregion
 

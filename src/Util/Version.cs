@@ -7,7 +7,7 @@ namespace QuataTro.Util
   /// </summary>
   public class Version : IComparable
   {
-    private readonly System.Version m_Version;
+    private System.Version m_Version;
 
     private Version(System.Version version)
     {

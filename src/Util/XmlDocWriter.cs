@@ -16,7 +16,7 @@ namespace QuataTro.Util
     /// <summary>
     /// The library's own key for texts enciphered without a password.
     /// </summary>
-    private static readonly byte[] s_LibraryKey = SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes("QuataTro.Util.XmlDocWriter/SystemConfig document key"));
+    private static byte[] m_LibraryKey = SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes("QuataTro.Util.XmlDocWriter/SystemConfig document key"));
 
     /// <summary>
     /// The object's document as a string.
@@ -84,7 +84,7 @@ namespace QuataTro.Util
     private static Aes CreateCipher()
     {
       Aes aes = Aes.Create();
-      aes.Key = s_LibraryKey;
+      aes.Key = m_LibraryKey;
       return aes;
     }
   }

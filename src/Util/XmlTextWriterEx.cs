@@ -12,7 +12,7 @@ namespace QuataTro.Util
   {
     #region private data
 
-    private readonly XmlDocument m_Document = new XmlDocument();
+    private XmlDocument m_Document = new XmlDocument();
     private XmlNode m_Current;
 
     #endregion
