@@ -56,11 +56,29 @@ namespace QuataTro.Util {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to {0} expected the element {1} but found {2}..
+        /// </summary>
+        public static string IncorrectClassType {
+            get {
+                return ResourceManager.GetString("IncorrectClassType", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The format is not valid: {0}.
         /// </summary>
         public static string InvalidFormat {
             get {
                 return ResourceManager.GetString("InvalidFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} does not know the element {1}; it is skipped..
+        /// </summary>
+        public static string UnrecognizedElementSkipped {
+            get {
+                return ResourceManager.GetString("UnrecognizedElementSkipped", resourceCulture);
             }
         }
         

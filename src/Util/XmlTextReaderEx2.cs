@@ -218,7 +218,7 @@ namespace QuataTro.Util
 
     public void SkipUnrecognizedElement(string ownerName)
     {
-      string message = string.Format(CultureInfo.InvariantCulture, "{0} does not know the element {1}; it is skipped.", ownerName, Name);
+      string message = string.Format(CultureInfo.InvariantCulture, GEExceptionResources.UnrecognizedElementSkipped, ownerName, Name);
       GeTrace.WriteLineIf(GeTrace.TraceWarning, message);
       if (m_ErrorContext != null)
       {
@@ -231,7 +231,7 @@ namespace QuataTro.Util
     /// </summary>
     public void ReportIncorrectClassType(string foundElement, string expectedElement, Type readerType)
     {
-      string message = string.Format(CultureInfo.InvariantCulture, "{0} expected the element {1} but found {2}.", readerType.Name, expectedElement, foundElement);
+      string message = string.Format(CultureInfo.InvariantCulture, GEExceptionResources.IncorrectClassType, readerType.Name, expectedElement, foundElement);
       GeTrace.WriteLineIf(GeTrace.TraceError, message);
       if (m_ErrorContext != null)
       {
