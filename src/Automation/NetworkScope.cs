@@ -5,9 +5,7 @@ namespace QuataTro.Automation
   /// </summary>
   public enum NetworkScope
   {
-    /// <summary>The plant data highway, that the workstations share.</summary>
     Plant,
-    /// <summary>A unit's own network, between its controllers.</summary>
     Unit,
   }
 }
