@@ -17,7 +17,7 @@ namespace QuataTro.Config.Symbols
     private double m_EngineeringMin;
     private double m_EngineeringMax;
     private int m_Precision;
-    private readonly List<Enumeration> m_Enumerations = new List<Enumeration>();
+    private List<Enumeration> m_Enumerations = new List<Enumeration>();
 
     #endregion
 
@@ -80,16 +80,6 @@ namespace QuataTro.Config.Symbols
     public override bool ImportXmlElement(IXmlTextReaderEx reader)
     {
       return ImportChild(reader, this, m_Enumerations);
-    }
-
-    public override void ExportXmlAttributes(IXmlTextWriterEx writer)
-    {
-      base.ExportXmlAttributes(writer);
-      writer.WriteAttr("MeasurementSystem", m_MeasurementSystem);
-      writer.WriteAttr("Units", m_UnitsDisplayString);
-      writer.WriteAttr("EngineeringMin", m_EngineeringMin.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
-      writer.WriteAttr("EngineeringMax", m_EngineeringMax.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
-      writer.WriteAttr("Precision", m_Precision);
     }
 
     #endregion

@@ -16,10 +16,10 @@ namespace QuataTro.Util
     /// </summary>
     public class ChangedValue
     {
-      private readonly string m_PropertyName;
-      private readonly object m_OldValue;
-      private readonly object m_NewValue;
-      private readonly ChangeEffectLevel m_ChangeLevel;
+      private string m_PropertyName;
+      private object m_OldValue;
+      private object m_NewValue;
+      private ChangeEffectLevel m_ChangeLevel;
 
       public ChangedValue(string propertyName, object oldValue, object newValue, ChangeEffectLevel changeLevel)
       {
@@ -54,24 +54,17 @@ namespace QuataTro.Util
 
     #region private data
 
-    private readonly object m_Target;
-    private readonly string m_Description;
-    private readonly List<ChangedValue> m_Changes = new List<ChangedValue>();
+    private string m_Description;
+    private List<ChangedValue> m_Changes = new List<ChangedValue>();
 
     #endregion
 
+    /// <summary>
+    /// Takes the object whose properties changed; nothing reads it back, so it is not kept.
+    /// </summary>
     public UndoRecord_PropertyChange(object target, string description)
     {
-      m_Target = target;
       m_Description = description;
-    }
-
-    /// <summary>
-    /// The object whose properties changed.
-    /// </summary>
-    public object Target
-    {
-      get { return m_Target; }
     }
 
     public string Description
