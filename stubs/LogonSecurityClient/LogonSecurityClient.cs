@@ -9,16 +9,14 @@ namespace QuataTro.Util
   /// </summary>
   public class LogonSecurityClient : ILogonSecurityClient
   {
-    private readonly bool[] m_Options;
     private LogonSecurityClientInternal.UsersAndRolesObjectHandler m_UsersAndRolesCallBack;
     private string m_DesiredSystemName;
 
     /// <summary>
-    /// The four options of the service's client are kept as given; the stand-in acts on none.
+    /// The stand-in acts on none of the four options of the service's client.
     /// </summary>
     public LogonSecurityClient(bool option1, bool option2, bool option3, bool option4)
     {
-      m_Options = new bool[] { option1, option2, option3, option4 };
     }
 
     /// <summary>
