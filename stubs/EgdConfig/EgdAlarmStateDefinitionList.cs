@@ -14,14 +14,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
     private XmlDocument m_Definitions;
 
     /// <summary>
-    /// The definitions as the system's list wrote them, or null.
-    /// </summary>
-    public XmlDocument Definitions
-    {
-      get { return m_Definitions; }
-    }
-
-    /// <summary>
     /// Takes the system's alarm state definitions (an IAlarmStateDefinitionsList that writes
     /// itself through the XML framework); anything else leaves none.
     /// </summary>

@@ -17,11 +17,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
       m_Name = name;
     }
 
-    public string XmlNamespace
-    {
-      get { return m_XmlNamespace; }
-    }
-
     public string Name
     {
       get { return m_Name; }

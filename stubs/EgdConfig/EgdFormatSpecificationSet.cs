@@ -18,11 +18,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
 
     public string Description { get; set; }
 
-    public IList<EgdFormatSpecification> Specifications
-    {
-      get { return m_Specifications.AsReadOnly(); }
-    }
-
     public IEgdFormatSpecification Add(string name, string measurementSystem, string unitsDisplayString, double engineeringMin, double engineeringMax, int precision)
     {
       EgdFormatSpecification spec = new EgdFormatSpecification(name, measurementSystem, unitsDisplayString, engineeringMin, engineeringMax, precision);

@@ -11,11 +11,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
   {
     private readonly List<string> m_Areas = new List<string>();
 
-    public IList<string> Areas
-    {
-      get { return m_Areas.AsReadOnly(); }
-    }
-
     /// <summary>
     /// Replaces the areas with the given ones; null leaves none.
     /// </summary>

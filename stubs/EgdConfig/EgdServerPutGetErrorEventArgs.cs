@@ -10,32 +10,18 @@ namespace GeIndsysNetworkCoe.EgdConfig
   public class EgdServerPutGetErrorEventArgs : EventArgs
   {
     private readonly string m_Message;
-    private readonly bool m_Publishing;
-    private readonly string m_ServerHostName;
 
     /// <param name="message">What went wrong.</param>
-    /// <param name="publishing">True when documents were being put, false when read.</param>
-    /// <param name="serverHostName">The server's host.</param>
+    /// <param name="publishing">True when documents were being put, false when read; not kept.</param>
+    /// <param name="serverHostName">The server's host; not kept.</param>
     public EgdServerPutGetErrorEventArgs(string message, bool publishing, string serverHostName)
     {
       m_Message = message;
-      m_Publishing = publishing;
-      m_ServerHostName = serverHostName;
     }
 
     public string Message
     {
       get { return m_Message; }
-    }
-
-    public bool Publishing
-    {
-      get { return m_Publishing; }
-    }
-
-    public string ServerHostName
-    {
-      get { return m_ServerHostName; }
     }
 
     /// <summary>

@@ -12,11 +12,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
   {
     private readonly List<EgdSoundDefinition> m_Sounds = new List<EgdSoundDefinition>();
 
-    public IList<EgdSoundDefinition> Sounds
-    {
-      get { return m_Sounds.AsReadOnly(); }
-    }
-
     /// <summary>
     /// Replaces the sounds with those of the system's sound list (an ISoundListContainer); null
     /// leaves none.

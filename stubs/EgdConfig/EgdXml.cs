@@ -61,11 +61,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
       return element.HasAttribute(name) ? int.Parse(element.GetAttribute(name), CultureInfo.InvariantCulture) : 0;
     }
 
-    public static uint UInt(XmlElement element, string name)
-    {
-      return element.HasAttribute(name) ? uint.Parse(element.GetAttribute(name), CultureInfo.InvariantCulture) : 0;
-    }
-
     public static double Double(XmlElement element, string name)
     {
       return element.HasAttribute(name) ? double.Parse(element.GetAttribute(name), CultureInfo.InvariantCulture) : 0.0;

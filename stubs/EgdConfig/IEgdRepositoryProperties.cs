@@ -7,6 +7,5 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public interface IEgdRepositoryProperties
   {
-    string SpecVersion { get; }
   }
 }
