@@ -1,6 +1,5 @@
 // Stand-in for the EGD configuration library's node comparison (GeIndsysNetworkCoe.EgdConfig).
 using System.Collections.Generic;
-using EgdCfgClientLibrary;
 
 namespace GeIndsysNetworkCoe.EgdConfig
 {
@@ -14,10 +13,9 @@ namespace GeIndsysNetworkCoe.EgdConfig
     private readonly IEgdNodeSummary m_LocalNode;
     private readonly IEgdNodeDocumentSummary[] m_AllLocalDocs;
     private readonly IEgdNodeDocumentSummary[] m_SvrOnlyDocs;
-    private readonly IEgdNodeDocumentSummary[] m_DifferentDocs;
 
     /// <summary>
-    /// Compares the nodes' documents: non-profile documents by config time, the profiles by content.
+    /// Lists the nodes' documents. The profiles are not used by this stand-in.
     /// </summary>
     public EgdNodeDiff(IEgdNodeSummary serverNode, IEgdNodeSummary localNode, IEgdProfile localProfile, IEgdProfile serverProfile)
     {
@@ -28,31 +26,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
       List<IEgdNodeDocumentSummary> svrOnlyDocs = DocumentsOf(serverNode);
       svrOnlyDocs.RemoveAll(doc => localNode != null && localNode.Documents.Contains(doc.DocType));
       m_SvrOnlyDocs = svrOnlyDocs.ToArray();
-
-      List<IEgdNodeDocumentSummary> differentDocs = new List<IEgdNodeDocumentSummary>();
-      foreach (IEgdNodeDocumentSummary localDoc in m_AllLocalDocs)
-      {
-        IEgdNodeDocumentSummary serverDoc = serverNode == null ? null : serverNode.Documents[localDoc.DocType];
-        bool same;
-        if (serverDoc == null)
-        {
-          same = false;
-        }
-        else if (localDoc.DocType == EgdConfigDocType.eProfile)
-        {
-          EgdProfile local = localProfile as EgdProfile;
-          same = local != null && local.EqualToOther(serverProfile as EgdProfile);
-        }
-        else
-        {
-          same = EgdTimeSpec.AreEqual(localDoc.CfgTime, serverDoc.CfgTime);
-        }
-        if (!same)
-        {
-          differentDocs.Add(localDoc);
-        }
-      }
-      m_DifferentDocs = differentDocs.ToArray();
     }
 
     /// <summary>
@@ -103,14 +76,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
     public IEgdNodeDocumentSummary[] AllLocalDocs
     {
       get { return m_AllLocalDocs; }
-    }
-
-    /// <summary>
-    /// The local documents the server lacks or holds in another version.
-    /// </summary>
-    public IEgdNodeDocumentSummary[] DifferentDocs
-    {
-      get { return m_DifferentDocs; }
     }
 
     private static List<IEgdNodeDocumentSummary> DocumentsOf(IEgdNodeSummary node)

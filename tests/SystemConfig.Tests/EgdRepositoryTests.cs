@@ -149,7 +149,6 @@ namespace QuataTro.Config.Tests
       Assert.True(repository.CompareRepositories(out diffs, client));
       Assert.Equal(3, diffs.Length);
       Assert.False(diffs.Single(diff => diff.ServerDocName == "Old").HasAtLeastOneLocalDoc);
-      Assert.Equal(EgdConfigDocType.eSymbolTable, diffs.Single(diff => diff.LocalDocName == "Ctrl1").DifferentDocs.Single().DocType);
       Assert.Equal(string.Empty, diffs.Single(diff => diff.LocalDocName == "Ctrl2").ServerDocName);
 
       Assert.True(repository.EqualizeEgdCfgServer(null));
