@@ -1,4 +1,5 @@
-// Stand-in for the EGD configuration library's GE symbol table document (GeIndsysNetworkCoe.EgdConfig).
+// Stand-in for the EGD configuration library's extended symbol table document, a device's symbol
+// table with the configuration tool's extensions (GeIndsysNetworkCoe.EgdConfig).
 using EgdCfgClientLibrary;
 
 namespace GeIndsysNetworkCoe.EgdConfig
