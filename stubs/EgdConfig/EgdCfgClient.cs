@@ -35,7 +35,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
     /// <summary>
     /// The node documents in the order a node takes its name from them.
     /// </summary>
-    private static readonly EgdConfigDocType[] s_NodeDocTypes =
+    private static readonly EgdConfigDocType[] m_NodeDocTypes =
     {
       EgdConfigDocType.eGuiDevice, EgdConfigDocType.eProducedData, EgdConfigDocType.eConsumedData,
       EgdConfigDocType.eSymbolTable, EgdConfigDocType.eGeSymbolTable, EgdConfigDocType.eProfile,
@@ -336,7 +336,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
         DateTime folderTime = Directory.GetLastWriteTimeUtc(NodePath(repository, producerId));
         latest = folderTime > latest ? folderTime : latest;
         IEgdNodeSummary node = null;
-        foreach (EgdConfigDocType docType in s_NodeDocTypes)
+        foreach (EgdConfigDocType docType in m_NodeDocTypes)
         {
           string fileName = DocumentPath(repository, docType, producerId);
           EgdXmlDocument header = File.Exists(fileName) ? m_DocAccessor.LoadHeader(docType, fileName, true) as EgdXmlDocument : null;

@@ -8,17 +8,17 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   internal static class EgdConfigResources
   {
-    private static ResourceManager s_ResourceManager;
+    private static ResourceManager m_ResourceManager;
 
     internal static ResourceManager ResourceManager
     {
       get
       {
-        if (s_ResourceManager == null)
+        if (m_ResourceManager == null)
         {
-          s_ResourceManager = new ResourceManager("GeIndsysNetworkCoe.EgdConfig.EgdConfigResources", typeof(EgdConfigResources).Assembly);
+          m_ResourceManager = new ResourceManager("GeIndsysNetworkCoe.EgdConfig.EgdConfigResources", typeof(EgdConfigResources).Assembly);
         }
-        return s_ResourceManager;
+        return m_ResourceManager;
       }
     }
 

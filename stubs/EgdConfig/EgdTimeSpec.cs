@@ -10,7 +10,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdTimeSpec : IEgdTimeSpec
   {
-    private static readonly DateTime s_Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+    private static readonly DateTime m_Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
     private uint m_Seconds;
     private uint m_Nanoseconds;
@@ -77,7 +77,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
     private void Set(DateTime time)
     {
       DateTime utc = time.Kind == DateTimeKind.Local ? time.ToUniversalTime() : time;
-      long ticks = Math.Max(0, utc.Ticks - s_Epoch.Ticks);
+      long ticks = Math.Max(0, utc.Ticks - m_Epoch.Ticks);
       m_Seconds = (uint)(ticks / TimeSpan.TicksPerSecond);
       m_Nanoseconds = (uint)(ticks % TimeSpan.TicksPerSecond * 100);
     }

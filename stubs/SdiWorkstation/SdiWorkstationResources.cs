@@ -9,17 +9,17 @@ namespace QuataTro.Sdi
   /// </summary>
   internal static class SdiWorkstationResources
   {
-    private static ResourceManager s_ResourceManager;
+    private static ResourceManager m_ResourceManager;
 
     internal static ResourceManager ResourceManager
     {
       get
       {
-        if (s_ResourceManager == null)
+        if (m_ResourceManager == null)
         {
-          s_ResourceManager = new ResourceManager("QuataTro.Sdi.SdiWorkstationResources", typeof(SdiWorkstationResources).Assembly);
+          m_ResourceManager = new ResourceManager("QuataTro.Sdi.SdiWorkstationResources", typeof(SdiWorkstationResources).Assembly);
         }
-        return s_ResourceManager;
+        return m_ResourceManager;
       }
     }
 
