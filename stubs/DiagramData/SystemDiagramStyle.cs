@@ -12,7 +12,7 @@ namespace QuataTro.GraphicView.Data
   /// </summary>
   public class SystemDiagramStyle : SettingsObject, IDiagramStyle
   {
-    private readonly SortedDictionary<string, string> m_Values = new SortedDictionary<string, string>();
+    private SortedDictionary<string, string> m_Values = new SortedDictionary<string, string>();
 
     public SystemDiagramStyle()
     {

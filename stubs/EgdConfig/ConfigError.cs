@@ -7,8 +7,8 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class ConfigError
   {
-    private readonly ConfigStatusCode m_Code;
-    private readonly string m_Message;
+    private ConfigStatusCode m_Code;
+    private string m_Message;
 
     public ConfigError(ConfigStatusCode code, string message)
     {

@@ -8,7 +8,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdAlarmClass
   {
-    private readonly string m_Name;
+    private string m_Name;
 
     public EgdAlarmClass(string name)
     {

@@ -10,7 +10,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdAlarmClasses : IEgdAlarmClasses
   {
-    private readonly List<EgdAlarmClass> m_Classes = new List<EgdAlarmClass>();
+    private List<EgdAlarmClass> m_Classes = new List<EgdAlarmClass>();
 
     public void Add(EgdAlarmClass alarmClass)
     {

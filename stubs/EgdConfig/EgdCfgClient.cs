@@ -35,15 +35,15 @@ namespace GeIndsysNetworkCoe.EgdConfig
     /// <summary>
     /// The node documents in the order a node takes its name from them.
     /// </summary>
-    private static readonly EgdConfigDocType[] m_NodeDocTypes =
+    private static EgdConfigDocType[] m_NodeDocTypes =
     {
       EgdConfigDocType.eGuiDevice, EgdConfigDocType.eProducedData, EgdConfigDocType.eConsumedData,
       EgdConfigDocType.eSymbolTable, EgdConfigDocType.eGeSymbolTable, EgdConfigDocType.eProfile,
       EgdConfigDocType.eMasterSymbolTable,
     };
 
-    private readonly EgdHttpClient m_Server = new EgdHttpClient();
-    private readonly EgdDocumentAccessor m_DocAccessor = new EgdDocumentAccessor(true);
+    private EgdHttpClient m_Server = new EgdHttpClient();
+    private EgdDocumentAccessor m_DocAccessor = new EgdDocumentAccessor(true);
 
     /// <param name="keepLastError">Failures are kept as the last error rather than thrown; this
     /// stand-in always works that way.</param>

@@ -17,7 +17,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
     /// </summary>
     public class NodeSummaryCollection : IEgdNodeSummaryCollection
     {
-      private readonly List<IEgdNodeSummary> m_Nodes = new List<IEgdNodeSummary>();
+      private List<IEgdNodeSummary> m_Nodes = new List<IEgdNodeSummary>();
 
       /// <summary>
       /// False (the default) refuses a second node with the same producer id.
@@ -83,8 +83,8 @@ namespace GeIndsysNetworkCoe.EgdConfig
       }
     }
 
-    private readonly NodeSummaryCollection m_NodeSummaries = new NodeSummaryCollection();
-    private readonly EgdTimeSpec m_ConfigTime = new EgdTimeSpec();
+    private NodeSummaryCollection m_NodeSummaries = new NodeSummaryCollection();
+    private EgdTimeSpec m_ConfigTime = new EgdTimeSpec();
 
     public IEgdNodeSummaryCollection NodeSummaries
     {

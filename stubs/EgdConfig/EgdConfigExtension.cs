@@ -8,8 +8,8 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdConfigExtension : IEgdConfigExtension
   {
-    private readonly string m_XmlNamespace;
-    private readonly string m_Name;
+    private string m_XmlNamespace;
+    private string m_Name;
 
     public EgdConfigExtension(string xmlNamespace, string name)
     {

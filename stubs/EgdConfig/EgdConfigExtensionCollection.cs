@@ -10,7 +10,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdConfigExtensionCollection : IEnumerable
   {
-    private readonly List<EgdConfigExtension> m_Extensions = new List<EgdConfigExtension>();
+    private List<EgdConfigExtension> m_Extensions = new List<EgdConfigExtension>();
 
     /// <summary>
     /// Adds an empty extension; its InnerXml is then set.

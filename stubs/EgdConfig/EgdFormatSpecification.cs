@@ -10,7 +10,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdFormatSpecification : IEgdFormatSpecification
   {
-    private readonly List<EgdSymbolEnumerationValue> m_Enumerations = new List<EgdSymbolEnumerationValue>();
+    private List<EgdSymbolEnumerationValue> m_Enumerations = new List<EgdSymbolEnumerationValue>();
 
     public EgdFormatSpecification(string name, string measurementSystem, string unitsDisplayString, double engineeringMin, double engineeringMax, int precision)
     {

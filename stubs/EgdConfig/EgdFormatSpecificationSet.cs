@@ -9,7 +9,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdFormatSpecificationSet : IEgdFormatSpecificationSet
   {
-    private readonly List<EgdFormatSpecification> m_Specifications = new List<EgdFormatSpecification>();
+    private List<EgdFormatSpecification> m_Specifications = new List<EgdFormatSpecification>();
 
     public EgdFormatSpecificationSet(string description)
     {

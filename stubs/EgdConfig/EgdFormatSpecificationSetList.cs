@@ -11,8 +11,8 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdFormatSpecificationSetList : IEgdFormatSpecificationSetList
   {
-    private readonly List<EgdFormatSpecificationSet> m_Sets = new List<EgdFormatSpecificationSet>();
-    private readonly EgdConfigExtensionCollection m_ConfigExtensions = new EgdConfigExtensionCollection();
+    private List<EgdFormatSpecificationSet> m_Sets = new List<EgdFormatSpecificationSet>();
+    private EgdConfigExtensionCollection m_ConfigExtensions = new EgdConfigExtensionCollection();
 
     public EgdConfigExtensionCollection ConfigExtensions
     {

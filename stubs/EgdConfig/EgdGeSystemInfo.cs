@@ -12,7 +12,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdGeSystemInfo
   {
-    private readonly List<EgdNetInfo> m_Networks = new List<EgdNetInfo>();
+    private List<EgdNetInfo> m_Networks = new List<EgdNetInfo>();
 
     public CultureInfo PrimaryLanguage { get; set; }
 

@@ -9,7 +9,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdGuiDevice : EgdXmlDocument, IEgdGuiDevice
   {
-    private readonly EgdIPAddressCollection m_IPAddresses = new EgdIPAddressCollection();
+    private EgdIPAddressCollection m_IPAddresses = new EgdIPAddressCollection();
 
     public override EgdConfigDocType DocType
     {

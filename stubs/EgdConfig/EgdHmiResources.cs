@@ -10,7 +10,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdHmiResources : IEgdHmiResources
   {
-    private readonly List<EgdHmiResource> m_Resources = new List<EgdHmiResource>();
+    private List<EgdHmiResource> m_Resources = new List<EgdHmiResource>();
 
     public void Add(EgdHmiResource resource)
     {

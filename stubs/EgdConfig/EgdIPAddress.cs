@@ -7,8 +7,8 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdIPAddress : IEgdIPAddress
   {
-    private readonly string m_NetworkName;
-    private readonly string m_Address;
+    private string m_NetworkName;
+    private string m_Address;
 
     public EgdIPAddress(string networkName, string address)
     {

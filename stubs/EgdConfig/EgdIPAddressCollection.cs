@@ -9,7 +9,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdIPAddressCollection : IEgdIPAddressCollection
   {
-    private readonly List<IEgdIPAddress> m_Addresses = new List<IEgdIPAddress>();
+    private List<IEgdIPAddress> m_Addresses = new List<IEgdIPAddress>();
 
     public IEgdIPAddress Add(string networkName, string address)
     {

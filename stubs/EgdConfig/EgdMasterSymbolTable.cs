@@ -13,14 +13,14 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdMasterSymbolTable : EgdXmlDocument, IEgdMasterSymbolTable
   {
-    private readonly EgdGeSystemInfo m_GeSystemInfo = new EgdGeSystemInfo();
-    private readonly EgdAlarmClasses m_AlarmClasses = new EgdAlarmClasses();
-    private readonly EgdHmiResources m_HmiResources = new EgdHmiResources();
-    private readonly EgdFormatSpecificationSetList m_FormatSpecificationSets = new EgdFormatSpecificationSetList();
-    private readonly EgdPlantAreas m_PlantAreas = new EgdPlantAreas();
-    private readonly EgdSoundListContainer m_SoundListContainer = new EgdSoundListContainer();
-    private readonly EgdAlarmStateDefinitionList m_AlarmStateDefinitionList = new EgdAlarmStateDefinitionList();
-    private readonly LogonSecurityPcode m_UsersAndRoles = new LogonSecurityPcode();
+    private EgdGeSystemInfo m_GeSystemInfo = new EgdGeSystemInfo();
+    private EgdAlarmClasses m_AlarmClasses = new EgdAlarmClasses();
+    private EgdHmiResources m_HmiResources = new EgdHmiResources();
+    private EgdFormatSpecificationSetList m_FormatSpecificationSets = new EgdFormatSpecificationSetList();
+    private EgdPlantAreas m_PlantAreas = new EgdPlantAreas();
+    private EgdSoundListContainer m_SoundListContainer = new EgdSoundListContainer();
+    private EgdAlarmStateDefinitionList m_AlarmStateDefinitionList = new EgdAlarmStateDefinitionList();
+    private LogonSecurityPcode m_UsersAndRoles = new LogonSecurityPcode();
 
     public override EgdConfigDocType DocType
     {

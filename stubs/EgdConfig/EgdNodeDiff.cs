@@ -9,10 +9,10 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdNodeDiff
   {
-    private readonly IEgdNodeSummary m_ServerNode;
-    private readonly IEgdNodeSummary m_LocalNode;
-    private readonly IEgdNodeDocumentSummary[] m_AllLocalDocs;
-    private readonly IEgdNodeDocumentSummary[] m_SvrOnlyDocs;
+    private IEgdNodeSummary m_ServerNode;
+    private IEgdNodeSummary m_LocalNode;
+    private IEgdNodeDocumentSummary[] m_AllLocalDocs;
+    private IEgdNodeDocumentSummary[] m_SvrOnlyDocs;
 
     /// <summary>
     /// Lists the nodes' documents. The profiles are not used by this stand-in.

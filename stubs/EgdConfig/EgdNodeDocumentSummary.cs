@@ -8,7 +8,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdNodeDocumentSummary : IEgdNodeDocumentSummary
   {
-    private readonly EgdConfigDocType m_DocType;
+    private EgdConfigDocType m_DocType;
 
     public EgdNodeDocumentSummary(EgdConfigDocType docType, IEgdTimeSpec cfgTime, IEgdTimeSpec modifiedTime)
     {

@@ -11,7 +11,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdNodeDocumentSummaryCollection : IEgdNodeDocumentSummaryCollection
   {
-    private readonly List<IEgdNodeDocumentSummary> m_Documents = new List<IEgdNodeDocumentSummary>();
+    private List<IEgdNodeDocumentSummary> m_Documents = new List<IEgdNodeDocumentSummary>();
 
     public IEgdNodeDocumentSummary this[EgdConfigDocType docType]
     {

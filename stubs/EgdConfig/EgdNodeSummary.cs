@@ -7,7 +7,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdNodeSummary : IEgdNodeSummary
   {
-    private readonly EgdNodeDocumentSummaryCollection m_Documents = new EgdNodeDocumentSummaryCollection();
+    private EgdNodeDocumentSummaryCollection m_Documents = new EgdNodeDocumentSummaryCollection();
 
     public EgdNodeSummary(string name, uint producerId)
     {

@@ -9,7 +9,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdPlantAreas
   {
-    private readonly List<string> m_Areas = new List<string>();
+    private List<string> m_Areas = new List<string>();
 
     /// <summary>
     /// Replaces the areas with the given ones; null leaves none.

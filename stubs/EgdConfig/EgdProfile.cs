@@ -11,7 +11,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdProfile : EgdXmlDocument, IEgdProfile
   {
-    private readonly SortedDictionary<string, string> m_Properties = new SortedDictionary<string, string>(StringComparer.Ordinal);
+    private SortedDictionary<string, string> m_Properties = new SortedDictionary<string, string>(StringComparer.Ordinal);
 
     public override EgdConfigDocType DocType
     {

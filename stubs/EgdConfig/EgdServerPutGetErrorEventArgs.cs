@@ -9,7 +9,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdServerPutGetErrorEventArgs : EventArgs
   {
-    private readonly string m_Message;
+    private string m_Message;
 
     /// <param name="message">What went wrong.</param>
     /// <param name="publishing">True when documents were being put, false when read; not kept.</param>

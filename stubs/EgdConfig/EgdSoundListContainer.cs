@@ -10,7 +10,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdSoundListContainer
   {
-    private readonly List<EgdSoundDefinition> m_Sounds = new List<EgdSoundDefinition>();
+    private List<EgdSoundDefinition> m_Sounds = new List<EgdSoundDefinition>();
 
     /// <summary>
     /// Replaces the sounds with those of the system's sound list (an ISoundListContainer); null

@@ -8,7 +8,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdSymbolEnumerationValue
   {
-    private readonly EgdGeEnumInfo m_GeEnumInfo = new EgdGeEnumInfo();
+    private EgdGeEnumInfo m_GeEnumInfo = new EgdGeEnumInfo();
 
     public EgdSymbolEnumerationValue(string name, int value, string description)
     {

@@ -12,7 +12,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public abstract class EgdXmlDocument : IStandardEgdXmlDocument
   {
-    private readonly EgdTimeSpec m_ConfigTime = new EgdTimeSpec();
+    private EgdTimeSpec m_ConfigTime = new EgdTimeSpec();
 
     /// <summary>
     /// Producer id of the node the document belongs to.

@@ -7,8 +7,8 @@ namespace QuataTro.Util
   /// </summary>
   public class LogonSecurityPcode
   {
-    private readonly LogonSecurityPcodeUserList m_Users = new LogonSecurityPcodeUserList();
-    private readonly LogonSecurityPcodeRoleList m_Roles = new LogonSecurityPcodeRoleList();
+    private LogonSecurityPcodeUserList m_Users = new LogonSecurityPcodeUserList();
+    private LogonSecurityPcodeRoleList m_Roles = new LogonSecurityPcodeRoleList();
     private int m_UserLogupTimoutInterval;
     private string m_SystemName;
 

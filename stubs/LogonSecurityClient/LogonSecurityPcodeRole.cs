@@ -6,7 +6,7 @@ namespace QuataTro.Util
   /// </summary>
   public class LogonSecurityPcodeRole
   {
-    private readonly string m_Name;
+    private string m_Name;
 
     public LogonSecurityPcodeRole(string name)
     {

@@ -8,8 +8,8 @@ namespace QuataTro.Util
   /// </summary>
   public class LogonSecurityPcodeUser
   {
-    private readonly string m_Name;
-    private readonly List<string> m_HmiResources = new List<string>();
+    private string m_Name;
+    private List<string> m_HmiResources = new List<string>();
 
     public LogonSecurityPcodeUser(string name)
     {

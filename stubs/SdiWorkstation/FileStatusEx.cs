@@ -7,8 +7,8 @@ namespace QuataTro.Sdi
   /// </summary>
   public class FileStatusEx
   {
-    private readonly uint m_FileSize;
-    private readonly bool m_ReadOnly;
+    private uint m_FileSize;
+    private bool m_ReadOnly;
 
     public FileStatusEx(uint fileSize, bool readOnly)
     {
