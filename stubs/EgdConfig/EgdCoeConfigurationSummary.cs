@@ -32,13 +32,13 @@ namespace GeIndsysNetworkCoe.EgdConfig
           {
             return null;
           }
-          return m_Nodes.Find(node => string.Equals(node.Name, name, StringComparison.OrdinalIgnoreCase));
+          return m_Nodes.Find(delegate(IEgdNodeSummary node) { return string.Equals(node.Name, name, StringComparison.OrdinalIgnoreCase); });
         }
       }
 
       public IEgdNodeSummary this[uint producerId]
       {
-        get { return m_Nodes.Find(node => node.ProducerId == producerId); }
+        get { return m_Nodes.Find(delegate(IEgdNodeSummary node) { return node.ProducerId == producerId; }); }
       }
 
       public IEgdNodeSummary Add(string name, uint producerId)

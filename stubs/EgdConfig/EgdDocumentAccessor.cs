@@ -66,7 +66,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
         XmlElement root = xml.DocumentElement;
         if (CheckRoot(root.Name, egdDocument, fileName, validate))
         {
-          egdDocument.ReadHeader(name => EgdXml.Str(root, name));
+          egdDocument.ReadHeader(delegate(string name) { return EgdXml.Str(root, name); });
           egdDocument.ReadContent(root);
         }
       }

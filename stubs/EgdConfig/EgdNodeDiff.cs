@@ -24,7 +24,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
       m_AllLocalDocs = DocumentsOf(localNode).ToArray();
 
       List<IEgdNodeDocumentSummary> svrOnlyDocs = DocumentsOf(serverNode);
-      svrOnlyDocs.RemoveAll(doc => localNode != null && localNode.Documents.Contains(doc.DocType));
+      svrOnlyDocs.RemoveAll(delegate(IEgdNodeDocumentSummary doc) { return localNode != null && localNode.Documents.Contains(doc.DocType); });
       m_SvrOnlyDocs = svrOnlyDocs.ToArray();
     }
 

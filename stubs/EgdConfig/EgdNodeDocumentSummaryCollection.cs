@@ -15,7 +15,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
 
     public IEgdNodeDocumentSummary this[EgdConfigDocType docType]
     {
-      get { return m_Documents.Find(doc => doc.DocType == docType); }
+      get { return m_Documents.Find(delegate(IEgdNodeDocumentSummary doc) { return doc.DocType == docType; }); }
     }
 
     /// <summary>
@@ -39,7 +39,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
 
     public void Remove(EgdConfigDocType docType)
     {
-      m_Documents.RemoveAll(doc => doc.DocType == docType);
+      m_Documents.RemoveAll(delegate(IEgdNodeDocumentSummary doc) { return doc.DocType == docType; });
     }
 
     public int Count
