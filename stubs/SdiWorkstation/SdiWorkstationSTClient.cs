@@ -109,7 +109,11 @@ namespace QuataTro.Sdi.Workstation
         File.Delete(remoteFile);
         return true;
       }
-      catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+      catch (IOException ex)
+      {
+        return Fail(ex.Message);
+      }
+      catch (UnauthorizedAccessException ex)
       {
         return Fail(ex.Message);
       }
@@ -179,10 +183,19 @@ namespace QuataTro.Sdi.Workstation
         File.SetLastWriteTimeUtc(target, File.GetLastWriteTimeUtc(source));
         return true;
       }
-      catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+      catch (IOException ex)
       {
-        return Fail(string.Format(CultureInfo.CurrentCulture, SdiWorkstationResources.FileTransferError, source, ex.Message));
+        return TransferFailed(source, ex);
       }
+      catch (UnauthorizedAccessException ex)
+      {
+        return TransferFailed(source, ex);
+      }
+    }
+
+    private bool TransferFailed(string source, Exception ex)
+    {
+      return Fail(string.Format(CultureInfo.CurrentCulture, SdiWorkstationResources.FileTransferError, source, ex.Message));
     }
   }
 }
