@@ -20,9 +20,6 @@ namespace QuataTro.GraphicView.Data
       m_Values["GridSize"] = "8";
     }
 
-    /// <summary>
-    /// The style's values by name.
-    /// </summary>
     public IDictionary<string, string> Values
     {
       get { return m_Values; }

@@ -7,7 +7,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public enum ConfigStatusCode
   {
-    /// <summary>No error.</summary>
     eCfgNoError,
     /// <summary>A document or device could not be deleted.</summary>
     eCfgReposDeleteDocFailed,

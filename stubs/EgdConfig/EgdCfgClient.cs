@@ -22,14 +22,8 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdCfgClient : HasLastConfigErrorBase, IEgdCfgClientDotNet
   {
-    /// <summary>
-    /// The environment variable naming the folder that holds the servers' repositories.
-    /// </summary>
     public const string ServerRootVariable = "EGDCFG_SERVER_ROOT";
 
-    /// <summary>
-    /// Version of the EGD configuration specification the server follows.
-    /// </summary>
     private const string SpecVersion = "3.04";
 
     /// <summary>
@@ -56,9 +50,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
     /// </summary>
     public bool Active { get; set; }
 
-    /// <summary>
-    /// The server's address and settings.
-    /// </summary>
     public EgdHttpClient Server
     {
       get { return m_Server; }

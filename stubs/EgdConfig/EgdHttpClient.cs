@@ -16,9 +16,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdHttpClient : HasLastConfigErrorBase
   {
-    /// <summary>
-    /// The environment variable naming the settings file.
-    /// </summary>
     public const string SettingsFileVariable = "EGDCFG_SETTINGS_FILE";
 
     private string m_ServerIpAddress = "localhost";

@@ -62,9 +62,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
       get { return m_AlarmStateDefinitionList; }
     }
 
-    /// <summary>
-    /// The system's users and roles in their run-time form.
-    /// </summary>
     public LogonSecurityPcode UsersAndRoles
     {
       get { return m_UsersAndRoles; }

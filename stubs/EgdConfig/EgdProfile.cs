@@ -18,9 +18,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
       get { return EgdConfigDocType.eProfile; }
     }
 
-    /// <summary>
-    /// The profile's values by name.
-    /// </summary>
     public IDictionary<string, string> Properties
     {
       get { return m_Properties; }

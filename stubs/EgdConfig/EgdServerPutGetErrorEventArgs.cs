@@ -11,7 +11,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
   {
     private string m_Message;
 
-    /// <param name="message">What went wrong.</param>
     /// <param name="publishing">True when documents were being put, false when read; not kept.</param>
     /// <param name="serverHostName">The server's host; not kept.</param>
     public EgdServerPutGetErrorEventArgs(string message, bool publishing, string serverHostName)

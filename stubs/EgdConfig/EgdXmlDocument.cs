@@ -14,9 +14,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
   {
     private EgdTimeSpec m_ConfigTime = new EgdTimeSpec();
 
-    /// <summary>
-    /// Producer id of the node the document belongs to.
-    /// </summary>
     public uint ProducerId { get; set; }
 
     /// <summary>
@@ -32,9 +29,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
 
     public abstract EgdConfigDocType DocType { get; }
 
-    /// <summary>
-    /// Name of the document's root element.
-    /// </summary>
     internal string ElementName
     {
       get { return GetType().Name; }

@@ -9,9 +9,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
   {
     private ConfigError m_LastError;
 
-    /// <summary>
-    /// True when the last call failed.
-    /// </summary>
     public bool IsError()
     {
       return m_LastError != null;

@@ -10,9 +10,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
   {
     EgdConfigDocType DocType { get; }
 
-    /// <summary>
-    /// The document's config time.
-    /// </summary>
     IEgdTimeSpec CfgTime { get; set; }
 
     /// <summary>

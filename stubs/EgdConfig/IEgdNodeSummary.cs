@@ -11,14 +11,8 @@ namespace GeIndsysNetworkCoe.EgdConfig
 
     uint ProducerId { get; set; }
 
-    /// <summary>
-    /// True when the node lists at least one document.
-    /// </summary>
     bool HasDocuments { get; }
 
-    /// <summary>
-    /// True when the node has a name that is not empty.
-    /// </summary>
     bool HasName { get; }
 
     IEgdNodeDocumentSummaryCollection Documents { get; }

@@ -28,9 +28,6 @@ namespace QuataTro.Util
       set { m_UsersAndRolesCallBack = value; }
     }
 
-    /// <summary>
-    /// The system to sign in to.
-    /// </summary>
     public string DesiredSystemName
     {
       get { return m_DesiredSystemName; }

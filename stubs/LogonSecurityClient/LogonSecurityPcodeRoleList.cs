@@ -8,9 +8,6 @@ namespace QuataTro.Util
   /// </summary>
   public class LogonSecurityPcodeRoleList : List<LogonSecurityPcodeRole>
   {
-    /// <summary>
-    /// Adds a role of that name and returns it.
-    /// </summary>
     public LogonSecurityPcodeRole Add(string roleName)
     {
       LogonSecurityPcodeRole role = new LogonSecurityPcodeRole(roleName);

@@ -8,9 +8,6 @@ namespace QuataTro.Util
   /// </summary>
   public class LogonSecurityPcodeUserList : List<LogonSecurityPcodeUser>
   {
-    /// <summary>
-    /// Adds a user of that name and returns it.
-    /// </summary>
     public LogonSecurityPcodeUser Add(string userName)
     {
       LogonSecurityPcodeUser user = new LogonSecurityPcodeUser(userName);

@@ -18,9 +18,6 @@ namespace QuataTro.Sdi.Workstation
     private bool m_Error;
     private string m_ErrorMsg = "";
 
-    /// <summary>
-    /// The address of the workstation the calls go to.
-    /// </summary>
     public IPAddress IPAddress
     {
       set { m_IPAddress = value; }
@@ -34,9 +31,6 @@ namespace QuataTro.Sdi.Workstation
       get { return m_ErrorMsg; }
     }
 
-    /// <summary>
-    /// Whether the last call failed.
-    /// </summary>
     public bool Error
     {
       get { return m_Error; }
@@ -119,9 +113,6 @@ namespace QuataTro.Sdi.Workstation
       }
     }
 
-    /// <summary>
-    /// Whether the address is one of this machine's.
-    /// </summary>
     internal static bool IsThisMachine(IPAddress address)
     {
       if (address == null)

@@ -11,9 +11,6 @@ namespace EgdCfgClientLibrary
 
     uint Nanoseconds { get; }
 
-    /// <summary>
-    /// Sets the time to now.
-    /// </summary>
     void SetToCurrentTime();
 
     /// <summary>

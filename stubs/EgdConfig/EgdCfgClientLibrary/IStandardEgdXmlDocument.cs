@@ -12,9 +12,6 @@ namespace EgdCfgClientLibrary
     /// </summary>
     uint ProducerId { get; }
 
-    /// <summary>
-    /// When the document's configuration was made.
-    /// </summary>
     IEgdTimeSpec ConfigTime { get; }
 
     EgdConfigDocType DocType { get; }
