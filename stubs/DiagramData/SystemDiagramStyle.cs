@@ -12,7 +12,7 @@ namespace QuataTro.GraphicView.Data
   /// </summary>
   public class SystemDiagramStyle : SettingsObject, IDiagramStyle
   {
-    private readonly SortedDictionary<string, string> m_Values = new SortedDictionary<string, string>();
+    private SortedDictionary<string, string> m_Values = new SortedDictionary<string, string>();
 
     public SystemDiagramStyle()
     {
@@ -20,9 +20,6 @@ namespace QuataTro.GraphicView.Data
       m_Values["GridSize"] = "8";
     }
 
-    /// <summary>
-    /// The style's values by name.
-    /// </summary>
     public IDictionary<string, string> Values
     {
       get { return m_Values; }

@@ -22,28 +22,22 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdCfgClient : HasLastConfigErrorBase, IEgdCfgClientDotNet
   {
-    /// <summary>
-    /// The environment variable naming the folder that holds the servers' repositories.
-    /// </summary>
     public const string ServerRootVariable = "EGDCFG_SERVER_ROOT";
 
-    /// <summary>
-    /// Version of the EGD configuration specification the server follows.
-    /// </summary>
     private const string SpecVersion = "3.04";
 
     /// <summary>
     /// The node documents in the order a node takes its name from them.
     /// </summary>
-    private static readonly EgdConfigDocType[] s_NodeDocTypes =
+    private static EgdConfigDocType[] m_NodeDocTypes =
     {
       EgdConfigDocType.eGuiDevice, EgdConfigDocType.eProducedData, EgdConfigDocType.eConsumedData,
       EgdConfigDocType.eSymbolTable, EgdConfigDocType.eGeSymbolTable, EgdConfigDocType.eProfile,
       EgdConfigDocType.eMasterSymbolTable,
     };
 
-    private readonly EgdHttpClient m_Server = new EgdHttpClient();
-    private readonly EgdDocumentAccessor m_DocAccessor = new EgdDocumentAccessor(true);
+    private EgdHttpClient m_Server = new EgdHttpClient();
+    private EgdDocumentAccessor m_DocAccessor = new EgdDocumentAccessor(true);
 
     /// <param name="keepLastError">Failures are kept as the last error rather than thrown; this
     /// stand-in always works that way.</param>
@@ -56,9 +50,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
     /// </summary>
     public bool Active { get; set; }
 
-    /// <summary>
-    /// The server's address and settings.
-    /// </summary>
     public EgdHttpClient Server
     {
       get { return m_Server; }
@@ -336,7 +327,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
         DateTime folderTime = Directory.GetLastWriteTimeUtc(NodePath(repository, producerId));
         latest = folderTime > latest ? folderTime : latest;
         IEgdNodeSummary node = null;
-        foreach (EgdConfigDocType docType in s_NodeDocTypes)
+        foreach (EgdConfigDocType docType in m_NodeDocTypes)
         {
           string fileName = DocumentPath(repository, docType, producerId);
           EgdXmlDocument header = File.Exists(fileName) ? m_DocAccessor.LoadHeader(docType, fileName, true) as EgdXmlDocument : null;

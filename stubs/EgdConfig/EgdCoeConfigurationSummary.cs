@@ -17,7 +17,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
     /// </summary>
     public class NodeSummaryCollection : IEgdNodeSummaryCollection
     {
-      private readonly List<IEgdNodeSummary> m_Nodes = new List<IEgdNodeSummary>();
+      private List<IEgdNodeSummary> m_Nodes = new List<IEgdNodeSummary>();
 
       /// <summary>
       /// False (the default) refuses a second node with the same producer id.
@@ -32,13 +32,13 @@ namespace GeIndsysNetworkCoe.EgdConfig
           {
             return null;
           }
-          return m_Nodes.Find(node => string.Equals(node.Name, name, StringComparison.OrdinalIgnoreCase));
+          return m_Nodes.Find(delegate(IEgdNodeSummary node) { return string.Equals(node.Name, name, StringComparison.OrdinalIgnoreCase); });
         }
       }
 
       public IEgdNodeSummary this[uint producerId]
       {
-        get { return m_Nodes.Find(node => node.ProducerId == producerId); }
+        get { return m_Nodes.Find(delegate(IEgdNodeSummary node) { return node.ProducerId == producerId; }); }
       }
 
       public IEgdNodeSummary Add(string name, uint producerId)
@@ -83,8 +83,8 @@ namespace GeIndsysNetworkCoe.EgdConfig
       }
     }
 
-    private readonly NodeSummaryCollection m_NodeSummaries = new NodeSummaryCollection();
-    private readonly EgdTimeSpec m_ConfigTime = new EgdTimeSpec();
+    private NodeSummaryCollection m_NodeSummaries = new NodeSummaryCollection();
+    private EgdTimeSpec m_ConfigTime = new EgdTimeSpec();
 
     public IEgdNodeSummaryCollection NodeSummaries
     {

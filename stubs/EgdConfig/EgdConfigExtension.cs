@@ -8,18 +8,13 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdConfigExtension : IEgdConfigExtension
   {
-    private readonly string m_XmlNamespace;
-    private readonly string m_Name;
+    private string m_XmlNamespace;
+    private string m_Name;
 
     public EgdConfigExtension(string xmlNamespace, string name)
     {
       m_XmlNamespace = xmlNamespace;
       m_Name = name;
-    }
-
-    public string XmlNamespace
-    {
-      get { return m_XmlNamespace; }
     }
 
     public string Name

@@ -9,7 +9,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdFormatSpecificationSet : IEgdFormatSpecificationSet
   {
-    private readonly List<EgdFormatSpecification> m_Specifications = new List<EgdFormatSpecification>();
+    private List<EgdFormatSpecification> m_Specifications = new List<EgdFormatSpecification>();
 
     public EgdFormatSpecificationSet(string description)
     {
@@ -17,11 +17,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
     }
 
     public string Description { get; set; }
-
-    public IList<EgdFormatSpecification> Specifications
-    {
-      get { return m_Specifications.AsReadOnly(); }
-    }
 
     public IEgdFormatSpecification Add(string name, string measurementSystem, string unitsDisplayString, double engineeringMin, double engineeringMax, int precision)
     {

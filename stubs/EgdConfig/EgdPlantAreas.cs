@@ -9,12 +9,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdPlantAreas
   {
-    private readonly List<string> m_Areas = new List<string>();
-
-    public IList<string> Areas
-    {
-      get { return m_Areas.AsReadOnly(); }
-    }
+    private List<string> m_Areas = new List<string>();
 
     /// <summary>
     /// Replaces the areas with the given ones; null leaves none.

@@ -11,16 +11,13 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdProfile : EgdXmlDocument, IEgdProfile
   {
-    private readonly SortedDictionary<string, string> m_Properties = new SortedDictionary<string, string>(StringComparer.Ordinal);
+    private SortedDictionary<string, string> m_Properties = new SortedDictionary<string, string>(StringComparer.Ordinal);
 
     public override EgdConfigDocType DocType
     {
       get { return EgdConfigDocType.eProfile; }
     }
 
-    /// <summary>
-    /// The profile's values by name.
-    /// </summary>
     public IDictionary<string, string> Properties
     {
       get { return m_Properties; }

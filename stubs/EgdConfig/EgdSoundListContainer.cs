@@ -10,12 +10,7 @@ namespace GeIndsysNetworkCoe.EgdConfig
   /// </summary>
   public class EgdSoundListContainer
   {
-    private readonly List<EgdSoundDefinition> m_Sounds = new List<EgdSoundDefinition>();
-
-    public IList<EgdSoundDefinition> Sounds
-    {
-      get { return m_Sounds.AsReadOnly(); }
-    }
+    private List<EgdSoundDefinition> m_Sounds = new List<EgdSoundDefinition>();
 
     /// <summary>
     /// Replaces the sounds with those of the system's sound list (an ISoundListContainer); null

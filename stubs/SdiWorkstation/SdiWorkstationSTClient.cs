@@ -18,9 +18,6 @@ namespace QuataTro.Sdi.Workstation
     private bool m_Error;
     private string m_ErrorMsg = "";
 
-    /// <summary>
-    /// The address of the workstation the calls go to.
-    /// </summary>
     public IPAddress IPAddress
     {
       set { m_IPAddress = value; }
@@ -34,9 +31,6 @@ namespace QuataTro.Sdi.Workstation
       get { return m_ErrorMsg; }
     }
 
-    /// <summary>
-    /// Whether the last call failed.
-    /// </summary>
     public bool Error
     {
       get { return m_Error; }
@@ -109,15 +103,16 @@ namespace QuataTro.Sdi.Workstation
         File.Delete(remoteFile);
         return true;
       }
-      catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+      catch (IOException ex)
+      {
+        return Fail(ex.Message);
+      }
+      catch (UnauthorizedAccessException ex)
       {
         return Fail(ex.Message);
       }
     }
 
-    /// <summary>
-    /// Whether the address is one of this machine's.
-    /// </summary>
     internal static bool IsThisMachine(IPAddress address)
     {
       if (address == null)
@@ -179,10 +174,19 @@ namespace QuataTro.Sdi.Workstation
         File.SetLastWriteTimeUtc(target, File.GetLastWriteTimeUtc(source));
         return true;
       }
-      catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+      catch (IOException ex)
       {
-        return Fail(string.Format(CultureInfo.CurrentCulture, SdiWorkstationResources.FileTransferError, source, ex.Message));
+        return TransferFailed(source, ex);
       }
+      catch (UnauthorizedAccessException ex)
+      {
+        return TransferFailed(source, ex);
+      }
+    }
+
+    private bool TransferFailed(string source, Exception ex)
+    {
+      return Fail(string.Format(CultureInfo.CurrentCulture, SdiWorkstationResources.FileTransferError, source, ex.Message));
     }
   }
 }
