@@ -40,14 +40,6 @@ namespace QuataTro.Sdi
     }
 
     /// <summary>
-    /// The workstation at {0} keeps no HMI screen folder.
-    /// </summary>
-    public static string NoScreenFolder
-    {
-      get { return ResourceManager.GetString("NoScreenFolder"); }
-    }
-
-    /// <summary>
     /// No connection could be made to the workstation at {0}.
     /// </summary>
     public static string WorkstationUnreachable
