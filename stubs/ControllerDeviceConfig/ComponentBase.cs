@@ -11,7 +11,7 @@ namespace QuataTro.Config.Device
   /// </summary>
   public abstract class ComponentBase : SystemComponent, ISystemComponentInternal
   {
-    private readonly Protection m_Protection = new Protection();
+    private Protection m_Protection = new Protection();
 
     /// <summary>
     /// An empty component of the system; its document is read or initialized next.

@@ -10,7 +10,7 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class DistributedIO : IDistributedIO, IXmlSerialize
   {
-    private readonly List<LanModule> m_LanModules = new List<LanModule>();
+    private List<LanModule> m_LanModules = new List<LanModule>();
 
     public IEnumerable LanModules
     {

@@ -10,7 +10,7 @@ namespace QuataTro.WorkstationST
   /// </summary>
   public class HmiScreenFileStatusListCmmdData : IHmiScreenFileStatusListCmmdData
   {
-    private readonly Dictionary<string, FileInfo> m_Files = new Dictionary<string, FileInfo>(StringComparer.OrdinalIgnoreCase);
+    private Dictionary<string, FileInfo> m_Files = new Dictionary<string, FileInfo>(StringComparer.OrdinalIgnoreCase);
 
     /// <summary>
     /// Records the file of that name in the folder, whether it is there or not.

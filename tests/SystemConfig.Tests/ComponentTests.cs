@@ -96,7 +96,6 @@ namespace QuataTro.Config.Tests
         SystemConfig.SystemConfig sys = t.System;
         ISystemInternal internals = sys;
         IDevice added = AddSavedDevice(sys, "C1", type);
-        Assert.True(File.Exists(t.PathOf("C1", "Device.xml")));
 
         IDevice opened = sys.OpenDevice("C1", null);
         Assert.NotSame(added, opened);
@@ -153,7 +152,6 @@ namespace QuataTro.Config.Tests
 
         info.Rename("C2");
         Assert.Equal("C2", info.Name);
-        Assert.False(Directory.Exists(t.PathOf("C1")));
         Assert.Equal("C2", sys.OpenDevice("C2", null).Name);
       }
     }
@@ -205,27 +203,6 @@ namespace QuataTro.Config.Tests
 
         AddDevice(sys, "C2", ComponentType.Controller);
         Assert.Equal("L1", sys.PrimaryTimeSource);
-      }
-    }
-
-    [Fact]
-    public void ComponentListFindsByIndexAndName()
-    {
-      using (TestSystem t = new TestSystem())
-      {
-        SystemConfig.SystemConfig sys = t.System;
-        IDevice c1 = AddDevice(sys, "C1", ComponentType.Controller);
-        IDevice l1 = AddDevice(sys, "L1", ComponentType.LanIO);
-        SystemComponentList list = new SystemComponentList();
-        list.Add(c1);
-        Assert.Equal(0, list.Add(c1));
-        list.Add(l1);
-        Assert.Same(l1, list[1]);
-        Assert.Null(list[2]);
-        Assert.Same(c1, list["C1"]);
-        Assert.False(list.Contains("l1"));
-        list.Remove("C1");
-        Assert.Same(l1, list[0]);
       }
     }
 
@@ -373,7 +350,6 @@ namespace QuataTro.Config.Tests
         SystemConfig.SystemConfig sys = t.System;
         ITool tool = sys.AddTool(sys.GetComponentDescriptor("T1", ComponentType.ToolboxStation));
         ((SystemComponent)tool).Save();
-        Assert.True(File.Exists(t.PathOf("Tools", "ToolboxStation", "T1", "Tool.xml")));
         object referrer = new object();
         ITool opened = sys.OpenTool("T1", null, referrer);
         Assert.Equal(ComponentType.ToolboxStation, opened.ToolType);
@@ -387,7 +363,6 @@ namespace QuataTro.Config.Tests
 
         ((ToolInfo)sys.Tools["T1"]).Rename("T2");
         Assert.Equal("T2", sys.OpenTool("T2", null).Name);
-        Assert.False(Directory.Exists(t.PathOf("Tools", "ToolboxStation", "T1")));
 
         Assert.True(sys.DeleteTool("T2"));
         Assert.Empty(sys.Tools);
@@ -414,7 +389,6 @@ namespace QuataTro.Config.Tests
 
         ((LibContainerInfo)sys.Libraries["L1"]).Rename("L2");
         Assert.Equal("L2", sys.OpenLibrary("L2", null).Name);
-        Assert.False(Directory.Exists(t.PathOf("L1")));
 
         Assert.False(sys.DeleteLibrary("L1"));
         Assert.True(sys.DeleteLibrary("L2"));

@@ -17,22 +17,22 @@ namespace QuataTro.Config.Tests
   /// </summary>
   public class DiagnosticTranslationTests : IDisposable
   {
-    private readonly TestSystem t = new TestSystem();
-    private readonly string de = new CultureInfo("de").DisplayName;
-    private readonly string fr = new CultureInfo("fr").DisplayName;
+    private TestSystem m_Test = new TestSystem();
+    private string m_De = new CultureInfo("de").DisplayName;
+    private string m_Fr = new CultureInfo("fr").DisplayName;
 
     public DiagnosticTranslationTests()
     {
-      Environment.SetEnvironmentVariable("QUATATRO_INSTALL_DIR", t.PathOf("install"));
+      Environment.SetEnvironmentVariable("QUATATRO_INSTALL_DIR", m_Test.PathOf("install"));
       Product("PackA", "COMMON,1,Power supply {0} failed", "VPRO,10,\"Trip at {0}, limit {1}\"", "VPRO,11,Relay {0} open", "VPRO,12,Valve {0} stuck");
       Product("PackB", "MarkVIe,5,Controller {0} offline");
-      t.System.PrimaryLanguage = new CultureInfo("de");
-      t.System.AlternateLanguage = new CultureInfo("fr");
+      m_Test.System.PrimaryLanguage = new CultureInfo("de");
+      m_Test.System.AlternateLanguage = new CultureInfo("fr");
     }
 
     public void Dispose()
     {
-      t.Dispose();
+      m_Test.Dispose();
       Environment.SetEnvironmentVariable("QUATATRO_INSTALL_DIR", null);
       Symbol.PrimaryLanguage = CultureInfo.GetCultureInfo("en");
       Symbol.AlternateLanguage = null;
@@ -40,8 +40,8 @@ namespace QuataTro.Config.Tests
 
     private void Product(string package, params string[] rows)
     {
-      Directory.CreateDirectory(t.PathOf("install", package));
-      File.WriteAllLines(t.PathOf("install", package, DiagnosticAlarmsHelper.DiagnosticsFileName),
+      Directory.CreateDirectory(m_Test.PathOf("install", package));
+      File.WriteAllLines(m_Test.PathOf("install", package, DiagnosticAlarmsHelper.DiagnosticsFileName),
         new[] { "Type,MessageId,English" }.Concat(rows));
     }
 
@@ -55,15 +55,15 @@ namespace QuataTro.Config.Tests
     /// </summary>
     private void ImportGood()
     {
-      File.WriteAllLines(t.PathOf("in.csv"), new[]
+      File.WriteAllLines(m_Test.PathOf("in.csv"), new[]
       {
         "# translations",
-        "Type,MessageId,English," + de + "," + fr,
+        "Type,MessageId,English," + m_De + "," + m_Fr,
         "VPRO,10,\"Trip at {0}, limit {1}\",\"Auslösung bei {0}, Grenze {1}\",\"Déclenché à {0}, limite {1}\"",
         "VPRO,11,Relay {0} open,Relais {0} offen,",
         "COMMON,1,Power supply {0} failed,Netzteil {0} ausgefallen,Alimentation {0} en panne",
       });
-      Translations(t.System).Import(t.PathOf("in.csv"), new ErrorContext());
+      Translations(m_Test.System).Import(m_Test.PathOf("in.csv"), new ErrorContext());
     }
 
     private static string[] Reports(ErrorContext errors)
@@ -74,10 +74,10 @@ namespace QuataTro.Config.Tests
     [Fact]
     public void ImportCountsRowsAndReportsEachBadRow()
     {
-      string file = t.PathOf("in.csv");
+      string file = m_Test.PathOf("in.csv");
       File.WriteAllLines(file, new[]
       {
-        "Type,MessageId,English," + de + ",Klingon",
+        "Type,MessageId,English," + m_De + ",Klingon",
         "VPRO,10,\"Trip at {0}, limit {1}\",\"Auslösung bei {0}, Grenze {1}\",x",
         "VPRO,11,Relay {0} open,Relais offen",
         ",10,x,y",
@@ -88,62 +88,62 @@ namespace QuataTro.Config.Tests
       });
       ErrorContext errors = new ErrorContext();
 
-      Assert.Equal(2, Translations(t.System).Import(file, errors));
+      Assert.Equal(2, Translations(m_Test.System).Import(file, errors));
 
       Assert.Equal(new[]
       {
         "Warning: " + R.DiagnosticsCsvNotKeepingLanguage,
-        "Error: " + string.Format(R.DiagnosticsDifferentNumberOfParameters, "VPRO", 11, de) + string.Format(R.DiagnosticsCsvLineNumber, 3),
+        "Error: " + string.Format(R.DiagnosticsDifferentNumberOfParameters, "VPRO", 11, m_De) + string.Format(R.DiagnosticsCsvLineNumber, 3),
         "Error: " + R.DiagnosticsCsvNoType,
         "Error: " + R.DiagnosticsCsvNoMessageId,
         "Error: " + R.DiagnosticsCsvInvalidMessageId,
         "Error: " + R.DiagnosticsCsvInvalidTypeIdPair,
         "Error: " + R.DiagnosticsValidateNoTypeInProduct + string.Format(R.DiagnosticsCsvLineNumber, 8),
       }, Reports(errors));
-      Assert.Equal("Auslösung bei {0}, Grenze {1}", Translations(t.System).GetDiagnosticMessage("VPRO", 10, de));
+      Assert.Equal("Auslösung bei {0}, Grenze {1}", Translations(m_Test.System).GetDiagnosticMessage("VPRO", 10, m_De));
     }
 
     [Fact]
     public void GetDiagnosticMessageInEnglishInATranslationAndThroughCommon()
     {
       ImportGood();
-      DiagnosticTranslationsList list = Translations(t.System);
+      DiagnosticTranslationsList list = Translations(m_Test.System);
 
       Assert.Equal("Trip at {0}, limit {1}", list.GetDiagnosticMessage("VPRO", 10, "English"));
       Assert.Equal("Controller {0} offline", list.GetDiagnosticMessage("MARKVIE", 5, "English"));
       Assert.Equal(R.DiagnosticsNoTextFromDlls, list.GetDiagnosticMessage("VPRO", 13, "English"));
-      Assert.Equal("Déclenché à {0}, limite {1}", list.GetDiagnosticMessage("VPRO", 10, fr));
-      Assert.Equal("Netzteil {0} ausgefallen", list.GetDiagnosticMessage("VPRO", 1, de));
-      Assert.Equal(string.Empty, list.GetDiagnosticMessage("VPRO", 11, fr));
+      Assert.Equal("Déclenché à {0}, limite {1}", list.GetDiagnosticMessage("VPRO", 10, m_Fr));
+      Assert.Equal("Netzteil {0} ausgefallen", list.GetDiagnosticMessage("VPRO", 1, m_De));
+      Assert.Equal(string.Empty, list.GetDiagnosticMessage("VPRO", 11, m_Fr));
     }
 
     [Fact]
     public void ExportOneTypeAndAllIsReadBackByImport()
     {
       ImportGood();
-      string vpro = t.PathOf("vpro.csv");
-      string all = t.PathOf("all.csv");
+      string vpro = m_Test.PathOf("vpro.csv");
+      string all = m_Test.PathOf("all.csv");
 
-      Assert.Equal(2, Translations(t.System).Export(vpro, "VPRO"));
-      Assert.Equal(3, Translations(t.System).Export(all, "ALL"));
+      Assert.Equal(2, Translations(m_Test.System).Export(vpro, "VPRO"));
+      Assert.Equal(3, Translations(m_Test.System).Export(all, "ALL"));
 
-      Assert.Equal("Type,MessageId,English," + de + "," + fr, File.ReadAllLines(vpro)[1]);
+      Assert.Equal("Type,MessageId,English," + m_De + "," + m_Fr, File.ReadAllLines(vpro)[1]);
       Assert.Equal(4, File.ReadAllLines(vpro).Length);
-      QuataTro.Config.SystemConfig.SystemConfig other = t.Open();
+      QuataTro.Config.SystemConfig.SystemConfig other = m_Test.Open();
       ErrorContext errors = new ErrorContext();
       Assert.Equal(3, Translations(other).Import(all, errors));
       Assert.Empty(errors.Reports);
-      Assert.Equal("Auslösung bei {0}, Grenze {1}", Translations(other).GetDiagnosticMessage("VPRO", 10, de));
-      Assert.Equal("Alimentation {0} en panne", Translations(other).GetDiagnosticMessage("COMMON", 1, fr));
+      Assert.Equal("Auslösung bei {0}, Grenze {1}", Translations(other).GetDiagnosticMessage("VPRO", 10, m_De));
+      Assert.Equal("Alimentation {0} en panne", Translations(other).GetDiagnosticMessage("COMMON", 1, m_Fr));
       other.Dispose();
     }
 
     [Fact]
     public void ExportProductDiagnosticsWritesEveryProductText()
     {
-      string file = t.PathOf("product.csv");
+      string file = m_Test.PathOf("product.csv");
 
-      Assert.Equal(5, Translations(t.System).ExportProductDiagnostics(file));
+      Assert.Equal(5, Translations(m_Test.System).ExportProductDiagnostics(file));
 
       Assert.Contains("VPRO,10,\"Trip at {0}, limit {1}\",", File.ReadAllLines(file));
     }
@@ -152,31 +152,31 @@ namespace QuataTro.Config.Tests
     public void DeleteOneTypeThenAll()
     {
       ImportGood();
-      DiagnosticTranslationsList list = Translations(t.System);
+      DiagnosticTranslationsList list = Translations(m_Test.System);
 
       list.Delete("vpro", true);
-      Assert.Equal(string.Empty, list.GetDiagnosticMessage("VPRO", 10, de));
-      Assert.Equal("Netzteil {0} ausgefallen", list.GetDiagnosticMessage("COMMON", 1, de));
-      Assert.True(list.AnyDiagnosticTranslationsForThisLanguage(de));
+      Assert.Equal(string.Empty, list.GetDiagnosticMessage("VPRO", 10, m_De));
+      Assert.Equal("Netzteil {0} ausgefallen", list.GetDiagnosticMessage("COMMON", 1, m_De));
+      Assert.True(list.AnyDiagnosticTranslationsForThisLanguage(m_De));
 
       list.Delete("ALL", true);
-      Assert.Equal(0, list.Export(t.PathOf("all.csv"), "ALL"));
-      Assert.False(list.AnyDiagnosticTranslationsForThisLanguage(de));
+      Assert.Equal(0, list.Export(m_Test.PathOf("all.csv"), "ALL"));
+      Assert.False(list.AnyDiagnosticTranslationsForThisLanguage(m_De));
     }
 
     [Fact]
     public void ValidateReportsMissingTranslationsOfTheControllersModules()
     {
       ImportGood();
-      Translations(t.System).Save();
-      t.System.EgdCfgServerEnable = false;
-      t.System.Save();
-      string tcw = t.PathOf("Plant1.tcw");
+      Translations(m_Test.System).Save();
+      m_Test.System.EgdCfgServerEnable = false;
+      m_Test.System.Save();
+      string tcw = m_Test.PathOf("Plant1.tcw");
       File.WriteAllText(tcw, File.ReadAllText(tcw).Replace("</System>", "<DeviceInfo name='G1' type='MarkVIe' /></System>"));
-      Directory.CreateDirectory(t.PathOf("G1"));
-      File.WriteAllText(t.PathOf("G1", "Device.xml"),
-        "<MarkVIeDevice><DistributedIO><LanModule Name='VPROR1'/><LanModule Name='YTURR1'/></DistributedIO></MarkVIeDevice>");
-      QuataTro.Config.SystemConfig.SystemConfig other = t.Open();
+      Directory.CreateDirectory(m_Test.PathOf("G1"));
+      File.WriteAllText(m_Test.PathOf("G1", "Device.xml"),
+        "<MarkVIeDevice><DistributedIO><LanModule Name='VPROR1'/><LanModule Name='QXZYR1'/></DistributedIO></MarkVIeDevice>");
+      QuataTro.Config.SystemConfig.SystemConfig other = m_Test.Open();
       Assert.True(other.Open());
       ErrorContext errors = new ErrorContext();
 
@@ -197,28 +197,28 @@ namespace QuataTro.Config.Tests
     public void SavedTranslationsOpenWithoutTheProductsDeprecatedMessages()
     {
       ImportGood();
-      Translations(t.System).Save();
+      Translations(m_Test.System).Save();
       Product("PackA", "VPRO,10,\"Trip at {0}, limit {1}\"");
-      QuataTro.Config.SystemConfig.SystemConfig other = t.Open();
+      QuataTro.Config.SystemConfig.SystemConfig other = m_Test.Open();
       DiagnosticTranslationsList list = Translations(other);
 
       list.Open();
-      Assert.Equal("Relais {0} offen", list.GetDiagnosticMessage("VPRO", 11, de));
-      Assert.True(list.AnyDiagnosticTranslationsForThisLanguage(fr));
+      Assert.Equal("Relais {0} offen", list.GetDiagnosticMessage("VPRO", 11, m_De));
+      Assert.True(list.AnyDiagnosticTranslationsForThisLanguage(m_Fr));
 
       list.CleanupDeprecatedDiagnostics();
-      Assert.Equal(1, list.Export(t.PathOf("all.csv"), "ALL"));
-      Assert.Equal("Déclenché à {0}, limite {1}", list.GetDiagnosticMessage("VPRO", 10, fr));
+      Assert.Equal(1, list.Export(m_Test.PathOf("all.csv"), "ALL"));
+      Assert.Equal("Déclenché à {0}, limite {1}", list.GetDiagnosticMessage("VPRO", 10, m_Fr));
       other.Dispose();
     }
 
     [Fact]
     public void ImportReportsADuplicateColumn()
     {
-      File.WriteAllLines(t.PathOf("in.csv"), new[] { "Type,MessageId,English,english", "VPRO,10,a,b" });
+      File.WriteAllLines(m_Test.PathOf("in.csv"), new[] { "Type,MessageId,English,english", "VPRO,10,a,b" });
       ErrorContext errors = new ErrorContext();
 
-      Assert.Equal(0, Translations(t.System).Import(t.PathOf("in.csv"), errors));
+      Assert.Equal(0, Translations(m_Test.System).Import(m_Test.PathOf("in.csv"), errors));
 
       Assert.Equal("Error: " + string.Format(GEExceptionResources.DuplicateCsvColumnName, "english"), Reports(errors).Single());
     }

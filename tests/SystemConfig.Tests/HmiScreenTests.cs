@@ -25,8 +25,8 @@ namespace QuataTro.Config.Tests
     // A documentation address (TEST-NET-1), never one of this machine's.
     private const string OtherMachine = "192.0.2.1";
 
-    private readonly TestSystem m_Test = new TestSystem();
-    private readonly ErrorContext m_Errors = new ErrorContext();
+    private TestSystem m_Test = new TestSystem();
+    private ErrorContext m_Errors = new ErrorContext();
     private INetwork m_Plant;
     private uint m_ProducerId;
 

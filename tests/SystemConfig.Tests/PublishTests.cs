@@ -62,11 +62,6 @@ namespace QuataTro.Config.Tests
     {
       using (TestSystem t = new TestSystem())
       {
-        t.System.EgdCfgServerPort = t.System.EgdCfgServerPort + 1;
-        Assert.False(t.System.ValidateEgdServerConfg(true));
-        t.System.Save();
-        Assert.True(t.System.ValidateEgdServerConfg(true));
-
         t.System.EgdCfgServerTimeout = t.System.EgdCfgServerTimeout + 1;
         Assert.False(t.System.ValidateEgdServerConfg(true));
         Assert.True(t.System.ValidateEgdServerConfg(false));

@@ -13,23 +13,23 @@ namespace QuataTro.Config.Tests
   /// </summary>
   public class SearchTests : IDisposable
   {
-    private readonly TestSystem t = new TestSystem();
+    private TestSystem m_Test = new TestSystem();
 
     public void Dispose()
     {
-      t.Dispose();
+      m_Test.Dispose();
       Environment.SetEnvironmentVariable("QUATATRO_INSTALL_DIR", null);
     }
 
     private void Write(string file, string xml)
     {
-      File.WriteAllText(t.PathOf(file), xml);
+      File.WriteAllText(m_Test.PathOf(file), xml);
     }
 
     [Fact]
     public void FindReachesAGroupInsideAGroupADeviceAToolAndALibrary()
     {
-      QuataTro.Config.SystemConfig.SystemConfig sys = t.System;
+      QuataTro.Config.SystemConfig.SystemConfig sys = m_Test.System;
       IGroup pumps = ((Group)sys.AddGroup("Area")).AddGroup("Pumps");
       sys.AddDevice(sys.GetComponentDescriptor("C1", ComponentType.Controller));
       sys.MoveDevice(sys.Devices["C1"], pumps);
@@ -50,28 +50,28 @@ namespace QuataTro.Config.Tests
     [Fact]
     public void SearchFindsATextAcrossTheSystemsLists()
     {
-      Directory.CreateDirectory(t.Folder);
+      Directory.CreateDirectory(m_Test.Folder);
       string colours = string.Concat(new[] { "Ack", "Alarm", "Normal", "Blink" }.Select(state => " " + state + "BackgroundColor='0' " + state + "ForegroundColor='0'"));
       Write("AlarmClasses.xml", "<AlarmClasses><AlarmClass Name='PumpTrip' BlinkEnabled='false' Priority='1'" + colours + "/></AlarmClasses>");
       Write("HmiResources.xml", "<HmiResources><HmiResource Name='Hmi1' Description='pump panel'/></HmiResources>");
       Write("FormatSpecifications.xml", "<FormatSpecifications><FormatSpecificationSet Name='PumpUnits'/></FormatSpecifications>");
       Write("PlantAreas.xml", "<PlantAreas><PlantArea Name='Area1' DescriptionAlt='Pumpenhaus'/></PlantAreas>");
       Write("SoundDefinitions.xml", "<SoundDefinitions><SoundDefinition Name='PumpHorn'/></SoundDefinitions>");
-      t.System.AlarmClasses.Open();
-      t.System.HmiResources.Open();
-      t.System.FormatSpecificationSets.Open();
-      t.System.PlantAreas.Open();
-      t.System.SoundListContainer.Open();
-      t.System.UsersAndRoles.Users.Add("pumpman");
-      t.System.UsersAndRoles.Users.Add("fireman");
-      Environment.SetEnvironmentVariable("QUATATRO_INSTALL_DIR", t.PathOf("install"));
-      Directory.CreateDirectory(t.PathOf("install"));
+      m_Test.System.AlarmClasses.Open();
+      m_Test.System.HmiResources.Open();
+      m_Test.System.FormatSpecificationSets.Open();
+      m_Test.System.PlantAreas.Open();
+      m_Test.System.SoundListContainer.Open();
+      m_Test.System.UsersAndRoles.Users.Add("pumpman");
+      m_Test.System.UsersAndRoles.Users.Add("fireman");
+      Environment.SetEnvironmentVariable("QUATATRO_INSTALL_DIR", m_Test.PathOf("install"));
+      Directory.CreateDirectory(m_Test.PathOf("install"));
       Write("install/" + DiagnosticAlarmsHelper.DiagnosticsFileName, "Type,MessageId,English\nVPRO,10,Pump {0} tripped\nVPRO,11,Fire");
       Write("in.csv", "Type,MessageId,English\nVPRO,10,Pump {0} tripped\nVPRO,11,Fire");
-      ((DiagnosticTranslationsList)t.System.DiagnosticTranslations).Import(t.PathOf("in.csv"), new ErrorContext());
+      ((DiagnosticTranslationsList)m_Test.System.DiagnosticTranslations).Import(m_Test.PathOf("in.csv"), new ErrorContext());
       SearchResults results = new SearchResults();
 
-      Assert.True(t.System.Search("pump", HowToSearch.Contains, SearchOptions.None, results));
+      Assert.True(m_Test.System.Search("pump", HowToSearch.Contains, SearchOptions.None, results));
 
       Assert.Equal(new[]
       {
@@ -83,11 +83,11 @@ namespace QuataTro.Config.Tests
     [Fact]
     public void ReplaceRenamesAFoundUserAndRoleInTheirLists()
     {
-      ILogonSecurity users = t.System.UsersAndRoles;
+      ILogonSecurity users = m_Test.System.UsersAndRoles;
       users.Roles.Add("PumpCrew");
       users.Users.Add("pumpman");
       SearchResults results = new SearchResults();
-      t.System.Search("pump", HowToSearch.Contains, SearchOptions.None, results);
+      m_Test.System.Search("pump", HowToSearch.Contains, SearchOptions.None, results);
       ILocatable role = (ILocatable)users.Roles["PumpCrew"];
       role.Search("pump", HowToSearch.Contains, SearchOptions.None, results);
       IUndoRecord undo;

@@ -9,8 +9,8 @@ namespace QuataTro.Config.Tests
   /// </summary>
   public sealed class TestSystem : IDisposable
   {
-    public readonly string Folder = Path.Combine(Path.GetTempPath(), "SystemConfigTests", Guid.NewGuid().ToString("N"));
-    public readonly QuataTro.Config.SystemConfig.SystemConfig System;
+    private string m_Folder = Path.Combine(Path.GetTempPath(), "SystemConfigTests", Guid.NewGuid().ToString("N"));
+    private QuataTro.Config.SystemConfig.SystemConfig m_System;
 
     /// <summary>
     /// The user's settings (toolbox values, diagram style, EGD server settings) and the EGD server
@@ -38,7 +38,17 @@ namespace QuataTro.Config.Tests
     public TestSystem(string name = "Plant1")
     {
       File.Delete(Variable("EGDCFG_SETTINGS_FILE"));
-      System = Open(name);
+      m_System = Open(name);
+    }
+
+    public string Folder
+    {
+      get { return m_Folder; }
+    }
+
+    public QuataTro.Config.SystemConfig.SystemConfig System
+    {
+      get { return m_System; }
     }
 
     /// <summary>

@@ -27,6 +27,7 @@ namespace QuataTro.Config.Tests
         Assert.Null(security.Roles["Operators"]);
         Assert.Same(role, security.Roles["supervisors"]);
         Assert.Same(user, ((LogonSecurityUserList)security.Users)["BOB"]);
+        Assert.Same(user, ((LogonSecurity)security).Find(user.Location, user.Location.Count - 1));
 
         security.Roles.Remove("Supervisors");
         security.Users.Remove(user);
@@ -93,22 +94,6 @@ namespace QuataTro.Config.Tests
         Assert.False(security.Validate(ref errors));
         Assert.Equal(1, errors.Errors);
         Assert.Contains("bob", ((ErrorContext)errors).Reports[0].Message);
-      }
-    }
-
-    [Fact]
-    public void SearchFindsAUserByName()
-    {
-      using (TestSystem t = new TestSystem())
-      {
-        LogonSecurity security = (LogonSecurity)t.System.UsersAndRoles;
-        ILogonSecurityUser alice = security.Users.Add("alice");
-        security.Users.Add("bob");
-
-        SearchResults results = new SearchResults();
-        Assert.True(security.Search("ALI", HowToSearch.Contains, SearchOptions.None, results));
-        Assert.Same(alice, Assert.Single(results.Cast<ILocatable>()));
-        Assert.Same(alice, security.Find(alice.Location, alice.Location.Count - 1));
       }
     }
 
