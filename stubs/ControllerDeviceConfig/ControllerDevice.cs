@@ -8,9 +8,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class ControllerDevice : DeviceBase
   {
-    /// <summary>
-    /// The root element of the device's document.
-    /// </summary>
     public const string XmlElementName = "Controller";
 
     public ControllerDevice(ISystem system, string name)

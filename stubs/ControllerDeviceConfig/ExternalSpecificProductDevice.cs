@@ -8,9 +8,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class ExternalSpecificProductDevice : DeviceBase
   {
-    /// <summary>
-    /// The root element of the device's document.
-    /// </summary>
     public const string XmlElementName = "ExternalSpecificProduct";
 
     public ExternalSpecificProductDevice(ISystem system, string name)

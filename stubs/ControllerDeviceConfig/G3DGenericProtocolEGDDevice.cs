@@ -8,9 +8,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class G3DGenericProtocolEGDDevice : DeviceBase
   {
-    /// <summary>
-    /// The root element of the device's document.
-    /// </summary>
     public const string XmlElementName = "G3DGenericProtocolEGD";
 
     public G3DGenericProtocolEGDDevice(ISystem system, string name)

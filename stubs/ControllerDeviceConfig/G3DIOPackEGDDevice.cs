@@ -8,9 +8,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class G3DIOPackEGDDevice : DeviceBase
   {
-    /// <summary>
-    /// The root element of the device's document.
-    /// </summary>
     public const string XmlElementName = "G3DIOPackEGD";
 
     public G3DIOPackEGDDevice(ISystem system, string name)

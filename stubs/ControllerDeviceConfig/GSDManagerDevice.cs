@@ -8,9 +8,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class GSDManagerDevice : DeviceBase
   {
-    /// <summary>
-    /// The root element of the device's document.
-    /// </summary>
     public const string XmlElementName = "GSDManager";
 
     public GSDManagerDevice(ISystem system, string name)

@@ -8,9 +8,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class GuiStationPdDevice : DeviceBase
   {
-    /// <summary>
-    /// The root element of the device's document.
-    /// </summary>
     public const string XmlElementName = "GuiStationPd";
 
     public GuiStationPdDevice(ISystem system, string name)

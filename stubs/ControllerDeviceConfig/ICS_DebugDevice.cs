@@ -8,9 +8,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class ICS_DebugDevice : DeviceBase
   {
-    /// <summary>
-    /// The root element of the device's document.
-    /// </summary>
     public const string XmlElementName = "ICS_Debug";
 
     public ICS_DebugDevice(ISystem system, string name)

@@ -8,9 +8,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class LanIODevice : DeviceBase
   {
-    /// <summary>
-    /// The root element of the device's document.
-    /// </summary>
     public const string XmlElementName = "LanIO";
 
     public LanIODevice(ISystem system, string name)

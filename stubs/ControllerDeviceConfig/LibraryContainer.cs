@@ -9,9 +9,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class LibraryContainer : ComponentBase, ILibraryContainer
   {
-    /// <summary>
-    /// The root element of the library's document.
-    /// </summary>
     public const string XmlElementName = "LibraryContainer";
 
     private ComponentType m_LibraryType;

@@ -8,9 +8,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class MarkVIDevice : DeviceBase
   {
-    /// <summary>
-    /// The root element of the device's document.
-    /// </summary>
     public const string XmlElementName = "MarkVI";
 
     public MarkVIDevice(ISystem system, string name)

@@ -8,9 +8,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class MarkVieDevice : DeviceBase
   {
-    /// <summary>
-    /// The root element of the device's document.
-    /// </summary>
     public const string XmlElementName = "MarkVie";
 
     public MarkVieDevice(ISystem system, string name)

@@ -8,9 +8,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class WorkstationAgentDevice : DeviceBase
   {
-    /// <summary>
-    /// The root element of the device's document.
-    /// </summary>
     public const string XmlElementName = "WorkstationAgent";
 
     public WorkstationAgentDevice(ISystem system, string name)

@@ -8,9 +8,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class WorkstationEgdDevice : DeviceBase
   {
-    /// <summary>
-    /// The root element of the device's document.
-    /// </summary>
     public const string XmlElementName = "WorkstationEgd";
 
     public WorkstationEgdDevice(ISystem system, string name)

@@ -8,9 +8,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class WorkstationSdgDevice : DeviceBase
   {
-    /// <summary>
-    /// The root element of the device's document.
-    /// </summary>
     public const string XmlElementName = "WorkstationSdg";
 
     public WorkstationSdgDevice(ISystem system, string name)

@@ -9,9 +9,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class HmiConfig : IHmiConfig
   {
-    /// <summary>
-    /// The root element of HmiConfig.xml.
-    /// </summary>
     public const string XmlElementName = "HmiConfig";
 
     private bool m_Enabled;

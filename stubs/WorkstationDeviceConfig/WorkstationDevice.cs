@@ -9,9 +9,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class WorkstationDevice : DeviceBase, IWorkstationDevice
   {
-    /// <summary>
-    /// The root element of the device's document.
-    /// </summary>
     public const string XmlElementName = "Workstation";
 
     public WorkstationDevice(ISystem system, string name)

@@ -8,9 +8,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class SimplexPanelMarkVIeDevice : DeviceBase
   {
-    /// <summary>
-    /// The root element of the device's document.
-    /// </summary>
     public const string XmlElementName = "SimplexPanelMarkVIe";
 
     public SimplexPanelMarkVIeDevice(ISystem system, string name)

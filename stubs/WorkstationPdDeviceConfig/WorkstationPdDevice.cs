@@ -8,9 +8,6 @@ namespace QuataTro.Config.Device
   /// </summary>
   public class WorkstationPdDevice : DeviceBase
   {
-    /// <summary>
-    /// The root element of the device's document.
-    /// </summary>
     public const string XmlElementName = "WorkstationPd";
 
     public WorkstationPdDevice(ISystem system, string name)
