@@ -111,14 +111,6 @@ namespace QuataTro.Config
     }
 
     /// <summary>
-    /// True while the component's document is read-only.
-    /// </summary>
-    public bool ReadOnly
-    {
-      get { return m_ReadOnly; }
-    }
-
-    /// <summary>
     /// Where the component reports its errors.
     /// </summary>
     public IErrorContext ErrorContext

@@ -1,5 +1,3 @@
-using GeIndsysNetworkCoe.EgdConfig;
-
 namespace QuataTro.Automation
 {
   /// <summary>

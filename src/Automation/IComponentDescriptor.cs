@@ -1,5 +1,3 @@
-using QuataTro.Util;
-
 namespace QuataTro.Automation
 {
   /// <summary>

@@ -1,6 +1,4 @@
 using System;
-using QuataTro.Util;
-using QuataTro.Config;
 
 namespace QuataTro.Automation
 {

@@ -36,15 +36,6 @@ namespace QuataTro.Config.Symbols
     }
 
     /// <summary>
-    /// The list or item that holds this one.
-    /// </summary>
-    public ILocatable Parent
-    {
-      get { return m_Parent; }
-      set { m_Parent = value; }
-    }
-
-    /// <summary>
     /// The items this one holds.
     /// </summary>
     protected virtual IEnumerable<SymbolItem> Children
@@ -173,7 +164,7 @@ namespace QuataTro.Config.Symbols
         return false;
       }
       T child = new T();
-      child.Parent = parent;
+      ((SymbolItem)child).m_Parent = parent;
       reader.Import(child);
       children.Add(child);
       return true;

@@ -36,16 +36,6 @@ namespace QuataTro.Config.Symbols
       get { return m_Items.Find(delegate(T item) { return item.Name == name; }); }
     }
 
-    public int Count
-    {
-      get { return m_Items.Count; }
-    }
-
-    protected ISystem TheSystem
-    {
-      get { return m_System; }
-    }
-
     #endregion
 
     #region methods

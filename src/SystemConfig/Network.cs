@@ -9,7 +9,6 @@ namespace QuataTro.Config.SystemConfig
   {
     #region private data
 
-    private ISystem m_System;
     private string m_Name;
     private NetworkScope m_Scope = NetworkScope.Plant;
     private string m_Description = "";
@@ -24,7 +23,6 @@ namespace QuataTro.Config.SystemConfig
 
     public Network(ISystem system)
     {
-      m_System = system;
     }
 
     public Network(ISystem system, string name)
@@ -52,31 +50,26 @@ namespace QuataTro.Config.SystemConfig
     public string Description
     {
       get { return m_Description; }
-      set { m_Description = value; }
     }
 
     public string GatewayIPAddress
     {
       get { return m_GatewayIPAddress; }
-      set { m_GatewayIPAddress = value; }
     }
 
     public string SubnetMask
     {
       get { return m_SubnetMask; }
-      set { m_SubnetMask = value; }
     }
 
     public string Media
     {
       get { return m_Media; }
-      set { m_Media = value; }
     }
 
     public string Transport
     {
       get { return m_Transport; }
-      set { m_Transport = value; }
     }
 
     #endregion

@@ -54,22 +54,16 @@ namespace QuataTro.Util
 
     #region private data
 
-    private string m_Description;
     private List<ChangedValue> m_Changes = new List<ChangedValue>();
 
     #endregion
 
     /// <summary>
-    /// Takes the object whose properties changed; nothing reads it back, so it is not kept.
+    /// Takes the object whose properties changed and a description; nothing reads them back, so
+    /// they are not kept.
     /// </summary>
     public UndoRecord_PropertyChange(object target, string description)
     {
-      m_Description = description;
-    }
-
-    public string Description
-    {
-      get { return m_Description; }
     }
 
     /// <summary>

@@ -20,11 +20,6 @@ namespace QuataTro.GraphicView.Data
       m_Values["GridSize"] = "8";
     }
 
-    public IDictionary<string, string> Values
-    {
-      get { return m_Values; }
-    }
-
     public void ImportXmlAttributes(IXmlTextReaderEx reader)
     {
       foreach (string name in new List<string>(m_Values.Keys))

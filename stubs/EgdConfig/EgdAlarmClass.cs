@@ -15,11 +15,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
       m_Name = name;
     }
 
-    public string Name
-    {
-      get { return m_Name; }
-    }
-
     public int AckBackgroundColor { get; set; }
 
     public int AckForegroundColor { get; set; }

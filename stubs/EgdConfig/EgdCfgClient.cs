@@ -147,25 +147,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
     }
 
     /// <summary>
-    /// Deletes the node's document of the type; a document the server lacks is no error.
-    /// </summary>
-    public bool DeleteDocument(EgdConfigDocType docType, uint producerId)
-    {
-      ClearLastError();
-      string repository = OpenRepository();
-      if (repository == null)
-      {
-        return false;
-      }
-      DeletePath(DocumentPath(repository, docType, producerId));
-      if (MirrorServer && !string.IsNullOrEmpty(LocalRootDirectory))
-      {
-        DeletePath(DocumentPath(LocalRootDirectory, docType, producerId));
-      }
-      return !IsError();
-    }
-
-    /// <summary>
     /// Deletes the node with all its documents; a node the server lacks is no error.
     /// </summary>
     public void DeleteDevice(uint producerId)

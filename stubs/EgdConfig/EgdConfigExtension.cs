@@ -17,11 +17,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
       m_Name = name;
     }
 
-    public string Name
-    {
-      get { return m_Name; }
-    }
-
     public string InnerXml { get; set; }
 
     internal void WriteXml(XmlWriter writer)

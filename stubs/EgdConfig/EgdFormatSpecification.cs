@@ -38,14 +38,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
 
     public string DescriptionAlt { get; set; }
 
-    /// <summary>
-    /// The named values, in the order added.
-    /// </summary>
-    public IList<EgdSymbolEnumerationValue> Enumerations
-    {
-      get { return m_Enumerations.AsReadOnly(); }
-    }
-
     public object AddEnumeration(string name, int value, string description)
     {
       EgdSymbolEnumerationValue enumeration = new EgdSymbolEnumerationValue(name, value, description);

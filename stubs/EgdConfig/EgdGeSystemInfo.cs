@@ -30,14 +30,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
 
     public string SecondaryAlarmServer { get; set; }
 
-    /// <summary>
-    /// The system's networks, in the order added.
-    /// </summary>
-    public IList<EgdNetInfo> Networks
-    {
-      get { return m_Networks.AsReadOnly(); }
-    }
-
     public void AddNetInfo(string name, NetworkScope scope, string description, string gatewayIPAddress, string subnetMask, string media, string transport)
     {
       EgdNetInfo network = new EgdNetInfo();

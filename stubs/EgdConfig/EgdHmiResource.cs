@@ -15,11 +15,6 @@ namespace GeIndsysNetworkCoe.EgdConfig
       m_Name = name;
     }
 
-    public string Name
-    {
-      get { return m_Name; }
-    }
-
     public string Description { get; set; }
 
     public string DescriptionAlt { get; set; }

@@ -137,7 +137,7 @@ namespace QuataTro.WorkstationST
       IPAddress address;
       if (!IPAddress.TryParse(wsIpAddr, out address) || !SdiWorkstationSTClient.IsThisMachine(address))
       {
-        m_ErrorString = Format(SdiWorkstationResources.WorkstationUnreachable, wsIpAddr);
+        m_ErrorString = string.Format(CultureInfo.CurrentCulture, SdiWorkstationResources.WorkstationUnreachable, wsIpAddr);
         return null;
       }
       SdiWorkstationSTClient client = new SdiWorkstationSTClient();
@@ -156,11 +156,6 @@ namespace QuataTro.WorkstationST
         root = Path.Combine(SettingsObject.SettingsFolder, "WorkstationScreens");
       }
       return Path.Combine(root, wsIpAddr);
-    }
-
-    private static string Format(string format, object arg)
-    {
-      return string.Format(CultureInfo.CurrentCulture, format, arg);
     }
   }
 }
