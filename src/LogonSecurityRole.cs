@@ -46,9 +46,13 @@ namespace QuataTro.Config
         bool bChanged = false;
         // A rename that differs only in case keeps the dictionary key; any other rename removes
         // the role under its old name and adds it back under the new one, so the list key follows
-        // the name.
+        // the name. A name another role has is refused before anything changes.
         if (!String.IsNullOrEmpty(m_Name) && !(m_Name.Equals(value, System.StringComparison.InvariantCultureIgnoreCase)))
         {
+          if (m_LogonSecurity.Roles[value] != null)
+          {
+            throw new GEException(ExceptionResources.NameInUse, value);
+          }
           // The old key goes before m_Name changes, because Remove looks the role up by name.
           m_LogonSecurity.Roles.Remove(m_Name);
           bChanged = true;
@@ -56,8 +60,6 @@ namespace QuataTro.Config
         m_Name = value;
         if (bChanged)
         {
-          // The re-add throws NameInUse if another role already has the new name, and this role is
-          // then left out of the list with the new name.
           m_LogonSecurity.Roles.Add(this);
         }
       }

@@ -191,11 +191,7 @@ namespace QuataTro.Config
 
     public void CopyTo(Array array, int index)
     {
-      // Arrays of any other element type are ignored without an exception.
-      if (array is ILogonSecurityRole[])
-      {
-        m_Roles.Values.CopyTo((ILogonSecurityRole[])array, index);
-      }
+      ((ICollection)m_Roles.Values).CopyTo(array, index);
     }
 
     public bool IsSynchronized
@@ -205,8 +201,7 @@ namespace QuataTro.Config
 
     public object SyncRoot
     {
-      // Returns null, so callers cannot lock on this collection.
-      get { return null; }
+      get { return ((ICollection)m_Roles).SyncRoot; }
     }
     #endregion
 

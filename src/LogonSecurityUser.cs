@@ -54,6 +54,9 @@ namespace QuataTro.Config
         // case changes, because the list already treats those names as equal.
         if (!String.IsNullOrEmpty(m_Name) && !m_Name.Equals(value, StringComparison.InvariantCultureIgnoreCase))
         {
+          // A name another account has is refused before the account leaves the list.
+          if (((LogonSecurityUserList)m_LogonSecurity.Users)[value] != null)
+            throw new GEException(ExceptionResources.NameInUse, value);
           m_LogonSecurity.Users.Remove(m_Name);
           reAdd = true;
         }

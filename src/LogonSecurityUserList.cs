@@ -208,8 +208,7 @@ namespace QuataTro.Config
     /// </summary>
     public void CopyTo(Array array, int index)
     {
-      if (array is ILogonSecurityUser[])
-        this.CopyTo((ILogonSecurityUser[])array, index);
+      ((ICollection)m_Users.Values).CopyTo(array, index);
     }
 
     public bool IsSynchronized
@@ -219,7 +218,7 @@ namespace QuataTro.Config
 
     public object SyncRoot
     {
-      get { return null; }
+      get { return ((ICollection)m_Users).SyncRoot; }
     }
 
   #endregion

@@ -144,6 +144,11 @@ namespace QuataTro.Config.SystemConfig
                     // vectra devices so our list of versions will be the right one.
                     InitVersions(m_LibraryType != ComponentType.Null ? m_LibraryType.ToString() : m_ComponentType.ToString());
                 }
+                // With no installed versions, no value is one of the choices.
+                if (m_Versions == null)
+                {
+                    throw new GEException(ExceptionResources.InvalidOption, new object[] { value, "Version" });
+                }
 
                 m_Versions.Choice = value;
             }

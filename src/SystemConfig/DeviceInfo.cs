@@ -252,17 +252,22 @@ namespace QuataTro.Config.SystemConfig
                 }
                 else
                 {
-                    // Call the object's own renaming mechanism
-                    ((IRenameable)devThis).Rename(newName);
-                    // Name is taken back from the device, which may have adjusted the requested
-                    // name.
-                    Name = devThis.Name;
+                    try
+                    {
+                        // Call the object's own renaming mechanism
+                        ((IRenameable)devThis).Rename(newName);
+                        // Name is taken back from the device, which may have adjusted the requested
+                        // name.
+                        Name = devThis.Name;
   
-                    // rename the directory as well
-                    m_System.RenameFolder(currentProductName, newName);
-
-                    // close the device
-                    ((IDisposable)devThis).Dispose();
+                        // rename the directory as well
+                        m_System.RenameFolder(currentProductName, newName);
+                    }
+                    finally
+                    {
+                        // close the device
+                        ((IDisposable)devThis).Dispose();
+                    }
                 }
             }
         }

@@ -569,12 +569,15 @@ namespace QuataTro.Config.SystemConfig
                 }
                 if (m_DocAccessor.IsError())
                 {
-                    if (localCopy)
+                    // The table that failed to load is not kept, so the next call reads the file
+                    // again instead of taking it from the cache.
+                    if (localCopy || !m_Sys.EgdCfgServerEnableAndOnline)
                     {
                         errorMsg = string.Format(SystemConfigResources.EgdCfgReposGetDocumentReadError,
                                                     new object[] { EgdConfigDocType.eMasterSymbolTable.ToString(),
                                                                    filePath, m_DocAccessor.LastErrorMsg });
                         SetLastError(ConfigStatusCode.eCfgReposGeneralError, errorMsg);
+                        m_MasterSymbols = null;
                         return null;
                     }
                     // The local file could not be read, so the server copy replaces it completely,
@@ -1803,6 +1806,9 @@ namespace QuataTro.Config.SystemConfig
             ClearLastError();
 
             IErrorContext context = errorContext as IErrorContext;
+            // The first failure of the server; the local reads clear the last error, so it is set
+            // again at the end.
+            ConfigError serverError = null;
             EgdNodeDiff[] nodeDiffs;
             // The comparison also refreshes the server summary. A false result means the server's
             // properties could not be read, and nothing is changed.
@@ -1812,6 +1818,7 @@ namespace QuataTro.Config.SystemConfig
                 if (masterSymbols != null)
                 {
                     EgdCfgClient.PutObject(masterSymbols, masterSymbols.DocType, 0, true);
+                    serverError = KeepServerError(serverError);
                 }
                 else if (m_Sys != null)
                 {
@@ -1831,8 +1838,8 @@ namespace QuataTro.Config.SystemConfig
                         context.ReportError(new Locator(), ErrorType.eStatus,
                                                   string.Format(SystemConfigResources.EgdCfgReposEqualizeNode, nodeName));
                     }
-                    // Nodes with no local documents are deleted from the server. IsError reflects
-                    // this instance's own last error, not the client's.
+                    // Nodes with no local documents are deleted from the server. A failure of the
+                    // client becomes this instance's last error.
                     if (!nodeDifference.HasAtLeastOneLocalDoc)
                     {
                         if (context != null)
@@ -1841,7 +1848,8 @@ namespace QuataTro.Config.SystemConfig
                                                       string.Format(SystemConfigResources.EgdCfgReposEqualizeNodeDelete, nodeName));
                         }
                         EgdCfgClient.DeleteDevice(nodeDifference.ServerDocProducerId);
-                        if (IsError() && context != null)
+                        serverError = KeepServerError(serverError);
+                        if (EgdCfgClient.IsError() && context != null)
                         {
                             context.ReportError(new Locator(), ErrorType.eError, LastErrorMsg);
                         }
@@ -1853,9 +1861,13 @@ namespace QuataTro.Config.SystemConfig
                     if (nodeDifference.SvrOnlyDocs.Length > 0)
                     {
                         EgdCfgClient.DeleteDevice(nodeDifference.ServerDocProducerId);
-                        if (IsError() && context != null)
+                        serverError = KeepServerError(serverError);
+                        if (EgdCfgClient.IsError())
                         {
-                            context.ReportError(new Locator(), ErrorType.eError, LastErrorMsg);
+                            if (context != null)
+                            {
+                                context.ReportError(new Locator(), ErrorType.eError, LastErrorMsg);
+                            }
                         }
                         else
                         {
@@ -1867,6 +1879,7 @@ namespace QuataTro.Config.SystemConfig
                                 if (docOject != null)
                                 {
                                     EgdCfgClient.PutObject(docOject, nodeDocSummary.DocType, nodeDifference.LocalDocProducerId, true);
+                                    serverError = KeepServerError(serverError);
                                 }
                                 if (IsError() && context != null)
                                 {
@@ -1884,6 +1897,7 @@ namespace QuataTro.Config.SystemConfig
                         if (docOject != null)
                         {
                             EgdCfgClient.PutObject(docOject, nodeDocSummary.DocType, nodeDifference.LocalDocProducerId, true);
+                            serverError = KeepServerError(serverError);
                         }
                         if (IsError() && context != null)
                         {
@@ -1896,7 +1910,29 @@ namespace QuataTro.Config.SystemConfig
             {
                 return false;
             }
+            if (serverError != null)
+            {
+                SetLastError(serverError);
+                return false;
+            }
             return true;
+        }
+
+        /// <summary>
+        /// Takes the error of the client's last call, if any, as this instance's last error, and
+        /// returns the first of the server's errors: firstError, or this one when that is null.
+        /// </summary>
+        private ConfigError KeepServerError(ConfigError firstError)
+        {
+            if (EgdCfgClient.IsError())
+            {
+                SetLastError(EgdCfgClient.LastError);
+                if (firstError == null)
+                {
+                    return EgdCfgClient.LastError;
+                }
+            }
+            return firstError;
         }
 
         /// <summary>
@@ -1907,6 +1943,9 @@ namespace QuataTro.Config.SystemConfig
         public bool PutAllDocumentsToCfgServer(object errorContext, bool deleteAllDevicesInServerFirst)
         {
             IErrorContext context = errorContext as IErrorContext;
+            // The first failure of the server; the local reads clear the last error, so it is set
+            // again at the end.
+            ConfigError serverError = null;
 
             ClearLastError();
 
@@ -1919,13 +1958,18 @@ namespace QuataTro.Config.SystemConfig
                 {
                     context.ReportError(new Locator(), ErrorType.eError, publishCfgClient.LastErrorMsg);
                 }
-                SetLastError(publishCfgClient.LastError);
+                serverError = KeepServerError(serverError);
             }
 
             IStandardEgdXmlDocument masterSymbols = GetObject(EgdConfigDocType.eMasterSymbolTable, 0, true);
             if (masterSymbols != null)
             {
                 publishCfgClient.PutObject(masterSymbols, masterSymbols.DocType, 0, true);
+                if (publishCfgClient.IsError() && context != null)
+                {
+                    context.ReportError(new Locator(), ErrorType.eError, publishCfgClient.LastErrorMsg);
+                }
+                serverError = KeepServerError(serverError);
             }
             else if (m_Sys != null)
             {
@@ -1978,16 +2022,17 @@ namespace QuataTro.Config.SystemConfig
                                 {
                                     context.ReportError(new Locator(), ErrorType.eError, publishCfgClient.LastErrorMsg);
                                 }
-                                // The first error is kept, so the final message shows the earliest
-                                // failure.
-                                if (!IsError())
-                                {
-                                    SetLastError(publishCfgClient.LastError);
-                                }
+                                // The first error is kept, so the final message shows the server's
+                                // earliest failure.
+                                serverError = KeepServerError(serverError);
                             }
                         }
                     }
                 }
+            }
+            if (serverError != null)
+            {
+                SetLastError(serverError);
             }
             if (IsError())
             {

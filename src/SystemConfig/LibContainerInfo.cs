@@ -134,12 +134,18 @@ namespace QuataTro.Config.SystemConfig
             }
             else
             {
-                // Call the object's own renaming mechanism
-                libraryRefd.Rename(newName);
-                // Unlike DeviceInfo.Rename, no folder is renamed or purged here.
-                Name = libraryRefd.Name;
-                // close the library
-                libraryRefd.Dispose();
+                try
+                {
+                    // Call the object's own renaming mechanism
+                    libraryRefd.Rename(newName);
+                    // Unlike DeviceInfo.Rename, no folder is renamed or purged here.
+                    Name = libraryRefd.Name;
+                }
+                finally
+                {
+                    // close the library
+                    libraryRefd.Dispose();
+                }
             }
         }
 

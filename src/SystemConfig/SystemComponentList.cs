@@ -34,9 +34,7 @@ public class SystemComponentList: CollectionBase, QuataTro.Automation.ISystemCom
         }
         set 
         {
-            // Assigning by index inserts and shifts later items up rather than replacing the item
-            // at that position.
-            this.Insert(index, value); 
+            this.List[index] = value; 
         }
     }
 

@@ -2770,8 +2770,8 @@ namespace QuataTro.Config.SystemConfig
                 try
                 {
                   // An enumeration value must parse as an int. Values such as "0x10" or "1.5" are
-                  // reported through ErrorContext and skipped, while the rest of the specification
-                  // still publishes. This catch dereferences this.ErrorContext.
+                  // reported through ErrorContext, if there is one, and skipped, while the rest of
+                  // the specification still publishes.
                   enumIntValue = int.Parse(enumeration.Value);
                   QuavaTiaNetworkCoe.EgdConfig.EgdSymbolEnumerationValue enumValue
                     = newEgdFormatSpec.AddEnumeration(enumeration.Name, enumIntValue, enumeration.Description)
@@ -2780,7 +2780,10 @@ namespace QuataTro.Config.SystemConfig
                 }
                 catch
                 {
-                  this.ErrorContext.ReportError(this, ErrorType.Error, String.Format(SystemConfigResources.InvalidEnumerationValue, enumeration.Value, enumeration.Name, fspec.Name));
+                  if (null != this.ErrorContext)
+                  {
+                    this.ErrorContext.ReportError(this, ErrorType.Error, String.Format(SystemConfigResources.InvalidEnumerationValue, enumeration.Value, enumeration.Name, fspec.Name));
+                  }
                 }
               } // End of foreach (IEnumeration enumeration...
             } // End of if(fspec.HasEnumerations)

@@ -208,12 +208,17 @@ namespace QuataTro.Config.SystemConfig
             {
                 throw new Automation.GEException(Automation.ExceptionResources.CantRenameDeviceNotFound);
             }
-            tool.Rename(newName);
-            // Copied back from the tool so the record matches whatever name the tool actually
-            // stored.
-            Name = tool.Name;
-            // If tool.Rename throws, this Dispose is skipped.
-            tool.Dispose();
+            try
+            {
+                tool.Rename(newName);
+                // Copied back from the tool so the record matches whatever name the tool actually
+                // stored.
+                Name = tool.Name;
+            }
+            finally
+            {
+                tool.Dispose();
+            }
         }
         #endregion
 		#endregion

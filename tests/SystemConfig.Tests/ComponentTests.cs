@@ -227,6 +227,7 @@ namespace QuataTro.Config.Tests
           Assert.Equal(new[] { "V01.00.00A", "V02.00.00B", "V03.00.00A" }, descriptor.Versions);
           Assert.Equal("V03.00.00A", descriptor.Version);
           AssertRefused(ExceptionResources.InvalidOption, () => descriptor.Version = "V09.00.00A");
+          AssertRefused(ExceptionResources.InvalidOption, () => ((ComponentDescriptor)sys.GetComponentDescriptor("L1", ComponentType.LanIO)).Version = "V01.00.00A");
           descriptor.Version = "V01.00.00A";
 
           IDevice device = sys.AddDevice(descriptor);

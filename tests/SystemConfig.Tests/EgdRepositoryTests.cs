@@ -126,6 +126,13 @@ namespace QuataTro.Config.Tests
       Assert.Null(system.RepositoryReader.GetObject(EgdConfigDocType.eGuiDevice, "Ctrl1", true));
       Assert.Equal(m_Test.PathOf("Ctrl1", "EGDProfile.xml"), repository.GetDocumentFilePath(EgdConfigDocType.eProfile, "Ctrl1"));
       system.Dispose();
+
+      // A master symbol table that cannot be read is refused each time it is asked for.
+      File.WriteAllText(m_Test.PathOf("MasterSymbolTable.xml"), "<MasterSymbolTable");
+      system = Reopen();
+      Assert.Null(Repository(system).GetObject(EgdConfigDocType.eMasterSymbolTable, 0u, true));
+      Assert.Null(Repository(system).GetObject(EgdConfigDocType.eMasterSymbolTable, 0u, true));
+      system.Dispose();
     }
 
     [Fact]
@@ -157,6 +164,11 @@ namespace QuataTro.Config.Tests
       {
         Assert.Equal(CfgRepositoryEquality.Same, reopened.RepositoryStatus.RepositoryEqualsCfgServer);
       }
+
+      // A node the server cannot store makes the equalization fail.
+      Directory.Delete(Path.Combine(m_ServerRoot, "EgdCfgServer", "11"), true);
+      File.WriteAllText(Path.Combine(m_ServerRoot, "EgdCfgServer", "11"), "");
+      Assert.False(repository.EqualizeEgdCfgServer(null));
       system.Dispose();
     }
 

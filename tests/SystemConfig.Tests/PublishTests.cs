@@ -41,6 +41,8 @@ namespace QuataTro.Config.Tests
         s.UsersAndRoles.Roles.Add("Operators");
         s.UsersAndRoles.Users.Add("alice").RoleName = "Operators";
         s.EgdCfgServerEnable = true;
+        // With no error context the invalid enumeration value is left out silently.
+        s.Save();
         ErrorContext errors = new ErrorContext();
         s.ErrorContext = errors;
         s.Save();

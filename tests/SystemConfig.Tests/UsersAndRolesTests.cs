@@ -29,6 +29,16 @@ namespace QuataTro.Config.Tests
         Assert.Same(user, ((LogonSecurityUserList)security.Users)["BOB"]);
         Assert.Same(user, ((LogonSecurity)security).Find(user.Location, user.Location.Count - 1));
 
+        // A rename to a name another role or user has is refused and keeps the old entry.
+        security.Roles.Add("Guests");
+        security.Users.Add("carol");
+        Assert.Equal(ExceptionResources.NameInUse, Assert.Throws<GEException>(() => role.Name = "guests").ExceptionBaseText);
+        Assert.Equal(ExceptionResources.NameInUse, Assert.Throws<GEException>(() => user.Name = "Carol").ExceptionBaseText);
+        Assert.Same(role, security.Roles["Supervisors"]);
+        Assert.Same(user, ((LogonSecurityUserList)security.Users)["bob"]);
+
+        security.Roles.Remove("Guests");
+        security.Users.Remove("carol");
         security.Roles.Remove("Supervisors");
         security.Users.Remove(user);
         Assert.Empty(security.Roles);
@@ -77,6 +87,12 @@ namespace QuataTro.Config.Tests
         user.HmiResources.Add("Fuel");
         user.HmiResources.Remove("boiler");
         Assert.Equal("Turbine,Fuel", user.HmiResourceCommaSepList);
+
+        // A listed name gives the system's resource of that name.
+        Directory.CreateDirectory(t.Folder);
+        File.WriteAllText(t.PathOf("HmiResources.xml"), "<HmiResources><HmiResource Name=\"Turbine\" /></HmiResources>");
+        t.System.HmiResources.Open();
+        Assert.Equal("Turbine", ((LogonSecurityHmiResourceList)user.HmiResources)["Turbine"].Name);
       }
     }
 
