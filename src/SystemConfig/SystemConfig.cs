@@ -3604,6 +3604,14 @@ namespace QuataTro.Config.SystemConfig
         // success
         return true;
       }
+      // A group cannot move into itself or one of its own subgroups.
+      for (object parent = toGroup; parent is Group; parent = ((Group)parent).Parent)
+      {
+        if (parent == fromGroup)
+        {
+          return false;
+        }
+      }
 
       fromGroup.Detach();
 

@@ -295,6 +295,8 @@ namespace QuataTro.Config.Tests
         Assert.Null(sys.FindGroup(@"Other\Area"));
 
         Assert.False(sys.DeleteGroup(@"Plant1\Area\Unit"));
+        Assert.False(sys.MoveGroup(@"Plant1\Area", @"Plant1\Area\Unit"));
+        Assert.Same(sys, area.Parent);
         Assert.True(sys.MoveGroup(@"Plant1\Area\Unit", @"Plant1\Other"));
         Assert.Equal(@"Plant1\Other\Unit", unit.Path);
         Assert.Empty(area.Groups);
