@@ -669,10 +669,10 @@ namespace QuataTro.Config.SystemConfig
             {
                 if (m_Sys.EgdCfgServerEnableAndOnline)
                 {
-                    if (m_MasterSymbols == null)
+                    if (m_MasterSymbolsObtainedFromServer == null)
                     {
-                        // Fills the cache once, from the server. Once a table is cached, later
-                        // calls do not ask the server again.
+                        // Asks the server until it has answered with a table; a table cached from
+                        // the local file or a local put does not count.
                         GetMasterSymbols(false);
                     }
 
@@ -1847,11 +1847,16 @@ namespace QuataTro.Config.SystemConfig
                             context.ReportError(new Locator(), ErrorType.eStatus,
                                                       string.Format(SystemConfigResources.EgdCfgReposEqualizeNodeDelete, nodeName));
                         }
-                        EgdCfgClient.DeleteDevice(nodeDifference.ServerDocProducerId);
-                        serverError = KeepServerError(serverError);
-                        if (EgdCfgClient.IsError() && context != null)
+                        // A node the server lacks has producer id 0 here, which is the system's
+                        // own node on the server, so nothing is deleted for it.
+                        if (nodeDifference.ServerDocProducerId != 0)
                         {
-                            context.ReportError(new Locator(), ErrorType.eError, LastErrorMsg);
+                            EgdCfgClient.DeleteDevice(nodeDifference.ServerDocProducerId);
+                            serverError = KeepServerError(serverError);
+                            if (EgdCfgClient.IsError() && context != null)
+                            {
+                                context.ReportError(new Locator(), ErrorType.eError, LastErrorMsg);
+                            }
                         }
                         continue;
                     }

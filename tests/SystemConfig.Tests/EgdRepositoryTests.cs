@@ -165,10 +165,14 @@ namespace QuataTro.Config.Tests
         Assert.Equal(CfgRepositoryEquality.Same, reopened.RepositoryStatus.RepositoryEqualsCfgServer);
       }
 
-      // A node the server cannot store makes the equalization fail.
+      // A node the server cannot store makes the equalization fail. A local node with no
+      // documents left, which the server lacks, deletes nothing there.
       Directory.Delete(Path.Combine(m_ServerRoot, "EgdCfgServer", "11"), true);
-      File.WriteAllText(Path.Combine(m_ServerRoot, "EgdCfgServer", "11"), "");
+      Assert.True(repository.DeleteDocument(EgdConfigDocType.eSymbolTable, "Ctrl1"));
+      Directory.Delete(Path.Combine(m_ServerRoot, "EgdCfgServer", "22"), true);
+      File.WriteAllText(Path.Combine(m_ServerRoot, "EgdCfgServer", "22"), "");
       Assert.False(repository.EqualizeEgdCfgServer(null));
+      Assert.True(File.Exists(Path.Combine(m_ServerRoot, "EgdCfgServer", "0", "MasterSymbolTable.xml")));
       system.Dispose();
     }
 

@@ -55,6 +55,7 @@ namespace QuataTro.Config.Tests
         Assert.DoesNotContain("Stuck", table);
         Assert.Contains(errors.Reports, r => r.Type == ErrorType.Error && r.Message == QuataTro.Config.SystemConfig.SystemConfigResources.InvalidEnumerationValue);
         Assert.True(File.Exists(Path.Combine(TestSystem.Variable("EGDCFG_SERVER_ROOT"), "EgdCfgServer", "0", "MasterSymbolTable.xml")));
+        Assert.False(s.RepositoryStatus.MasterSymboltableAbsentFromEgdCfgServer);
         s.Dispose();
       }
     }
