@@ -580,21 +580,18 @@ namespace QuataTro.Config.SystemConfig
                         m_MasterSymbols = null;
                         return null;
                     }
-                    // The local file could not be read, so the server copy replaces it completely,
-                    // even if that copy is null.
-                    if (m_Sys.EgdCfgServerEnableAndOnline)
+                    // The local file could not be read and the server is online, so the server
+                    // copy replaces it completely, even if that copy is null.
+                    lock (this)
                     {
-                        lock (this)
+                        m_MasterSymbols = EgdCfgClient.GetObject(EgdConfigDocType.eMasterSymbolTable, 0) as EgdMasterSymbolTable;
+                        if (EgdCfgClient.IsError())
                         {
-                            m_MasterSymbols = EgdCfgClient.GetObject(EgdConfigDocType.eMasterSymbolTable, 0) as EgdMasterSymbolTable;
-                            if (EgdCfgClient.IsError())
-                            {
-                                SetLastError(EgdCfgClient.LastError);
-                            }
+                            SetLastError(EgdCfgClient.LastError);
                         }
-                        m_MasterSymbolsObtainedFromServer = m_MasterSymbols;
-                        return m_MasterSymbols;
                     }
+                    m_MasterSymbolsObtainedFromServer = m_MasterSymbols;
+                    return m_MasterSymbols;
                 }
                 if (!localCopy && m_Sys.EgdCfgServerEnableAndOnline)
                 {
