@@ -1218,9 +1218,6 @@ namespace QuataTro.Config.SystemConfig
         SaveEgdCfgSettingsToRegistry();
       base.iSaveWriteFiles();
 
-      string path = this.WorkingDirectory;
-      path = Path.Combine(path, FileName);
-
       // Folders deleted since the last save move to the committed list only after the base files
       // are written. Until then a re-add of the same name can still take the folder back.
       CommitDeleteFolders();
@@ -1619,10 +1616,10 @@ namespace QuataTro.Config.SystemConfig
       m_MasterSymbols.GeSystemInfo.PrimaryAlarmServer = this.m_PrimaryAlarmServer;
       m_MasterSymbols.GeSystemInfo.SecondaryAlarmServer = this.m_SecondaryAlarmServer;
 
-      foreach (INetwork device in this.Networks)
+      foreach (INetwork network in this.Networks)
       {
-        m_MasterSymbols.GeSystemInfo.AddNetInfo(device.Name, device.Scope, device.Description,
-          device.GatewayIPAddress, device.SubnetMask, device.Media, device.Transport);
+        m_MasterSymbols.GeSystemInfo.AddNetInfo(network.Name, network.Scope, network.Description,
+          network.GatewayIPAddress, network.SubnetMask, network.Media, network.Transport);
       }
 
       // Now go through the class that manage the symbols.
@@ -1771,7 +1768,7 @@ namespace QuataTro.Config.SystemConfig
 
       // The masterSrcFile may exist, yet have zero length, in which case we
       // want to overwrite it.
-      if (status.FileSize == (UInt32)0)
+      if (status.FileSize == 0)
       {
         retValue = 0;
       }
@@ -1798,15 +1795,15 @@ namespace QuataTro.Config.SystemConfig
       }
 
       // Get the list of possible PlantNetwork $IP addresses.
-      StringCollection scope = new StringCollection();
+      StringCollection plantNetworkNames = new StringCollection();
       foreach (INetwork network in this.Networks)
       {
         if (network.Scope == NetworkScope.Plant)
         {
-          scope.Add(network.Name);
+          plantNetworkNames.Add(network.Name);
         }
       }
-      if (1 > scope.Count)
+      if (1 > plantNetworkNames.Count)
       {  // ERROR: Help the user fix the problem.
         throw new GEException(ExceptionResources.ErrorGetIPAddrNoPlantNet, componentName);
       }
@@ -1825,7 +1822,7 @@ namespace QuataTro.Config.SystemConfig
 
       foreach (QuavaTiaNetworkCoe.EgdConfig.IEgdIPAddress addr in addresses)
       {
-        if (scope.Contains(addr.NetworkName))
+        if (plantNetworkNames.Contains(addr.NetworkName))
         {
           ip = addr.Address;
           found = true;
@@ -1836,7 +1833,7 @@ namespace QuataTro.Config.SystemConfig
       if (!found)
       { // ERROR: Help the user fix the problem.
         // The message names only the first plant network, even when there are several.
-        throw new GEException(ExceptionResources.ErrorGetIPAddrNoPdh, scope[0], componentName);
+        throw new GEException(ExceptionResources.ErrorGetIPAddrNoPdh, plantNetworkNames[0], componentName);
       }
 
       return ip;
@@ -1853,9 +1850,7 @@ namespace QuataTro.Config.SystemConfig
     {
       get
       {
-        IHmiScreenEditClient hClient;
-        hClient = new QuataTro.WorkstationST.HmiScreenEditClient();
-        return hClient;
+        return new QuataTro.WorkstationST.HmiScreenEditClient();
       }
 
     }
@@ -1910,22 +1905,22 @@ namespace QuataTro.Config.SystemConfig
       {
         foreach (DictionaryEntry dictEntry in dictDeletedScreens)
         {
-          string keyName = dictEntry.Key as string;
-          string keyValue = dictEntry.Value as string;
-          if ((null != keyName) && (null != keyValue))
+          string screenName = dictEntry.Key as string;
+          string savedScreenFile = dictEntry.Value as string;
+          if ((null != screenName) && (null != savedScreenFile))
           {
-            string screenLocalFolderFQ2 = "";
-            string screenLocalFileFQ2 = "";
+            string screenLocalFolderFQ = "";
+            string screenLocalFileFQ = "";
             try
             {
-              screenLocalFolderFQ2 = Path.Combine(this.WorkingDirectory, this.HmiScreenFilesRelativePath);
+              screenLocalFolderFQ = Path.Combine(this.WorkingDirectory, this.HmiScreenFilesRelativePath);
 
-              screenLocalFileFQ2 = Path.Combine(screenLocalFolderFQ2, keyName);
+              screenLocalFileFQ = Path.Combine(screenLocalFolderFQ, screenName);
               // Each deleted screen is restored from the saved copy named in the dictionary value,
               // marked read-only, and republished to the master. Errors are swallowed per entry.
-              File.Copy(keyValue, screenLocalFileFQ2, true);
-              File.SetAttributes(screenLocalFileFQ2, File.GetAttributes(screenLocalFileFQ2) | FileAttributes.ReadOnly);
-              this.PublishHmiScreenFiles(keyName, null);
+              File.Copy(savedScreenFile, screenLocalFileFQ, true);
+              File.SetAttributes(screenLocalFileFQ, File.GetAttributes(screenLocalFileFQ) | FileAttributes.ReadOnly);
+              this.PublishHmiScreenFiles(screenName, null);
 
               // No need to delete the file since it's stored in the Hmi Screen File dictionary list
               // The deleted screens will be purged after a successful save.
@@ -1981,7 +1976,7 @@ namespace QuataTro.Config.SystemConfig
         string projectScreenFilesLocalPath = Path.Combine(this.WorkingDirectory, m_HmiScreenFilesRelativePath);
 
         string masterScreenFilePath = Path.Combine(TheSystem.MasterWorkstationPath, m_HmiScreenFilesRelativePath);
-        string srcScreenName = "";
+        string masterScreenFileName = "";
         int nScreenCount = 0;
 
         // With a file name, only that file is written, even if it is not in the screen list. The
@@ -1998,8 +1993,8 @@ namespace QuataTro.Config.SystemConfig
             return;
           }
 
-          srcScreenName = Path.Combine(masterScreenFilePath, screenFileName);
-          bool result = client.WriteFileFullyQualified(screenLocalFileFQ, srcScreenName, false, false, null);
+          masterScreenFileName = Path.Combine(masterScreenFilePath, screenFileName);
+          bool result = client.WriteFileFullyQualified(screenLocalFileFQ, masterScreenFileName, false, false, null);
           if ((null != base.ErrorContext) && (false == result))
           {
             base.ErrorContext.ReportError(new Locator(), ErrorType.Error,
@@ -2036,8 +2031,8 @@ namespace QuataTro.Config.SystemConfig
                 continue;
               }
 
-              srcScreenName = Path.Combine(masterScreenFilePath, screen.Name);
-              bool result = client.WriteFileFullyQualified(screenLocalFileFQ, srcScreenName, false, false, null);
+              masterScreenFileName = Path.Combine(masterScreenFilePath, screen.Name);
+              bool result = client.WriteFileFullyQualified(screenLocalFileFQ, masterScreenFileName, false, false, null);
               if ((null != base.ErrorContext) && (false == result))
               {
                 base.ErrorContext.ReportError(new Locator(), ErrorType.Error,
@@ -2061,7 +2056,7 @@ namespace QuataTro.Config.SystemConfig
         else if ((null != this.ErrorContext) && (1 == nScreenCount))
         {
           this.ErrorContext.ReportError(new Locator(), ErrorType.Informational,
-            string.Format(SystemConfigResources.PublishHmiScreenFile, srcScreenName, TheSystem.MasterWorkstation));
+            string.Format(SystemConfigResources.PublishHmiScreenFile, masterScreenFileName, TheSystem.MasterWorkstation));
         }
       } // End of if (this.HmiSysScreens.Screens.Count > 0)
     }
@@ -2160,7 +2155,7 @@ namespace QuataTro.Config.SystemConfig
         string masterScreenFilePath = Path.Combine(TheSystem.MasterWorkstationPath, m_HmiScreenFilesRelativePath);
         string srcScreenName = "";
         int nScreenCount = 0;
-        bool bReportError = false;
+        bool bIgnoreFurtherErrors = false;
 
         foreach (DictionaryEntry dictEntry in this.HmiSysScreens.Screens)
         {
@@ -2216,21 +2211,20 @@ namespace QuataTro.Config.SystemConfig
                   string.Format(SystemConfigResources.HmiErrCopyingMasterScreenFile, screen.Name, client.ErrorMsg));
               }
               // Ask whether further errors are to be ignored
-              if (bReportError == false)
+              if (bIgnoreFurtherErrors == false)
               {
-                string ErrorMsg = SystemConfigResources.HmiErrCopyingMasterScreenFile2;
-                DialogResult ret = MessageBox.Show(ErrorMsg, SystemConfigResources.HmiScreenFileErrorLabel,
+                DialogResult ret = MessageBox.Show(SystemConfigResources.HmiErrCopyingMasterScreenFile2, SystemConfigResources.HmiScreenFileErrorLabel,
                   MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
 
                 if (ret == DialogResult.Yes)
                 {
-                  bReportError = true;
+                  bIgnoreFurtherErrors = true;
                 }
                 else if (ret == DialogResult.Cancel)
                 {
                   break;
                 }
-              } // End if(!bReportError)
+              } // End if(!bIgnoreFurtherErrors)
             }
             else if (true == result)
             {  // success - a screen file is copied to local  
@@ -2277,8 +2271,7 @@ namespace QuataTro.Config.SystemConfig
     /// </param>
     public StringCollection DownloadHmiScreenFiles(IDictionary devIpAndFileList)
     {
-      WorkstationFileClient wsFileClient = new WorkstationFileClient();
-      return wsFileClient.DownloadHmiScreenFiles(devIpAndFileList);
+      return new WorkstationFileClient().DownloadHmiScreenFiles(devIpAndFileList);
     }
 
     /// <summary>
@@ -2450,10 +2443,10 @@ namespace QuataTro.Config.SystemConfig
           if (definition.SoundType == SoundType.File)
           {
             string soundFileName = Path.GetFileName(definition.WaveFile);
-            string masterFileName = Path.Combine(projectSoundFilesLocalPath, soundFileName);
+            string projectSoundFileName = Path.Combine(projectSoundFilesLocalPath, soundFileName);
 
             // A copy already in the project folder is preferred over the original wave file path.
-            if (File.Exists(masterFileName))
+            if (File.Exists(projectSoundFileName))
             {
               // Check if file exists on SDG
               string sdgFileName = Path.Combine(TheSystem.MasterWorkstationPath, m_SoundFilesRelativePath);
@@ -2464,9 +2457,9 @@ namespace QuataTro.Config.SystemConfig
               {
                 // The master copy is overwritten only if it is writable or empty. A non-empty
                 // read-only master file is left alone but still counted as published.
-                if ((status.ReadOnly == false) || (status.FileSize == (uint)0))
+                if ((status.ReadOnly == false) || (status.FileSize == 0))
                 {
-                  client.WriteFileFullyQualified(masterFileName, sdgFileName, false, false, null);
+                  client.WriteFileFullyQualified(projectSoundFileName, sdgFileName, false, false, null);
                 }
               }
 
@@ -2489,7 +2482,7 @@ namespace QuataTro.Config.SystemConfig
               bool bResult = true;
               // The source is copied into the project folder first. The upload then sends the
               // local copy, and the project folder keeps the file for later syncs.
-              File.Copy(definition.WaveFile, masterFileName, true);
+              File.Copy(definition.WaveFile, projectSoundFileName, true);
 
               // Check if file exists on SDG
               string sdgFileName = Path.Combine(TheSystem.MasterWorkstationPath, m_SoundFilesRelativePath);
@@ -2498,9 +2491,9 @@ namespace QuataTro.Config.SystemConfig
               FileStatusEx status = client.GetSingleFileStatus(sdgFileName);
               if (!client.Error)
               {
-                if ((status.ReadOnly == false) || (status.FileSize == (uint)0))
+                if ((status.ReadOnly == false) || (status.FileSize == 0))
                 {
-                  bResult = client.WriteFileFullyQualified(masterFileName, sdgFileName, false, false, null);
+                  bResult = client.WriteFileFullyQualified(projectSoundFileName, sdgFileName, false, false, null);
                 }
               }
 
@@ -2700,8 +2693,8 @@ namespace QuataTro.Config.SystemConfig
           this.m_EgdCfgClient.Server.UseProxy = this.EgdCfgServerUseIeProxy;
         }
 
-        // Compared with != false only to avoid needless property writes.
-        if (this.m_EgdCfgClient.MirrorServer != false)
+        // Written only when set, to avoid a needless property write.
+        if (this.m_EgdCfgClient.MirrorServer)
         {
           this.m_EgdCfgClient.MirrorServer = false;
         }
@@ -2739,7 +2732,7 @@ namespace QuataTro.Config.SystemConfig
 
       foreach (IFormatSpecificationSet fspecSet in fspecs)
       {
-        QuavaTiaNetworkCoe.EgdConfig.IEgdFormatSpecificationSet new_egdFspecSet
+        QuavaTiaNetworkCoe.EgdConfig.IEgdFormatSpecificationSet newEgdFspecSet
           = egdFormatSpecSetList.Add(fspecSet.Description);
 
         foreach (IFormatSpecification fspec in fspecSet)
@@ -2750,7 +2743,7 @@ namespace QuataTro.Config.SystemConfig
           // never read here.
           if ((null == validateAble) || (validateAble.Validate(ref errorContext)))
           {
-            QuavaTiaNetworkCoe.EgdConfig.IEgdFormatSpecification newEgdFormatSpec = new_egdFspecSet.Add(fspec.Name,
+            QuavaTiaNetworkCoe.EgdConfig.IEgdFormatSpecification newEgdFormatSpec = newEgdFspecSet.Add(fspec.Name,
               fspec.MeasurementSystem, fspec.UnitsDisplayString,
               fspec.EngineeringMin, fspec.EngineeringMax, fspec.Precision);
 
@@ -2804,12 +2797,12 @@ namespace QuataTro.Config.SystemConfig
       QuavaTiaNetworkCoe.EgdConfig.EgdHmiResources egdHmiResources = new QuavaTiaNetworkCoe.EgdConfig.EgdHmiResources();
       foreach (IHmiResource resource in hmiResources)
       {
-        QuavaTiaNetworkCoe.EgdConfig.EgdHmiResource newHmiResouce = new QuavaTiaNetworkCoe.EgdConfig.EgdHmiResource(resource.Name);
-        newHmiResouce.Description = resource.Description;
-        newHmiResouce.DescriptionAlt = resource.DescriptionAlt;
-        newHmiResouce.IsIntrinsic = resource.IsIntrinsic;
+        QuavaTiaNetworkCoe.EgdConfig.EgdHmiResource newHmiResource = new QuavaTiaNetworkCoe.EgdConfig.EgdHmiResource(resource.Name);
+        newHmiResource.Description = resource.Description;
+        newHmiResource.DescriptionAlt = resource.DescriptionAlt;
+        newHmiResource.IsIntrinsic = resource.IsIntrinsic;
 
-        egdHmiResources.Add(newHmiResouce);
+        egdHmiResources.Add(newHmiResource);
       }
 
       return egdHmiResources;
@@ -3070,12 +3063,10 @@ namespace QuataTro.Config.SystemConfig
       }
       Exception innerEx = null;
       // try the constructor with "IDeviceManager param for backwards compatibility, use ISystem" next
-      object obj = null;
       try
       {
-        Object[] DeviceParameters = { (SystemConfig)this, deviceName };
-        obj = (object)Activator.CreateInstance(type, DeviceParameters);
-        iDev = (IDeviceInternal)(obj);
+        Object[] DeviceParameters = { this, deviceName };
+        iDev = (IDeviceInternal)Activator.CreateInstance(type, DeviceParameters);
 
       }
       catch (Exception e)
@@ -3089,10 +3080,9 @@ namespace QuataTro.Config.SystemConfig
       {
         try
         {
-          Object[] DeviceParameters = { (SystemConfig)this, deviceName };
-          obj = (object)Activator.CreateInstance(type, DeviceParameters);
-          iDev = (IDeviceInternal)(obj);
-          iDev.TheSystem = (SystemConfig)this;
+          Object[] DeviceParameters = { this, deviceName };
+          iDev = (IDeviceInternal)Activator.CreateInstance(type, DeviceParameters);
+          iDev.TheSystem = this;
           iDev.Name = deviceName;
         }
         catch (TargetInvocationException e)
@@ -3178,12 +3168,10 @@ namespace QuataTro.Config.SystemConfig
       }
       Exception innerEx = null;
       // try the constructor with "IDeviceManager param for backwards compatibility, use ISystem" next
-      object obj = null;
       try
       {
-        Object[] DeviceParameters = { (SystemConfig)this, componentDescriptor.Name };
-        obj = (object)Activator.CreateInstance(type, DeviceParameters);
-        iDev = (IDeviceInternal)(obj);
+        Object[] DeviceParameters = { this, componentDescriptor.Name };
+        iDev = (IDeviceInternal)Activator.CreateInstance(type, DeviceParameters);
 
       }
       catch (Exception e)
@@ -3195,10 +3183,9 @@ namespace QuataTro.Config.SystemConfig
       {
         try
         {
-          Object[] DeviceParameters = { (SystemConfig)this, componentDescriptor.Name };
-          obj = (object)Activator.CreateInstance(type, DeviceParameters);
-          iDev = (IDeviceInternal)(obj);
-          iDev.TheSystem = (SystemConfig)this;
+          Object[] DeviceParameters = { this, componentDescriptor.Name };
+          iDev = (IDeviceInternal)Activator.CreateInstance(type, DeviceParameters);
+          iDev.TheSystem = this;
           iDev.Name = componentDescriptor.Name;
         }
         catch (TargetInvocationException e)
@@ -3453,8 +3440,7 @@ namespace QuataTro.Config.SystemConfig
       {
         throw new GEException(QuataTro.Automation.ExceptionResources.NameInUse, name);
       }
-      Group group = null;
-      group = new Group(this);
+      Group group = new Group(this);
       group.Name = name;
       group.Type = GroupType.System;
       m_Groups.Add(group);
@@ -3874,8 +3860,7 @@ namespace QuataTro.Config.SystemConfig
       {
         throw new GEException(QuataTro.Automation.ExceptionResources.ToolDoesNotExist, toolName);
       }
-      ITool tempTool = null;
-      tempTool = this.CreateTool(info.ToolType, info.Name);
+      ITool tempTool = this.CreateTool(info.ToolType, info.Name);
       tempTool.ErrorContext = errorContext;
       string filename = tempTool.WorkingDirectory;
       filename = Path.Combine(filename, tempTool.FileName);
@@ -3933,7 +3918,7 @@ namespace QuataTro.Config.SystemConfig
       {
         return null;
       }
-      ILibraryContainer cntr = null;
+      ILibraryContainer libContainer = null;
       if (componentDescriptor.ComponentCategory == ComponentCategory.Library)
       {
         // check if the name already exist
@@ -3950,15 +3935,15 @@ namespace QuataTro.Config.SystemConfig
         m_CommittedDeleteFoldersList.Remove(componentDescriptor.Name);
 
         // add the new library to the list
-        cntr = CreateLibraryContainer(componentDescriptor.Name);
-        ((Protection)cntr.Protection).ClearPasswords();
-        cntr.Name = componentDescriptor.Name;
-        cntr.LibraryType = componentDescriptor.LibraryType;
-        ((IVersionedComponent)cntr).ProductVersion = componentDescriptor.Version;
+        libContainer = CreateLibraryContainer(componentDescriptor.Name);
+        ((Protection)libContainer.Protection).ClearPasswords();
+        libContainer.Name = componentDescriptor.Name;
+        libContainer.LibraryType = componentDescriptor.LibraryType;
+        ((IVersionedComponent)libContainer).ProductVersion = componentDescriptor.Version;
 
-        m_Libraries.Add(cntr);
+        m_Libraries.Add(libContainer);
       }
-      return cntr;
+      return libContainer;
     }
 
     public ILibraryContainer OpenLibrary(string libraryName, IErrorContext errorContext)
@@ -4070,9 +4055,8 @@ namespace QuataTro.Config.SystemConfig
       Exception innerEx = null;
       try
       {
-        Object[] LibParameters = { (SystemConfig)this, libName };
-        object obj = (object)Activator.CreateInstance(type, LibParameters);
-        libContainer = (ILibraryContainer)(obj);
+        Object[] LibParameters = { this, libName };
+        libContainer = (ILibraryContainer)Activator.CreateInstance(type, LibParameters);
       }
       catch (Exception e)
       {
@@ -4141,9 +4125,8 @@ namespace QuataTro.Config.SystemConfig
       // try the constructor with "IDeviceManager param for backwards compatibility, use ISystem" next
       try
       {
-        Object[] ToolParameters = { (SystemConfig)this, componentDescriptor.Name };
-        object obj = (object)Activator.CreateInstance(type, ToolParameters);
-        iTool = (IToolInternal)(obj);
+        Object[] ToolParameters = { this, componentDescriptor.Name };
+        iTool = (IToolInternal)Activator.CreateInstance(type, ToolParameters);
         iTool.ToolType = componentDescriptor.ComponentType;
       }
       catch (Exception e)
@@ -4155,10 +4138,9 @@ namespace QuataTro.Config.SystemConfig
       {
         try
         {
-          Object[] ToolParameters = { (SystemConfig)this, componentDescriptor.Name };
-          object obj = (object)Activator.CreateInstance(type, ToolParameters);
-          iTool = (IToolInternal)(obj);
-          iTool.TheSystem = (SystemConfig)this;
+          Object[] ToolParameters = { this, componentDescriptor.Name };
+          iTool = (IToolInternal)Activator.CreateInstance(type, ToolParameters);
+          iTool.TheSystem = this;
           iTool.Name = componentDescriptor.Name;
         }
         catch (TargetInvocationException e)
@@ -4224,9 +4206,8 @@ namespace QuataTro.Config.SystemConfig
       // try the constructor with "IDeviceManager param for backwards compatibility, use ISystem" next
       try
       {
-        Object[] ToolParameters = { (SystemConfig)this, toolName };
-        object obj = (object)Activator.CreateInstance(type, ToolParameters);
-        iTool = (IToolInternal)(obj);
+        Object[] ToolParameters = { this, toolName };
+        iTool = (IToolInternal)Activator.CreateInstance(type, ToolParameters);
         iTool.ToolType = toolType;
       }
       catch (Exception e)
@@ -4238,10 +4219,9 @@ namespace QuataTro.Config.SystemConfig
       {
         try
         {
-          Object[] ToolParameters = { (SystemConfig)this, toolName };
-          object obj = (object)Activator.CreateInstance(type, ToolParameters);
-          iTool = (IToolInternal)(obj);
-          iTool.TheSystem = (SystemConfig)this;
+          Object[] ToolParameters = { this, toolName };
+          iTool = (IToolInternal)Activator.CreateInstance(type, ToolParameters);
+          iTool.TheSystem = this;
           iTool.Name = toolName;
         }
         catch (TargetInvocationException e)
@@ -4469,7 +4449,7 @@ namespace QuataTro.Config.SystemConfig
 
     public override ILocatable Find(Locator loc, int index)
     {
-      int tmpIndex = 0;
+      int segmentCount = 0;
       ILocatable node = null;
       // Each locator segment narrows the search. Group segments after the first search inside the
       // group found so far. Device, tool and library segments always search the top-level lists.
@@ -4480,7 +4460,7 @@ namespace QuataTro.Config.SystemConfig
         string name = loc.IDInstanceName(index);
         if (type == "Group")
         {
-          if (0 == tmpIndex)
+          if (0 == segmentCount)
           {
             foreach (Group group in this.Groups)
             // a group
@@ -4554,7 +4534,7 @@ namespace QuataTro.Config.SystemConfig
         }
 
         ++index;
-        ++tmpIndex;
+        ++segmentCount;
       }
 
       return node;
@@ -4604,7 +4584,7 @@ namespace QuataTro.Config.SystemConfig
     {
       get
       {
-        return this as ISystem;
+        return this;
       }
 
       set
@@ -4949,26 +4929,26 @@ namespace QuataTro.Config.SystemConfig
       if (propName == "MasterWorkstation")
       {
         // Master Workstation needs to be one of the controllers.
-        System.Collections.ArrayList allDevices = new System.Collections.ArrayList();
+        System.Collections.ArrayList controllers = new System.Collections.ArrayList();
         // make a clone since we must not modify the original object
         pmInfo = pmInfo.Clone();
         foreach (IDeviceInfo devInfo in this.m_Devices)
         {
           if (devInfo.DeviceType == ComponentType.Controller)
           {
-            allDevices.Add(devInfo.Name);
+            controllers.Add(devInfo.Name);
           }
         }
         pmInfo.Visible = true;
         // The master workstation list always has an empty entry, so the master can be cleared even
         // when no controllers exist.
-        string[] allowableWorkstations = new string[allDevices.Count + 1];
+        string[] allowableWorkstations = new string[controllers.Count + 1];
         int index = 0;
-        foreach (string device in allDevices)
+        foreach (string controller in controllers)
         {
-          allowableWorkstations.SetValue(device, index++);
+          allowableWorkstations.SetValue(controller, index++);
         }
-        allowableWorkstations[allDevices.Count] = "";
+        allowableWorkstations[controllers.Count] = "";
         pmInfo.CustomTypeConverter = new QuataTro.Util.StringSelectConverter(allowableWorkstations, false);
       }
 
@@ -5182,10 +5162,10 @@ namespace QuataTro.Config.SystemConfig
         }
 
         // What we should find in the document.
-        FieldInfo f = device.GetType().GetField("XmlElementName");
+        FieldInfo elementNameField = device.GetType().GetField("XmlElementName");
         // The expected root element name is read from a public field named XmlElementName on the
         // device type. A type without that field makes this throw.
-        string elemType = f.GetValue(device) as string;
+        string elemType = elementNameField.GetValue(device) as string;
 
         // Cache the protection.
         Protection protection = device.Protection as Protection;
