@@ -25,7 +25,7 @@ namespace QuataTro.Config.SystemConfig
         #region >>> Constants and static variables <<<
 
         /// <summary>
-        /// Version of the EGD EdgCfgClient Specification to which this repository reader/writer is conforming.
+        /// Version of the EGD EgdCfgClient Specification to which this repository reader/writer is conforming.
         /// </summary>
         protected static string m_EgdSpecVersion = "3.04";
 
@@ -108,7 +108,7 @@ namespace QuataTro.Config.SystemConfig
         /// </summary>
         public void Dispose()
         {
-            // Set first, so a CompareSummeries call already running returns Unknown from now on.
+            // Set first, so a CompareSummaries call already running returns Unknown from now on.
             m_IsDisposed = true;
             if (m_FileWatcher != null)
             {
@@ -630,11 +630,11 @@ namespace QuataTro.Config.SystemConfig
                 {
                     if (m_MasterSymbols != null)
                     {
-                        newSymbols = (EgdCfgClient.GetObject(EgdConfigDocType.eMasterSymbolTable, 0, m_MasterSymbols.ConfigTime) as EgdMasterSymbolTable);
+                        newSymbols = EgdCfgClient.GetObject(EgdConfigDocType.eMasterSymbolTable, 0, m_MasterSymbols.ConfigTime) as EgdMasterSymbolTable;
                     }
                     else
                     {
-                        newSymbols = (EgdCfgClient.GetObject(EgdConfigDocType.eMasterSymbolTable, 0) as EgdMasterSymbolTable);
+                        newSymbols = EgdCfgClient.GetObject(EgdConfigDocType.eMasterSymbolTable, 0) as EgdMasterSymbolTable;
                     }
                     if (newSymbols != null && !EgdCfgClient.IsError())
                     {
@@ -757,7 +757,9 @@ namespace QuataTro.Config.SystemConfig
         }
 
         /// <summary>
-        /// Resolution order for device documents:
+        /// Gets a device's document from the local repository, or from the server when its copy is
+        /// newer and no local copy is asked for. retryRequested is set when a connection-failed
+        /// handler asks for a retry.
         /// </summary>
         private IStandardEgdXmlDocument GetObject(EgdConfigDocType docType, string devName, bool localCopy,
                                                                                             out bool retryRequested)
@@ -1131,9 +1133,9 @@ namespace QuataTro.Config.SystemConfig
         /// treat 0 as "not on the server". It also refreshes the shared m_ServerConfigSummary
         /// field.
         /// </summary>
-        private uint GetProducerIdFromServerSummary(string devName, out IEgdNodeSummary svrDocSummary)
+        private uint GetProducerIdFromServerSummary(string devName, out IEgdNodeSummary svrNodeSummary)
         {
-            svrDocSummary = null;
+            svrNodeSummary = null;
 
             m_ServerConfigSummary = GetServerSummary(false);
             if (m_ServerConfigSummary != null)
@@ -1141,7 +1143,7 @@ namespace QuataTro.Config.SystemConfig
                 IEgdNodeSummary nodeSummary = m_ServerConfigSummary.NodeSummaries[devName];
                 if (nodeSummary != null)
                 {
-                    svrDocSummary = nodeSummary;
+                    svrNodeSummary = nodeSummary;
                     return nodeSummary.ProducerId;
                 }
             }
@@ -1188,15 +1190,15 @@ namespace QuataTro.Config.SystemConfig
 
             // The local summary is searched first. Devices known only to the server are then
             // looked up there, which may cost a server request.
-            IEgdNodeSummary devName = ConfigSummary.NodeSummaries[producerId];
-            if (devName == null)
+            IEgdNodeSummary nodeSummary = ConfigSummary.NodeSummaries[producerId];
+            if (nodeSummary == null)
             {
-                devName = GetNodeFromServerSummary(producerId);
+                nodeSummary = GetNodeFromServerSummary(producerId);
             }
 
-            if (devName != null)
+            if (nodeSummary != null)
             {
-                return GetObject(docType, devName.Name, localCopy);
+                return GetObject(docType, nodeSummary.Name, localCopy);
             }
             string errorMsg = string.Format(SystemConfigResources.EgdCfgReposGetDocumentDeviceMissing,
                                       new object[] { docType.ToString(), producerId.ToString() });
@@ -1232,8 +1234,8 @@ namespace QuataTro.Config.SystemConfig
         public bool DeleteDevice(uint producerId)
         {
             // Returns false, without touching anything, when the id is not in the local summary.
-            IEgdNodeSummary devName = ConfigSummary.NodeSummaries[producerId];
-            return devName != null && DeleteDevice(devName.Name);
+            IEgdNodeSummary nodeSummary = ConfigSummary.NodeSummaries[producerId];
+            return nodeSummary != null && DeleteDevice(nodeSummary.Name);
         }
 
         /// <summary>
@@ -1335,10 +1337,10 @@ namespace QuataTro.Config.SystemConfig
         public void PutObject(IStandardEgdXmlDocument docObj, EgdConfigDocType docType, uint producerId, bool overwrite)
         {
             // A producer id unknown to the local summary writes nothing and sets no error.
-            IEgdNodeSummary devName = ConfigSummary.NodeSummaries[producerId];
-            if (devName != null)
+            IEgdNodeSummary nodeSummary = ConfigSummary.NodeSummaries[producerId];
+            if (nodeSummary != null)
             {
-                PutObject(docObj, docType, devName.Name, overwrite);
+                PutObject(docObj, docType, nodeSummary.Name, overwrite);
             }
         }
 
@@ -1362,10 +1364,10 @@ namespace QuataTro.Config.SystemConfig
             // the file system again.
             if (m_ConfigSummary != null)
             {
-                IEgdNodeSummary renameDevice = m_ConfigSummary.NodeSummaries[oldName];
-                if (renameDevice != null)
+                IEgdNodeSummary nodeSummary = m_ConfigSummary.NodeSummaries[oldName];
+                if (nodeSummary != null)
                 {
-                    renameDevice.Name = newName;
+                    nodeSummary.Name = newName;
                 }
             }
         }
@@ -1675,8 +1677,8 @@ namespace QuataTro.Config.SystemConfig
         /// <returns>True if successful.</returns>
         public bool DeleteDocument(EgdConfigDocType docType, uint producerId)
         {
-            IEgdNodeSummary devName = ConfigSummary.NodeSummaries[producerId];
-            return devName != null && DeleteDocument(docType, devName.Name);
+            IEgdNodeSummary nodeSummary = ConfigSummary.NodeSummaries[producerId];
+            return nodeSummary != null && DeleteDocument(docType, nodeSummary.Name);
         }
 
         /// <summary>
@@ -1722,7 +1724,7 @@ namespace QuataTro.Config.SystemConfig
                     m_CompareBackgroundReaderWriter = new EgdCfgRepositoryReaderWriter(m_Sys);
                 }
 
-                return m_CompareBackgroundReaderWriter.CompareSummeries();
+                return m_CompareBackgroundReaderWriter.CompareSummaries();
             }
         }
 
@@ -1877,10 +1879,10 @@ namespace QuataTro.Config.SystemConfig
                             {
                                 // Documents are read locally only, so this sync never pulls server
                                 // content back.
-                                IStandardEgdXmlDocument docOject = GetObject(nodeDocSummary.DocType, nodeDifference.LocalDocProducerId, true);
-                                if (docOject != null)
+                                IStandardEgdXmlDocument docObj = GetObject(nodeDocSummary.DocType, nodeDifference.LocalDocProducerId, true);
+                                if (docObj != null)
                                 {
-                                    EgdCfgClient.PutObject(docOject, nodeDocSummary.DocType, nodeDifference.LocalDocProducerId, true);
+                                    EgdCfgClient.PutObject(docObj, nodeDocSummary.DocType, nodeDifference.LocalDocProducerId, true);
                                     serverError = KeepServerError(serverError);
                                 }
                                 if (IsError() && context != null)
@@ -1895,10 +1897,10 @@ namespace QuataTro.Config.SystemConfig
                     // post all local files to the EgdCfgServer
                     foreach (IEgdNodeDocumentSummary nodeDocSummary in nodeDifference.AllLocalDocs)
                     {
-                        IStandardEgdXmlDocument docOject = GetObject(nodeDocSummary.DocType, nodeDifference.LocalDocProducerId, true);
-                        if (docOject != null)
+                        IStandardEgdXmlDocument docObj = GetObject(nodeDocSummary.DocType, nodeDifference.LocalDocProducerId, true);
+                        if (docObj != null)
                         {
-                            EgdCfgClient.PutObject(docOject, nodeDocSummary.DocType, nodeDifference.LocalDocProducerId, true);
+                            EgdCfgClient.PutObject(docObj, nodeDocSummary.DocType, nodeDifference.LocalDocProducerId, true);
                             serverError = KeepServerError(serverError);
                         }
                         if (IsError() && context != null)
@@ -2069,7 +2071,7 @@ namespace QuataTro.Config.SystemConfig
                 serverConfigSum.NodeSummaries.Remove(systemNodeSumSvr);
             }
 
-            ArrayList refNodeNameSet = new ArrayList();
+            ArrayList nodeDiffList = new ArrayList();
             // Nodes are matched on "name.producerId", ignoring letter case. For example
             // "Ctrl1.167772161" matches "ctrl1.167772161", and a local node is counted once.
             Dictionary<string, string> nodeIdxNameSet = new Dictionary<string, string>(StringComparer.Create(CultureInfo.InvariantCulture, true));
@@ -2114,7 +2116,7 @@ namespace QuataTro.Config.SystemConfig
                     // The server profile is fetched through this repository, so a cached local
                     // copy may be returned if the server holds the same version.
                     IEgdProfile profSvr = GetObject(EgdConfigDocType.eProfile, nodeSumSvr.ProducerId) as IEgdProfile;
-                    refNodeNameSet.Add(new EgdNodeDiff(nodeSumSvr, nodeSumLoc, profLoc, profSvr));
+                    nodeDiffList.Add(new EgdNodeDiff(nodeSumSvr, nodeSumLoc, profLoc, profSvr));
 
                     string nodeIndex = nodeSumSvr.Name + '.' + nodeSumSvr.ProducerId.ToString();
                     if (!nodeIdxNameSet.ContainsKey(nodeIndex))
@@ -2136,14 +2138,14 @@ namespace QuataTro.Config.SystemConfig
                     if (!nodeIdxNameSet.ContainsKey(nodeIndex))
                     {
                         IEgdProfile profLoc = GetObject(EgdConfigDocType.eProfile, nodeSumLoc.Name, true) as IEgdProfile;
-                        refNodeNameSet.Add(new EgdNodeDiff(null, nodeSumLoc, profLoc, null));
+                        nodeDiffList.Add(new EgdNodeDiff(null, nodeSumLoc, profLoc, null));
                         nodeIdxNameSet.Add(nodeIndex, nodeSumLoc.Name);
                     }
                 }
             }
 
-            nodeDiffs = new EgdNodeDiff[refNodeNameSet.Count];
-            refNodeNameSet.CopyTo(nodeDiffs);
+            nodeDiffs = new EgdNodeDiff[nodeDiffList.Count];
+            nodeDiffList.CopyTo(nodeDiffs);
             return true;
         }
 
@@ -2152,7 +2154,7 @@ namespace QuataTro.Config.SystemConfig
         /// server summary fetched here, so the main caches stay untouched. Returns Unknown when
         /// disposed, offline, or when either summary is missing.
         /// </summary>
-        internal CfgRepositoryEquality CompareSummeries()
+        internal CfgRepositoryEquality CompareSummaries()
         {
             if (m_IsDisposed)
                 return CfgRepositoryEquality.Unknown;
@@ -2202,7 +2204,7 @@ namespace QuataTro.Config.SystemConfig
                 }
 
                 IEgdMasterSymbolTable localMaster = GetMasterSymbols(true);
-                bool serverDataAbsent = false;
+                bool serverMasterUnchanged = false;
                 IEgdMasterSymbolTable serverMaster;
 
                 lock (this)
@@ -2214,7 +2216,7 @@ namespace QuataTro.Config.SystemConfig
                         // one, so the time check is skipped.
                         if (serverMaster == null && EgdCfgClient.LastErrorCode == ConfigStatusCode.eCfgReposUnchangedDocReg)
                         {
-                            serverDataAbsent = true;
+                            serverMasterUnchanged = true;
                         }
                     }
                     else
@@ -2223,7 +2225,7 @@ namespace QuataTro.Config.SystemConfig
                     }
                 }
 
-                if (!serverDataAbsent)
+                if (!serverMasterUnchanged)
                 {
                     // Both master tables must exist and share seconds and nanoseconds; anything
                     // else counts as different.
@@ -2259,9 +2261,9 @@ namespace QuataTro.Config.SystemConfig
                 return false;
             }
 
-            ArrayList docTypeSet = new ArrayList(locNode.Documents);
+            ArrayList locDocSet = new ArrayList(locNode.Documents);
 
-            foreach (IEgdNodeDocumentSummary locDoc in docTypeSet)
+            foreach (IEgdNodeDocumentSummary locDoc in locDocSet)
             {
                 IEgdNodeDocumentSummary svrDoc = svrNode.Documents[locDoc.DocType];
 
