@@ -83,9 +83,9 @@ namespace QuataTro.Config.SystemConfig
 					return translation.MessageText;
 				}
 
-				string temp;
-				m_Parent.Parent.GetProductMessage(m_Parent.Type, m_MessageId, out temp);
-				return temp;
+				string productMessage;
+				m_Parent.Parent.GetProductMessage(m_Parent.Type, m_MessageId, out productMessage);
+				return productMessage;
 			}
 		}
 		public string PrimaryLanguageMessageText
@@ -197,7 +197,7 @@ namespace QuataTro.Config.SystemConfig
 			reader.Import(translation);
 
 			// A duplicate Language attribute overwrites the earlier entry for that language.
-			m_TranslationPerLanguageDict[translation.Language] = (IDiagnosticTranslationMessagePerLanguage)translation;
+			m_TranslationPerLanguageDict[translation.Language] = translation;
 
 			return true;
 		}

@@ -153,9 +153,9 @@ namespace QuataTro.Config.SystemConfig
                 directoryInfo.Create();
             }
 
-            directory = Path.Combine (m_System.WorkingDirectory, FileName);
+            string filePath = Path.Combine (m_System.WorkingDirectory, FileName);
             // for now ignore all but minimum validation.
-            XmlDocWriter.WriteToFile(this, directory, 0);
+            XmlDocWriter.WriteToFile(this, filePath, XmlOptions.None);
         }
 
         /// <summary>
@@ -220,9 +220,9 @@ namespace QuataTro.Config.SystemConfig
             // An unknown type writes only the comment and header and returns 0.
             if (type.Equals("ALL", StringComparison.InvariantCultureIgnoreCase))
             {
-                foreach (KeyValuePair<string, IDiagnosticTranslationsPerType> iDiagnosticTranslationsPerType in m_TranslationsPerTypeDict)
+                foreach (KeyValuePair<string, IDiagnosticTranslationsPerType> typeKv in m_TranslationsPerTypeDict)
                 {
-                    numberOfDiagnosticsWritten += WriteDiagnosticsPerType(iDiagnosticTranslationsPerType.Value, addPriLanguage, addSecLanguage, writer);
+                    numberOfDiagnosticsWritten += WriteDiagnosticsPerType(typeKv.Value, addPriLanguage, addSecLanguage, writer);
                 }
             }
             else
@@ -291,9 +291,9 @@ namespace QuataTro.Config.SystemConfig
             if (type.Equals("ALL", StringComparison.InvariantCultureIgnoreCase))
             {
                 // delete them all!
-                foreach (KeyValuePair<string, IDiagnosticTranslationsPerType> iDiagnosticTranslationsPerType in m_TranslationsPerTypeDict)
+                foreach (KeyValuePair<string, IDiagnosticTranslationsPerType> typeKv in m_TranslationsPerTypeDict)
                 {
-                    iDiagnosticTranslationsPerType.Value.Delete(setModificationFlags);
+                    typeKv.Value.Delete(setModificationFlags);
                 }
                 m_TranslationsPerTypeDict.Clear();
                 m_SupportedLanguagesDict.Clear();
@@ -432,13 +432,13 @@ namespace QuataTro.Config.SystemConfig
 
         public virtual void Open()
         {
-            string directory = Path.Combine(m_System.WorkingDirectory, FileName);
-            if (!File.Exists(directory))
+            string filePath = Path.Combine(m_System.WorkingDirectory, FileName);
+            if (!File.Exists(filePath))
             {
                 return ;
             }
 
-            XmlDocReader.ReadFile(directory, null, this);
+            XmlDocReader.ReadFile(filePath, null, this);
             // A change flag left set while reading the XML marks the document as changed now. The
             // flag is then reset so the stamp is taken only once.
             if (m_DiagnosticTranslationsChanged)
@@ -462,29 +462,29 @@ namespace QuataTro.Config.SystemConfig
             }
 
             List<string> emptiedTypeList = new List<string>();
-            foreach (KeyValuePair<string, IDiagnosticTranslationsPerType> iDiagnosticTranslationsDict in m_TranslationsPerTypeDict)
+            foreach (KeyValuePair<string, IDiagnosticTranslationsPerType> typeKv in m_TranslationsPerTypeDict)
             {   // for each type
               Dictionary<int, string> maxCaseEnglishDictPerType;
               // A type the product no longer has is collected and removed after the loop. Removing
               // it inside the loop would change the dictionary while it is being enumerated.
-              if (MaxCaseEnglishDict.TryGetValue(iDiagnosticTranslationsDict.Key, out maxCaseEnglishDictPerType))
+              if (MaxCaseEnglishDict.TryGetValue(typeKv.Key, out maxCaseEnglishDictPerType))
               {
                   Dictionary<int, IDiagnosticTranslationPerMessageId> iTranslationsPerMessageIdDictValid =
                       new Dictionary<int, IDiagnosticTranslationPerMessageId>();
                   bool foundExtraMessageId = false;
-                  foreach (KeyValuePair<int, IDiagnosticTranslationPerMessageId> iTranslationsPerMessageIdDict in iDiagnosticTranslationsDict.Value.TranslationPerMessageIdDict)
+                  foreach (KeyValuePair<int, IDiagnosticTranslationPerMessageId> messageKv in typeKv.Value.TranslationPerMessageIdDict)
                   {   // for each message id
-                      if (maxCaseEnglishDictPerType.ContainsKey(iTranslationsPerMessageIdDict.Key))
+                      if (maxCaseEnglishDictPerType.ContainsKey(messageKv.Key))
                       {
-                          iTranslationsPerMessageIdDictValid[iTranslationsPerMessageIdDict.Key] = iTranslationsPerMessageIdDict.Value;
+                          iTranslationsPerMessageIdDictValid[messageKv.Key] = messageKv.Value;
                       }
                       else
                       {   // no longer in the product, so forget it
                           foundExtraMessageId = true;
                           if (GeTrace.TraceWarning)
                           {
-                              GeTrace.WriteLine("WARNING:  This configuration contains a diagnostic for Type " + iDiagnosticTranslationsDict.Key +
-                                  " Message ID " + iTranslationsPerMessageIdDict.Key + " but there is no corresponding message in the Product.dll.  " +
+                              GeTrace.WriteLine("WARNING:  This configuration contains a diagnostic for Type " + typeKv.Key +
+                                  " Message ID " + messageKv.Key + " but there is no corresponding message in the Product.dll.  " +
                                   "Did product development delete this message id in error or was this a diagnostic that could truly never ever have been generated?");
                           }
                       }
@@ -494,16 +494,16 @@ namespace QuataTro.Config.SystemConfig
                   // dropped, so untouched types keep their own dictionary contents.
                   if (foundExtraMessageId)
                   {
-                      iDiagnosticTranslationsDict.Value.TranslationPerMessageIdDict.Clear();
-                      foreach (KeyValuePair<int, IDiagnosticTranslationPerMessageId> iTranslationsPerMessageIdDict in iTranslationsPerMessageIdDictValid)
+                      typeKv.Value.TranslationPerMessageIdDict.Clear();
+                      foreach (KeyValuePair<int, IDiagnosticTranslationPerMessageId> messageKv in iTranslationsPerMessageIdDictValid)
                       {
-                          iDiagnosticTranslationsDict.Value.TranslationPerMessageIdDict[iTranslationsPerMessageIdDict.Key] = iTranslationsPerMessageIdDict.Value;
+                          typeKv.Value.TranslationPerMessageIdDict[messageKv.Key] = messageKv.Value;
                       }
                   }
               }
               else
               {   // no longer in the product, remove all information from this configuration
-                emptiedTypeList.Add(iDiagnosticTranslationsDict.Key);
+                emptiedTypeList.Add(typeKv.Key);
               }
             }
 
@@ -580,10 +580,10 @@ namespace QuataTro.Config.SystemConfig
 
         public virtual void ExportXmlElements(IXmlTextWriterEx writer)
         {
-            foreach (KeyValuePair<string, IDiagnosticTranslationsPerType> iDiagnosticTranslationsPerType in m_TranslationsPerTypeDict)
+            foreach (KeyValuePair<string, IDiagnosticTranslationsPerType> typeKv in m_TranslationsPerTypeDict)
             {
                 writer.WriteStartElement("DiagnosticTranslationsPerType");
-                writer.Export(iDiagnosticTranslationsPerType.Value);
+                writer.Export(typeKv.Value);
                 writer.WriteEndElement();
             }
         }
@@ -594,7 +594,7 @@ namespace QuataTro.Config.SystemConfig
             bool addPrimaryLanguage, bool addSecondLanguage, TextWriter writer)
         {
             int numberOfDiagnosticsWritten = 0;
-            foreach (KeyValuePair<int, IDiagnosticTranslationPerMessageId> iTranslationsPerMessageIdDict in iDiagnosticTranslationsPerType.TranslationPerMessageIdDict)
+            foreach (KeyValuePair<int, IDiagnosticTranslationPerMessageId> messageKv in iDiagnosticTranslationsPerType.TranslationPerMessageIdDict)
             {   // write out just one line for The Type, The Messageid and The English
                 StringBuilder builder = new StringBuilder();
 
@@ -602,21 +602,21 @@ namespace QuataTro.Config.SystemConfig
                 builder.AppendFormat("{0},", iDiagnosticTranslationsPerType.Type);
 
                 // MESSAGE ID
-                builder.AppendFormat("{0},", iTranslationsPerMessageIdDict.Key);
+                builder.AppendFormat("{0},", messageKv.Key);
 
                 // ENGLISH text
-                builder.AppendFormat("{0},", CsvFileWriter.CsvFormat(iTranslationsPerMessageIdDict.Value.EnglishMessageText, ","));
+                builder.AppendFormat("{0},", CsvFileWriter.CsvFormat(messageKv.Value.EnglishMessageText, ","));
 
                 // PRIMARY LANGUAGE
                 if (addPrimaryLanguage)
                 {
-                    builder.AppendFormat("{0},", CsvFileWriter.CsvFormat(iTranslationsPerMessageIdDict.Value.PrimaryLanguageMessageText, ","));
+                    builder.AppendFormat("{0},", CsvFileWriter.CsvFormat(messageKv.Value.PrimaryLanguageMessageText, ","));
                 }
 
                 // SECOND LANGUAGE
                 if (addSecondLanguage)
                 {
-                    builder.AppendFormat("{0},", CsvFileWriter.CsvFormat(iTranslationsPerMessageIdDict.Value.SecondLanguageMessageText, ","));
+                    builder.AppendFormat("{0},", CsvFileWriter.CsvFormat(messageKv.Value.SecondLanguageMessageText, ","));
                 }
 
                 writer.WriteLine(builder.ToString());
@@ -644,7 +644,7 @@ namespace QuataTro.Config.SystemConfig
             }
 
             // Open is called before the try, so the reader is not closed if Open throws.
-            csvFileReader.Open(file, UTF8Encoding.UTF8, true);
+            csvFileReader.Open(file, Encoding.UTF8, true);
             csvFileReader.RemoveTabs = true;
             csvFileReader.TrimSpaces = true;
             try
@@ -1047,14 +1047,14 @@ namespace QuataTro.Config.SystemConfig
 
             // The device file is looked for at WorkingDirectory\<device name>\Device.xml. A
             // missing file or a read failure only warns, and the caller skips that device.
-            string directory = Path.Combine(m_System.WorkingDirectory, deviceName);
-            directory = Path.Combine(directory, "Device.xml");
-            if (File.Exists(directory))
+            string filePath = Path.Combine(m_System.WorkingDirectory, deviceName);
+            filePath = Path.Combine(filePath, "Device.xml");
+            if (File.Exists(filePath))
             {
                 try
                 {
 
-                    readObject = XmlDocReader.ReadFile(directory, null, readerObject);
+                    readObject = XmlDocReader.ReadFile(filePath, null, readerObject);
                     processed = true;
                 }
                 catch (Exception e)
@@ -1062,7 +1062,7 @@ namespace QuataTro.Config.SystemConfig
                     errorContext.ReportError(Location, ErrorType.Warning, e,
                         string.Format(SystemConfigResources.DiagnosticsValidateDeviceOpenException, deviceName));
 
-                    Trace.WriteLine("Exception reading " + directory + " to build a list of all I/O modules used on this job.  " + e.GetType() + ": " +
+                    Trace.WriteLine("Exception reading " + filePath + " to build a list of all I/O modules used on this job.  " + e.GetType() + ": " +
                         e.Message + e.StackTrace);
                 }
             }
@@ -1107,10 +1107,9 @@ namespace QuataTro.Config.SystemConfig
             try
             {
                 // create an instance through the two-argument constructor, both arguments null
-                Type cType = classFactoryType;
                 // The two-element array passes two null arguments, which picks a two-parameter
                 // constructor.
-                retObject = Activator.CreateInstance(cType, new object[2]);
+                retObject = Activator.CreateInstance(classFactoryType, new object[2]);
             }
             catch (Exception exp)
             {
@@ -1154,8 +1153,7 @@ namespace QuataTro.Config.SystemConfig
             try
             {
                 // create an instance through the two-argument constructor, both arguments null
-                Type cType = classFactoryType;
-                retObject = Activator.CreateInstance(cType, new object[2]);
+                retObject = Activator.CreateInstance(classFactoryType, new object[2]);
             }
             catch (Exception exp)
             {
@@ -1188,11 +1186,11 @@ namespace QuataTro.Config.SystemConfig
             if( Location == loc.Location ) return this;
 
             index = index + 1;
-            foreach (KeyValuePair<string, IDiagnosticTranslationsPerType> iDiagnosticTranslationsDict in m_TranslationsPerTypeDict)
+            foreach (KeyValuePair<string, IDiagnosticTranslationsPerType> typeKv in m_TranslationsPerTypeDict)
             {   // for each type
-                if (iDiagnosticTranslationsDict.Value.Location.Contains(loc))
+                if (typeKv.Value.Location.Contains(loc))
                 {
-                    return iDiagnosticTranslationsDict.Value.Find(loc, index);
+                    return typeKv.Value.Find(loc, index);
                 }
             }
 
@@ -1211,9 +1209,9 @@ namespace QuataTro.Config.SystemConfig
                 bFound = true;
             }
 
-            foreach (KeyValuePair<string, IDiagnosticTranslationsPerType> iDiagnosticTranslationsDict in m_TranslationsPerTypeDict)
+            foreach (KeyValuePair<string, IDiagnosticTranslationsPerType> typeKv in m_TranslationsPerTypeDict)
             {   // for each type
-                bFound |= iDiagnosticTranslationsDict.Value.Search(searchText, howTo, options, results);
+                bFound |= typeKv.Value.Search(searchText, howTo, options, results);
             }
 
             return bFound;

@@ -104,7 +104,7 @@ namespace QuataTro.Config.SystemConfig
 
 			// Indexing instead of Add means a duplicate MessageId in the file replaces the earlier
 			// entry rather than throwing.
-			m_TranslationPerMessageIdDict[translation.MessageId] = (IDiagnosticTranslationPerMessageId)translation;
+			m_TranslationPerMessageIdDict[translation.MessageId] = translation;
 
 			return true;
 		}
