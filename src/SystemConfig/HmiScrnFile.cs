@@ -254,7 +254,7 @@ namespace QuataTro.Config.SystemConfig
                // Diffs are only updated when the owner list belongs to a workstation device;
                // without one the value still changes.
                if(m_OwnerList.SysComponent is IWorkstationDevice)
-                  PropertyModifiableInfo.UpdateDiffs(modInfo, (IWorkstationDevice)m_OwnerList.SysComponent);
+                  PropertyModifiableInfo.UpdateDiffs(modInfo, m_OwnerList.SysComponent);
             }
          }
       }
@@ -305,9 +305,9 @@ namespace QuataTro.Config.SystemConfig
             m_PmiList.Add(new PropertyModifiableInfo("Use", Modifiable.YesWithCaveats, ChangeEffectLevel.ReloadRequired));
             m_PmiList.Add(new PropertyModifiableInfo("CMSStatus", Modifiable.No));
 
-            PropertyModifiableInfo dlpmi = new PropertyModifiableInfo("DateLocked", Modifiable.No);
-            dlpmi.CustomTypeConverter = new DateTimeBlankConverterEx();
-            m_PmiList.Add(dlpmi);
+            PropertyModifiableInfo dateLockedInfo = new PropertyModifiableInfo("DateLocked", Modifiable.No);
+            dateLockedInfo.CustomTypeConverter = new DateTimeBlankConverterEx();
+            m_PmiList.Add(dateLockedInfo);
          }
          PropertyModifiableInfo pmi = m_PmiList[propName];
          if(pmi == null)
@@ -373,7 +373,7 @@ namespace QuataTro.Config.SystemConfig
          bool searchName = (GetPropertyModifiableInfo("Name", false).Modifiable != Modifiable.No  ||  (options & QuataTro.Automation.SearchOptions.AllowEditBeforeReplacement) == 0);
          if(searchName  &&  SearchResults.SearchString(searchText, Name, howTo, options, true))
          {
-            results.Add((ILocatable)this);
+            results.Add(this);
             return(true);
          }
 
@@ -389,14 +389,14 @@ namespace QuataTro.Config.SystemConfig
          UndoRecord_PropertyChange undoRec = new UndoRecord_PropertyChange(this, "");
          bool replaced = false;
    
-         string str;
-         if(SearchResults.ReplaceString(Name, out str, toBeReplaced, toReplaceWith, howTo, options))
+         string newName;
+         if(SearchResults.ReplaceString(Name, out newName, toBeReplaced, toReplaceWith, howTo, options))
          {
-            undoRec.AddChangedValue("Name", Name, str, GetPropertyModifiableInfo("Name", false).ChangeLevel);
+            undoRec.AddChangedValue("Name", Name, newName, GetPropertyModifiableInfo("Name", false).ChangeLevel);
             changeEffect = (ChangeEffectLevel)Math.Max((int)changeEffect, (int)GetPropertyModifiableInfo("Name", false).ChangeLevel);
             try
             {
-               ((ISymbol)this).Name = str;
+               Name = newName;
                replaced = true;
             }
             catch(GEException e)

@@ -78,10 +78,10 @@ namespace QuataTro.Config.SystemConfig
       {
          get 
          {
-            IEnumerator hmies = GetEnumerator();
-            while(hmies.MoveNext())
+            IEnumerator enumerator = GetEnumerator();
+            while(enumerator.MoveNext())
             {
-               IHmiScrnFile hmi = (IHmiScrnFile)hmies.Current;
+               IHmiScrnFile hmi = (IHmiScrnFile)enumerator.Current;
                // Case-insensitive linear scan, unlike the dictionary key used by Contains and
                // Remove, which compares exactly.
                if(string.Compare(name, hmi.Name, true) == 0)
@@ -93,7 +93,7 @@ namespace QuataTro.Config.SystemConfig
 
       public IHmiScrnFile Add(string name)
       {
-         IHmiScrnFile hmi = ((IHmiScrnFileList)this)[name];
+         IHmiScrnFile hmi = this[name];
          if(hmi == null)
          {
             hmi = new HmiScrnFile(this, name);
@@ -101,7 +101,7 @@ namespace QuataTro.Config.SystemConfig
             // change the key.
             m_HmiFiles.Add(name, hmi);
          }
-         return (IHmiScrnFile)hmi;
+         return hmi;
       }
 
       public void Remove(string name)
@@ -147,7 +147,7 @@ namespace QuataTro.Config.SystemConfig
                // Files in the master folder that are not listed yet are added, so this grows the
                // list but never removes entries whose master is gone.
                if(fileData == null)
-                  fileData = ((IHmiScrnFileList)this).Add(file.Name) as HmiScrnFile;
+                  fileData = Add(file.Name) as HmiScrnFile;
 
                fileData.Size = file.Length;
                // Only master size and date are set here; local data and status are left for
@@ -162,7 +162,7 @@ namespace QuataTro.Config.SystemConfig
       {
          // Assumes a workstation with a system; GetMasterScreenFiles checks for this before
          // calling.
-         string masterLoc = ((ISystemComponent)m_WkStn).TheSystem.WorkingDirectory;
+         string masterLoc = m_WkStn.TheSystem.WorkingDirectory;
          if(masterLoc == null)
             return(null);
          masterLoc = Path.Combine(masterLoc, "HmiScreens");
@@ -171,8 +171,7 @@ namespace QuataTro.Config.SystemConfig
             return(null);
 
          // Returns the share name of the folder, so other machines can reach the master copy.
-         string sharedLoc = ShareNameUtils.GetDirectoryShareName(masterLoc);
-         return(sharedLoc);
+         return(ShareNameUtils.GetDirectoryShareName(masterLoc));
       }
 
       public bool UsageEqualTo(IHmiScrnFileList screenList)
@@ -182,11 +181,11 @@ namespace QuataTro.Config.SystemConfig
          if(screenList == null || screenList.Count != Count)
             return(false);
 
-         IHmiScrnFile file2;
+         IHmiScrnFile ownFile;
          foreach(IHmiScrnFile file in screenList)
          {
-            file2 = this[file.Name];
-            if(file2 == null || file.Use != file2.Use)
+            ownFile = this[file.Name];
+            if(ownFile == null || file.Use != ownFile.Use)
                return(false);
          }
          return(true);

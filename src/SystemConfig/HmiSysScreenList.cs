@@ -347,19 +347,19 @@ namespace QuataTro.Config.SystemConfig
 				if (dev.DeviceType != ComponentType.Workstation) continue;
 
 				// DeviceInfo object has pathname to device, and filename doesn't contain a path.
-				string FileName = Path.Combine(m_System.WorkingDirectory, dev.Name);
-				FileName = Path.Combine(FileName, "HmiConfig.xml");
+				string hmiConfigPath = Path.Combine(m_System.WorkingDirectory, dev.Name);
+				hmiConfigPath = Path.Combine(hmiConfigPath, "HmiConfig.xml");
 
 				// Check if the HmiConfig.xml file exists before trying to load.  Doing this (checking file exists first) since most workstations won't even have the hmiconfig.xml file.
-				if (File.Exists(FileName))
+				if (File.Exists(hmiConfigPath))
 				{
 					try 
 					{
 						// One HmiConfig instance is reused for every workstation, so each read
 						// overwrites the values from the one before. Enabled is trusted only when
 						// the reader returned that same instance.
-						object isx = XmlDocReader.ReadFile(FileName, null, hmiCfg);
-						if (isx != null && isx == (object)hmiCfg)
+						object readObject = XmlDocReader.ReadFile(hmiConfigPath, null, hmiCfg);
+						if (readObject != null && readObject == hmiCfg)
 						{
 							// Check if it's enabled.
 							if (hmiCfg.Enabled)
@@ -370,7 +370,7 @@ namespace QuataTro.Config.SystemConfig
 					}
 					catch (Exception ex)
 					{
-						Trace.WriteLine("Error reading " + FileName + " to see if Hmi feature enabled.  Reanson: " + ex.Message + ".  Skip this workstation.");
+						Trace.WriteLine("Error reading " + hmiConfigPath + " to see if Hmi feature enabled.  Reanson: " + ex.Message + ".  Skip this workstation.");
 						// If we can't load a device just consider it not a Hmi.  Continue on.
 					}
 				}
@@ -386,25 +386,25 @@ namespace QuataTro.Config.SystemConfig
 		/// <Feature "Hmi" "Enabled"> set to 1.  We can't rely on the HmiConfig object nor the HmiConfig.xml file being there on file load time.  So the list has to be explicit
 		/// and modified for operations like list load, list save, and adding/removing/repopulating the editor screen list that's displayed to the user.
 		/// </summary>
-		/// <param name="Name"> device name </param>
+		/// <param name="name"> device name </param>
 		/// <param name="bEnable"> boolean indicating whether to set or remove the Enabled flag.  (ie. "Enabled:=0"</param>
 		/// <returns>Success or failure.</returns>
-		public  bool AdjustWorkstationsWithHMIsList(string Name, bool bEnable)
+		public  bool AdjustWorkstationsWithHMIsList(string name, bool bEnable)
 		{
-			// A null Name throws here, not false. The return value reports false when nothing
+			// A null name throws here, not false. The return value reports false when nothing
 			// changed, meaning an already present add or an already absent remove.
-			if (Name.Length <= 0) return false;
+			if (name.Length <= 0) return false;
 			if (bEnable)
 			{
-				if (WorkstationsWithHMIs.Contains(Name))  return false;  // Already contained in list.
+				if (WorkstationsWithHMIs.Contains(name))  return false;  // Already contained in list.
 
-				WorkstationsWithHMIs.Add(Name);
+				WorkstationsWithHMIs.Add(name);
 			}
 			else
 			{
-				if (! WorkstationsWithHMIs.Contains(Name)) return false; // Already removed.
+				if (! WorkstationsWithHMIs.Contains(name)) return false; // Already removed.
 
-				WorkstationsWithHMIs.Remove(Name);
+				WorkstationsWithHMIs.Remove(name);
 			}
 
 			// Screens are re-synced after any change so that an enabled workstation is added to
@@ -474,24 +474,24 @@ namespace QuataTro.Config.SystemConfig
 		private IHmiConfig CreateNewHmiConfig()
 		{
 			// Load configuration that we need.
-			string fileNameWo = "WorkstationDeviceConfig";
-			string strHmiCfgClassFactory = "QuataTro.Config.Device.HmiConfig";
+			string assemblyName = "WorkstationDeviceConfig";
+			string className = "QuataTro.Config.Device.HmiConfig";
 
 			// The assembly is loaded by name at run time, so this file has no compile-time
 			// reference to the device config library; a missing DLL surfaces as an exception here.
-			Assembly foo = null;
-			Type configFact = null;
+			Assembly assembly = null;
+			Type hmiConfigType = null;
 
 			try
 			{
-				foo = Assembly.Load (fileNameWo);
-				configFact = foo.GetType (strHmiCfgClassFactory);
+				assembly = Assembly.Load (assemblyName);
+				hmiConfigType = assembly.GetType (className);
 			}
 			catch (Exception ex)
 			{
-				if (foo == null)
+				if (assembly == null)
 				{
-					Trace.WriteLine("Could not load " + fileNameWo + " DLL: " + ex);
+					Trace.WriteLine("Could not load " + assemblyName + " DLL: " + ex);
 				}
 				else
 				{
@@ -501,7 +501,7 @@ namespace QuataTro.Config.SystemConfig
 			}
 
 			// now instantiate it so we can pass it to ReadFile.
-			object o = null;
+			object instance = null;
 			try
 			{
 				object[] constructorArgs = new object[1];
@@ -509,19 +509,18 @@ namespace QuataTro.Config.SystemConfig
 				// one-parameter constructor that accepts null.
 				constructorArgs[0] = null;
 
-				o = Activator.CreateInstance(
-					configFact, constructorArgs);
+				instance = Activator.CreateInstance(
+					hmiConfigType, constructorArgs);
 			}
-			catch (Exception e3)
+			catch (Exception ex)
 			{
-				Trace.WriteLine("Could not create instance of class factory: " + e3);
+				Trace.WriteLine("Could not create instance of class factory: " + ex);
 				throw;
 			}
 
 			// If the created object does not implement IHmiConfig, null is returned; the caller
 			// then dereferences it inside its per-file catch.
-			IHmiConfig hmiCfg = o as IHmiConfig;
-			return hmiCfg;
+			return instance as IHmiConfig;
 		}
 
 		/// <summary>
@@ -810,8 +809,7 @@ namespace QuataTro.Config.SystemConfig
 		{
 			get
 			{
-				string fileName = XmlElementName + ".xml";
-				return fileName;
+				return XmlElementName + ".xml";
 			}
 		}
 
