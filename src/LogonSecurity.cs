@@ -148,12 +148,10 @@ namespace QuataTro.Config
 
     public bool Replace(string toBeReplaced, string toReplaceWith, HowToSearch howTo, SearchOptions options, SearchResults results, out IUndoRecord undoRecord, out ChangeEffectLevel changeEffect)
     {
-      bool ret = false;
-
       undoRecord = null;
       changeEffect = ChangeEffectLevel.NoEffect;
 
-      return ret; 
+      return false;
     }
    
     public bool Validate(ref IErrorContext errorContext)
@@ -257,8 +255,8 @@ namespace QuataTro.Config
       // fail.
       if (!info.Exists) info.Create();         
 
-      dir = System.IO.Path.Combine(m_Sys.WorkingDirectory, FileName);
-      XmlDocWriter.WriteToFile(this, dir, XmlOptions.None);
+      String filePath = System.IO.Path.Combine(m_Sys.WorkingDirectory, FileName);
+      XmlDocWriter.WriteToFile(this, filePath, XmlOptions.None);
     }
 
     public virtual void Open()

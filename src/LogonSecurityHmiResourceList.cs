@@ -34,8 +34,7 @@ namespace QuataTro.Config
         // system's resource collection.
         if (m_ResourcesNames.ContainsKey(name) && (m_LogonSecurity != null))
         {
-          IHmiResource res = (m_LogonSecurity.TheSystem.HmiResources[name]);
-          return res;
+          return m_LogonSecurity.TheSystem.HmiResources[name];
         }
         return null;
       }

@@ -387,7 +387,7 @@ namespace QuataTro.Config
     {
       if (SearchResults.SearchString(searchText, this.iName, howTo, options, true))
       {
-        results.Add(this as ILocatable);
+        results.Add(this);
         return true;
       }
       return false;
@@ -399,19 +399,18 @@ namespace QuataTro.Config
       changeEffect = ChangeEffectLevel.NoEffect;
 
       bool ret = false;
-      IUndoRecord myURecord;
-      myURecord = new UndoRecord_PropertyChange(this, "");
-      string plainstring = "";
+      UndoRecord_PropertyChange myURecord = new UndoRecord_PropertyChange(this, "");
+      string newName = "";
 
-      if (SearchResults.ReplaceString(iName, out plainstring, toBeReplaced, toReplaceWith, howTo, options))
+      if (SearchResults.ReplaceString(iName, out newName, toBeReplaced, toReplaceWith, howTo, options))
       {
-        ((UndoRecord_PropertyChange)myURecord).AddChangedValue("Name", iName, plainstring, GetPropertyModifiableInfo("Name", false).ChangeLevel);
+        myURecord.AddChangedValue("Name", iName, newName, GetPropertyModifiableInfo("Name", false).ChangeLevel);
         changeEffect = (ChangeEffectLevel)Math.Max((int)changeEffect, (int)GetPropertyModifiableInfo("Name", false).ChangeLevel);
 
 
         // The assignment goes through iName, so the role is also re-keyed in its list, and a name
         // that clashes with another role throws.
-        iName = plainstring;
+        iName = newName;
         ret = true;
       }
 

@@ -68,7 +68,7 @@ namespace QuataTro.Config
       role.iName = name;
       m_Roles.Add(name, role);
 
-      return (ILogonSecurityRole)role;
+      return role;
     }
 
     ILogonSecurityRole ILogonSecurityRoleList.Add(String name)

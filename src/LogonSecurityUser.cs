@@ -104,7 +104,6 @@ namespace QuataTro.Config
       {
         // Set list of resources from comma-seperated-value string
         string[] resources = null;
-        string hmiName;
         try
         {
           if (!String.IsNullOrEmpty(value))
@@ -120,8 +119,7 @@ namespace QuataTro.Config
         {
           foreach (string r in resources)
           {
-            hmiName = r.Trim();                    
-            m_Resources.Add(hmiName);
+            m_Resources.Add(r.Trim());
           }
         }
       }
@@ -201,8 +199,7 @@ namespace QuataTro.Config
       {
         if (m_LogonSecurity != null)
         {
-          ILogonSecurityRole role = m_LogonSecurity.Roles[m_RoleName];
-          return role;
+          return m_LogonSecurity.Roles[m_RoleName];
         }
         return null;
       }

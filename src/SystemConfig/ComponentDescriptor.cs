@@ -163,23 +163,23 @@ namespace QuataTro.Config.SystemConfig
                 hasCorrectVieVersion = DeviceUtil.MarkVIeVersionIsSupportedFilter;
             }
 
-            string[] vIeVersions = 
+            string[] versions = 
                 InstallInfo.Versions(type, "", hasCorrectVieVersion);
 
             // A null or empty result keeps the previous version list instead of clearing it.
-            if (vIeVersions != null && vIeVersions.Length > 0)
+            if (versions != null && versions.Length > 0)
             {
-                m_Versions = new ComponentOptions("Version", vIeVersions);
+                m_Versions = new ComponentOptions("Version", versions);
             }
         }
 
         public void InitVersions(string type, string subType)
         {
-            string[] vIeVersions = InstallInfo.SubTypeVersions(type, subType);
+            string[] versions = InstallInfo.SubTypeVersions(type, subType);
 
-            if (vIeVersions != null && vIeVersions.Length > 0)
+            if (versions != null && versions.Length > 0)
             {
-                m_Versions = new ComponentOptions("Version", vIeVersions);
+                m_Versions = new ComponentOptions("Version", versions);
             }
         }
 
@@ -200,12 +200,12 @@ namespace QuataTro.Config.SystemConfig
         /// </summary>
         protected void InitVersions(ComponentType type)
         {
-            string[] vIeVersions = 
+            string[] versions = 
                 InstallInfo.Versions(type.ToString());
 
-            if (vIeVersions != null && vIeVersions.Length > 0)
+            if (versions != null && versions.Length > 0)
             {
-                m_Versions = new ComponentOptions("Version", vIeVersions);
+                m_Versions = new ComponentOptions("Version", versions);
             }
         }
         #endregion

@@ -32,9 +32,9 @@ namespace QuataTro.Config.SystemConfig
             {
                 // Exact, case-sensitive match; any other value throws InvalidOption naming the
                 // value and the option.
-                foreach (string sizeChoice in m_Choices)
+                foreach (string choice in m_Choices)
                 {
-                    if (sizeChoice == value)
+                    if (choice == value)
                     {
                         m_Choice = value;
                         return;
@@ -59,13 +59,13 @@ namespace QuataTro.Config.SystemConfig
             if (m_Choices.Length > 0)
             {                
                 wLatestVersion = m_Choices[0];
-                foreach (string sizeChoice in m_Choices)
+                foreach (string choice in m_Choices)
                 {
                     // Culture-sensitive string order, not numeric: "V10.00.00A" sorts above
                     // "V09.99.99Z" only because the fields are zero-padded to two digits.
-                    if (String.Compare(sizeChoice, wLatestVersion) > 0)
+                    if (String.Compare(choice, wLatestVersion) > 0)
                     {
-                        wLatestVersion = sizeChoice;
+                        wLatestVersion = choice;
                     }
                 }
             }

@@ -142,8 +142,7 @@ namespace QuataTro.Config.SystemConfig
         {
             get
             {
-                ComponentType devType = DeviceType;
-                switch (devType)
+                switch (DeviceType)
                 {
                     case ComponentType.VectraDevice:
                         return true;
@@ -266,7 +265,7 @@ namespace QuataTro.Config.SystemConfig
                     finally
                     {
                         // close the device
-                        ((IDisposable)devThis).Dispose();
+                        devThis.Dispose();
                     }
                 }
             }

@@ -55,8 +55,7 @@ namespace QuataTro.Config.SystemConfig
         {
             get
             {
-                DeviceInfo info = (DeviceInfo)devices[idx];
-                return info;
+                return (DeviceInfo)devices[idx];
             }
         }
         #endregion

@@ -67,8 +67,7 @@ namespace QuataTro.Config.SystemConfig
             {
                 // Out-of-range indices throw from ArrayList, unlike the name indexer, which
                 // returns null.
-                ILibContainerInfo info = (ILibContainerInfo)m_Libraries[idx];
-                return info;
+                return (ILibContainerInfo)m_Libraries[idx];
             }
         }
         #endregion

@@ -67,7 +67,7 @@ namespace QuataTro.Config.SystemConfig
             // Cleared first so that setting LibraryType again does not keep types left from an
             // earlier scan.
             ProductTypesInfo.Clear();
-            ProductTypeInfo wUpType = null;
+            ProductTypeInfo wTypeInfo = null;
 			string[] wDirs = null;
 			// Branches on LibraryType, not ComponentType. An unlisted type leaves wDirs null and
 			// the loop fails.
@@ -77,9 +77,8 @@ namespace QuataTro.Config.SystemConfig
                     wDirs = Directory.GetDirectories(Util.InstallInfo.EX2100STDirectory);
 				else
 				{
-					Automation.GEException wEx = new Automation.GEException(
+					throw new Automation.GEException(
                         Automation.ExceptionResources.ProductNotInstalled, LibraryType);
-                    throw wEx;
 				}
 			}
 			else if (LibraryType == Automation.ComponentType.LS2100)
@@ -88,9 +87,8 @@ namespace QuataTro.Config.SystemConfig
                     wDirs = Directory.GetDirectories(Util.InstallInfo.LS2100Directory);
 				else
 				{
-					Automation.GEException wEx = new Automation.GEException(
+					throw new Automation.GEException(
                         Automation.ExceptionResources.ProductNotInstalled, LibraryType);
-                    throw wEx;
 				}
 			}
             else if (LibraryType == Automation.ComponentType.MarkStation)
@@ -99,9 +97,8 @@ namespace QuataTro.Config.SystemConfig
                     wDirs = Directory.GetDirectories(Util.InstallInfo.PowerConversionDirectory);
                 else
                 {
-                    Automation.GEException wEx = new Automation.GEException(
+                    throw new Automation.GEException(
                         Automation.ExceptionResources.ProductNotInstalled, LibraryType);
-                    throw wEx;
                 }
             }
             else if (LibraryType == Automation.ComponentType.EX2100)
@@ -110,9 +107,8 @@ namespace QuataTro.Config.SystemConfig
                     wDirs = Directory.GetDirectories(Util.InstallInfo.EX2100eDirectory);
                 else
                 {
-                    Automation.GEException wEx = new Automation.GEException(
+                    throw new Automation.GEException(
                         Automation.ExceptionResources.ProductNotInstalled, LibraryType);
-                    throw wEx;
                 }
             }
             else if (LibraryType == Automation.ComponentType.LS2100E)
@@ -121,9 +117,8 @@ namespace QuataTro.Config.SystemConfig
                     wDirs = Directory.GetDirectories(Util.InstallInfo.LS2100eDirectory);
                 else
                 {
-                    Automation.GEException wEx = new Automation.GEException(
+                    throw new Automation.GEException(
                         Automation.ExceptionResources.ProductNotInstalled, LibraryType);
-                    throw wEx;
                 }
             }
             else if (LibraryType == Automation.ComponentType.MarkStat)
@@ -132,9 +127,8 @@ namespace QuataTro.Config.SystemConfig
                     wDirs = Directory.GetDirectories(Util.InstallInfo.MarkStatDirectory);
                 else
                 {
-                    Automation.GEException wEx = new Automation.GEException(
+                    throw new Automation.GEException(
                         Automation.ExceptionResources.ProductNotInstalled, LibraryType);
-                    throw wEx;
                 }
             }
 			//  GetDirectories returns a list of product types.  Find all product versions available
@@ -167,11 +161,11 @@ namespace QuataTro.Config.SystemConfig
 								// start new type
 								if (wNew) 
 								{
-									wUpType = new ProductTypeInfo(Path.GetFileName(wDir), wProductDesc, wDir);
-									this.ProductTypesInfo.Add(wUpType);
+									wTypeInfo = new ProductTypeInfo(Path.GetFileName(wDir), wProductDesc, wDir);
+									this.ProductTypesInfo.Add(wTypeInfo);
 									wNew = false;
 								}
-								wUpType.ProductVersions.Add(dName);
+								wTypeInfo.ProductVersions.Add(dName);
 							}
 						}
 					}
@@ -203,10 +197,8 @@ namespace QuataTro.Config.SystemConfig
 
         public void SetVersions(Automation.IProductTypeInfo type)
         {
-            ComponentOptions options = new ComponentOptions("Versions", 
+            m_Versions = new ComponentOptions("Versions", 
                 (string[])type.Versions.ToArray(typeof(string)));
-            
-            m_Versions = options;
         }
 
 		public class ProductTypeInfo : Automation.IProductTypeInfo

@@ -36,7 +36,7 @@ namespace QuataTro.Config.SystemConfig
 
 		private void InitProductTypes()
 		{
-			ProductTypeInfo wUpType = null;
+			ProductTypeInfo wTypeInfo = null;
 			string[] wDirs = new string[0];
 			// Only the six types below have a root directory. Any other ComponentType has no
 			// product types.
@@ -46,9 +46,8 @@ namespace QuataTro.Config.SystemConfig
                     wDirs = Directory.GetDirectories(Util.InstallInfo.EX2100STDirectory);
 				else
 				{
-					Automation.GEException wEx = new Automation.GEException(
+					throw new Automation.GEException(
                         Automation.ExceptionResources.ProductNotInstalled, ComponentType);
-                    throw wEx;
 				}
 			}
 			else if (ComponentType == Automation.ComponentType.LS2100)
@@ -57,9 +56,8 @@ namespace QuataTro.Config.SystemConfig
                     wDirs = Directory.GetDirectories(Util.InstallInfo.LS2100Directory);
 				else
 				{
-					Automation.GEException wEx = new Automation.GEException(
+					throw new Automation.GEException(
                         Automation.ExceptionResources.ProductNotInstalled, ComponentType);
-                    throw wEx;
 				}
 			}
             else if (ComponentType == Automation.ComponentType.LS2100E)
@@ -68,9 +66,8 @@ namespace QuataTro.Config.SystemConfig
                     wDirs = Directory.GetDirectories(Util.InstallInfo.LS2100eDirectory);
                 else
                 {
-                    Automation.GEException wEx = new Automation.GEException(
+                    throw new Automation.GEException(
                         Automation.ExceptionResources.ProductNotInstalled, ComponentType);
-                    throw wEx;
                 }
             }
             else if (ComponentType == Automation.ComponentType.MarkStation)
@@ -79,9 +76,8 @@ namespace QuataTro.Config.SystemConfig
                     wDirs = Directory.GetDirectories(Util.InstallInfo.PowerConversionDirectory);
                 else
                 {
-                    Automation.GEException wEx = new Automation.GEException(
+                    throw new Automation.GEException(
                         Automation.ExceptionResources.ProductNotInstalled, ComponentType);
-                    throw wEx;
                 }
             }
             else if (ComponentType == Automation.ComponentType.EX2100)
@@ -90,9 +86,8 @@ namespace QuataTro.Config.SystemConfig
                     wDirs = Directory.GetDirectories(Util.InstallInfo.EX2100eDirectory);
                 else
                 {
-                    Automation.GEException wEx = new Automation.GEException(
+                    throw new Automation.GEException(
                         Automation.ExceptionResources.ProductNotInstalled, ComponentType);
-                    throw wEx;
                 }
             }
             else if (ComponentType == Automation.ComponentType.MarkStat)
@@ -101,9 +96,8 @@ namespace QuataTro.Config.SystemConfig
                     wDirs = Directory.GetDirectories(Util.InstallInfo.MarkStatDirectory);
                 else
                 {
-                    Automation.GEException wEx = new Automation.GEException(
+                    throw new Automation.GEException(
                         Automation.ExceptionResources.ProductNotInstalled, ComponentType);
-                    throw wEx;
                 }
             }
 
@@ -143,11 +137,11 @@ namespace QuataTro.Config.SystemConfig
 								{
 									// The type description comes from the first valid version's
 									// Product.txt; later versions' files are read but not kept.
-									wUpType = new ProductTypeInfo(Path.GetFileName(wDir), wProductDesc, wDir);
-									this.ProductTypesInfo.Add(wUpType);
+									wTypeInfo = new ProductTypeInfo(Path.GetFileName(wDir), wProductDesc, wDir);
+									this.ProductTypesInfo.Add(wTypeInfo);
 									wNew = false;
 								}
-								wUpType.ProductVersions.Add(dName);
+								wTypeInfo.ProductVersions.Add(dName);
 							}
 						}
 					}
@@ -184,10 +178,8 @@ namespace QuataTro.Config.SystemConfig
         /// </summary>
         public void SetVersions(Automation.IProductTypeInfo type)
         {
-            ComponentOptions options = new ComponentOptions("Versions", 
+            m_Versions = new ComponentOptions("Versions", 
                 (string[])type.Versions.ToArray(typeof(string)));
-            
-            m_Versions = options;
         }
 
 		public class ProductTypeInfo : Automation.IProductTypeInfo

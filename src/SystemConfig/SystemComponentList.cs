@@ -62,13 +62,13 @@ public class SystemComponentList: CollectionBase, QuataTro.Automation.ISystemCom
     public int Add(QuataTro.Automation.ISystemComponent component)
     {
         //-- make sure the component does not already exist in the list
-        int indexToRecycledDev = IndexOf(component);
+        int existingIndex = IndexOf(component);
         // Duplicates are found by reference/Equals through IndexOf, so a second component with the
         // same name is still added.
-        if( indexToRecycledDev >= 0)
+        if( existingIndex >= 0)
         {
             //-- this component already belongs to the list, do NOT add it again
-            return indexToRecycledDev;
+            return existingIndex;
         }
 
         //--- Call the base's implementation, passing the new SystemComponent 

@@ -57,8 +57,7 @@ namespace QuataTro.Config.SystemConfig
 			get 
 			{
 				// Throws for an index out of range rather than returning null.
-				ToolInfo wToolInfo = (ToolInfo) tools[idx];
-				return wToolInfo;
+				return (ToolInfo) tools[idx];
 			}
 		}
 
@@ -101,9 +100,7 @@ namespace QuataTro.Config.SystemConfig
 				string[] array = new string[tools.Count];
 				for(int i = 0; i < tools.Count; i++)
 				{
-				    // The cast assumes each stored ToolInfo also implements IComponentInfo;
-				    // otherwise it throws InvalidCastException.
-				    array[i] = ((Automation.IComponentInfo) this[i]).Name;
+				    array[i] = this[i].Name;
 				}
 				return array;
 			}
