@@ -11,7 +11,7 @@ namespace QuataTro.Config.Tests
 {
   /// <summary>
   /// Devices, descriptors and installed versions, groups, networks, tools, libraries and deleted
-  /// folders (J4 to J10).
+  /// folders.
   /// </summary>
   public class ComponentTests
   {
@@ -64,7 +64,7 @@ namespace QuataTro.Config.Tests
 
     #endregion
 
-    #region J4 devices
+    #region Devices
 
     [Fact]
     public void DescriptorsHaveTheCategoryOfTheirType()
@@ -208,7 +208,7 @@ namespace QuataTro.Config.Tests
 
     #endregion
 
-    #region J5 descriptors and installed versions
+    #region Descriptors and installed versions
 
     [Fact]
     public void DescriptorOffersTheInstalledVersions()
@@ -278,7 +278,7 @@ namespace QuataTro.Config.Tests
 
     #endregion
 
-    #region J6 groups
+    #region Groups
 
     [Fact]
     public void GroupsAreFoundMovedCopiedDeletedAndSaved()
@@ -324,7 +324,7 @@ namespace QuataTro.Config.Tests
 
     #endregion
 
-    #region J7 networks
+    #region Networks
 
     [Fact]
     public void NetworksAreAddedUnderUnusedNamesAndDeleted()
@@ -343,7 +343,7 @@ namespace QuataTro.Config.Tests
 
     #endregion
 
-    #region J8 tools, J9 libraries
+    #region Tools and libraries
 
     [Fact]
     public void ToolIsAddedOpenedMovedRenamedAndDeleted()
@@ -401,7 +401,7 @@ namespace QuataTro.Config.Tests
 
     #endregion
 
-    #region J10 deleted folders
+    #region Deleted folders
 
     [Fact]
     public void DeletedFolderIsCommittedOnSaveAndPurged()

@@ -12,7 +12,7 @@ using R = QuataTro.Config.SystemConfig.SystemConfigResources;
 namespace QuataTro.Config.Tests
 {
   /// <summary>
-  /// J18: the diagnostic translations of a system in German and French, against product texts
+  /// The diagnostic translations of a system in German and French, against product texts
   /// installed in a folder of the test.
   /// </summary>
   public class DiagnosticTranslationTests : IDisposable

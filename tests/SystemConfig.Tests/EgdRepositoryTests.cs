@@ -10,7 +10,7 @@ using Xunit;
 namespace QuataTro.Config.Tests
 {
   /// <summary>
-  /// J13 and J12/J14 through the system: the local EGD repository, the configuration server
+  /// The local EGD repository, through the system, with the configuration server
   /// stand-in (a folder named by EGDCFG_SERVER_ROOT) and its settings file (EGDCFG_SETTINGS_FILE).
   /// </summary>
   public sealed class EgdRepositoryTests : IDisposable

@@ -15,8 +15,8 @@ using Xunit;
 namespace QuataTro.Config.Tests
 {
   /// <summary>
-  /// HMI screens, the system screen list and sound files kept with the master workstation (J15,
-  /// J16, J17) and the plant-network address of a component (J7). The master workstation WS1 is
+  /// HMI screens, the system screen list and sound files kept with the master workstation
+  /// and the plant-network address of a component. The master workstation WS1 is
   /// this machine (127.0.0.1 on the plant network PDH) with its master path in the test folder.
   /// </summary>
   public sealed class HmiScreenTests : IDisposable

@@ -6,7 +6,7 @@ using Xunit;
 namespace QuataTro.Config.Tests
 {
   /// <summary>
-  /// J19: the system's protection governs what may be changed.
+  /// The system's protection governs what may be changed.
   /// </summary>
   public class ProtectionTests
   {

@@ -6,7 +6,7 @@ using Xunit;
 namespace QuataTro.Config.Tests
 {
   /// <summary>
-  /// J12 and J14: the master symbol table published on save, and the EGD server settings.
+  /// The master symbol table published on save, and the EGD server settings.
   /// </summary>
   public class PublishTests
   {

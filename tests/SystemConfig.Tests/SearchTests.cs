@@ -9,7 +9,7 @@ using Xunit;
 namespace QuataTro.Config.Tests
 {
   /// <summary>
-  /// J11: locating, searching and replacing in the system.
+  /// Locating, searching and replacing in the system.
   /// </summary>
   public class SearchTests : IDisposable
   {

@@ -7,7 +7,7 @@ using Xunit;
 namespace QuataTro.Config.Tests
 {
   /// <summary>
-  /// J1: a system saved and opened again.
+  /// A system saved and opened again.
   /// </summary>
   public class SystemFileTests
   {

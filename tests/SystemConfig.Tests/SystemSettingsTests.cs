@@ -6,7 +6,7 @@ using Xunit;
 namespace QuataTro.Config.Tests
 {
   /// <summary>
-  /// J2: the system's settings and their rules.
+  /// The system's settings and their rules.
   /// </summary>
   public class SystemSettingsTests
   {

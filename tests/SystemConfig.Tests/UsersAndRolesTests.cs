@@ -7,7 +7,7 @@ using Xunit;
 namespace QuataTro.Config.Tests
 {
   /// <summary>
-  /// J3: the users and roles of a system.
+  /// The users and roles of a system.
   /// </summary>
   public class UsersAndRolesTests
   {
